@@ -1,0 +1,112 @@
+using UnityEngine;
+using System.Collections;
+
+namespace Lantevan.Transport
+{
+    public class FTAdSettingTransport
+    {
+        /// <summary>
+        /// The package name is appended unencoded as the pname query value.
+        /// </summary>
+        public const string BASE_URL = "http://ads.adhost.example:8080/ads-server/ads?pname=";
+        char[] separator1 = new char[] { '\n' };
+        char[] separator2 = new char[] { ';' };
+    	char[] separator3 = new char[] { ':' };
+    	bool _isDone;
+        public FTAdSettingTransport()
+        {
+            _isDone = true;
+        }
+        
+        public IEnumerator LoadCoroutine()
+        {
+            _isDone = false;
+            WWW www =  new WWW(BASE_URL + PlatformUtil.packageName);
+            yield return www;
+            if(www.error != null)
+            {
+                Debug.Log(www.error);
+            }
+            else
+            {
+                try
+                {
+                    string result = www.text;
+                    // Empty lines are removed before indexing, so the line positions below count
+                    // only non-empty lines. Line 1 is never read.
+                    string[] strs = result.Split(separator1, System.StringSplitOptions.RemoveEmptyEntries);
+                    ParseLine1(strs[0]);
+                    // Line 3 is read as "key:value" and the value after the first colon is taken.
+                    FTAdSetting.admobID = strs[2].Split(separator3 , System.StringSplitOptions.RemoveEmptyEntries)[1].Trim();
+
+
+                    // Line 4 holds two semicolon-separated weights, and line 6 holds three.
+                    // float.Parse follows the current culture.
+                    FTAdSetting.offerwall_tapjoy_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0]);
+                    FTAdSetting.offerwall_sponsorpay_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1]);
+                    
+                    FTAdSetting.cutoff = strs[4].Trim();
+
+                    FTAdSetting.ad_elsano_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0]);
+                    FTAdSetting.ad_chartboost_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1]);
+                    FTAdSetting.ad_applovin_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[2]);
+
+                }
+                catch(System.Exception e)
+                {
+                    // A short or malformed response stops at the first failing field. Fields
+                    // already assigned keep their new values; the rest keep their previous ones.
+                    Debug.Log(e);
+                }
+            }
+            // Reached on both success and failure, so isDone only reports that the request
+            // finished.
+            _isDone = true;
+        }
+
+        void ParseLine1(string line1)
+        {
+            string[] feilds0 = line1.Split(separator2, System.StringSplitOptions.RemoveEmptyEntries);
+            if (feilds0.Length > 0)
+                FTAdSetting.isEnableAd = feilds0[0].Trim() == "1";
+            if (feilds0.Length > 2)
+                FTAdSetting.isEnableOfferwallLocal = feilds0[2].Trim() == "1";
+        }
+        
+        public bool isDone
+        {
+            get
+            {
+                return _isDone;
+            }
+        }
+    }
+
+    public static class FTAdSetting
+    {
+        public static string admobID;
+        public static string cutoff = string.Empty;
+
+        // offerwall
+        public static float offerwall_tapjoy_per = 1;
+        public static float offerwall_sponsorpay_per;
+
+        public static float ad_elsano_per = 1;
+        public static float ad_chartboost_per;
+        public static float ad_applovin_per;
+        public static bool isEnableAd = true;
+        public static bool isEnableOfferwallLocal = true;
+
+        /// <summary>
+        /// This static method hides object.ToString rather than overriding it, so it runs only when
+        /// called on the type.
+        /// </summary>
+        public static string ToString()
+        {
+            return "admobID:" + admobID +
+                "\ncutoffstring:" + cutoff +
+                "\nTJ_per:" + offerwall_tapjoy_per + "\nSP_per:" + offerwall_sponsorpay_per +
+                "\nelsano_per:" + ad_elsano_per + "\nchartboost_per:" + ad_chartboost_per + "\napplovin_per:" + ad_applovin_per;
+        }
+    }
+}

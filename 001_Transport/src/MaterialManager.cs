@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state or behaviour.
+/// </summary>
+[ExecuteInEditMode]
+public class MaterialManager : MonoBehaviour
+{
+
+}
