@@ -217,9 +217,9 @@ public class CreateObstacle : MonoBehaviour
     {
         get
         {
-            if( Global.gameMode == GameMode.Burning )
+            if( Global.gameMode == GameMode.MISSION )
             {
-                // In Burning mode difficulty follows the mission number; otherwise it grows by one
+                // In mission mode difficulty follows the mission number; otherwise it grows by one
                 // level for every 2 units of distance.
                 return GetRandomObstacleIndex( MissionData.CurrentMissionIndex );
             }

@@ -108,8 +108,8 @@ public class DriveCar : MonoBehaviour {
 	
 	void InitEuqipTopGun()
 	{
-		// In free roam, missions flagged to drive without a gun skip the top gun entirely.
-		if(Global.gameMode == GameMode.FREE_ROAM && MissionData.CurrentMission.withoutGunDriveDis){
+		// In mission mode, missions flagged to drive without a gun skip the top gun entirely.
+		if(Global.gameMode == GameMode.MISSION && MissionData.CurrentMission.withoutGunDriveDis){
 			return;
 		}
 		

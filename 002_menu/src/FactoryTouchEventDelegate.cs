@@ -263,9 +263,9 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 			}
 			else if(UIController.state == UIController.UIState.Equip)
 			{
-                // Only normal mode starts a game straight from here; other modes go back to level
+                // Only mission mode starts a game straight from here; other modes go back to level
                 // select.
-                if(Global.gameMode == GameMode.NORMAL)
+                if(Global.gameMode == GameMode.MISSION)
                 {
                     if(!CheckHasSaleGun()){
                         Loading.LoadTo("game");
@@ -279,7 +279,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 			}
 			else if(UIController.state == UIController.UIState.GunShop)
 			{
-                if(Global.gameMode == GameMode.NORMAL)
+                if(Global.gameMode == GameMode.MISSION)
                 {
                     if(!CheckHasSaleGun()){
                         Loading.LoadTo("game");

@@ -54,9 +54,9 @@ public class GameTouchDelegate : SingletonMonoBehaviour<GameTouchDelegate>
 		
 		// 根据是否带枪驾驶的模式不同
 		// 来设置是否绑定事件
-		// 在燃烧模式中,举枪驾驶无效
+		// 在任务模式中,举枪驾驶无效
 		// 而在其他模式中,带枪驾驶有效
-		if( Global.gameMode != GameMode.Burning || 
+		if( Global.gameMode != GameMode.MISSION || 
 		  	! MissionData.CurrentMission.withoutGunDriveDis ) {
 			
 			// 将触屏按下事件绑定Callback	

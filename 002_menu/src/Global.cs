@@ -8,7 +8,7 @@ public class Global
     private const string isNotificationOnKey = "crossx_notification_on";
     private static string isFirstUserKey = "crossx_isFirstUser";
     private static string isRatedKey = "crossx_isRated";
-    public static GameMode gameMode = GameMode.STORY;
+    public static GameMode gameMode = GameMode.MISSION;
     #region score record
     public readonly static Record record = new Record();
 	public static int playCount = 0;

@@ -17,7 +17,7 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
     public RGBARectangle mask;
 	public GameObject equipMenu;
 	public GameObject factoryMenu;
-    public GunData.GunType focusedGun = GunData.GunType.P99;
+    public GunData.GunType focusedGun = GunData.GunType.GUN_INDEX_P99;
 	public Sprite displayGunBack;
 	public Sprite displayGunFront;
 	public RGBARectangle displayGunMask;
@@ -369,7 +369,7 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
 				// Move equiped to this position
 				equiped.transform.parent = _gunList[index].transform;
 				equiped.transform.localScale = Vector3.one;
-				equiped.LocalPosition = new Vector2(80,-50);
+				equiped.localPosition = new Vector2(80,-50);
 				equiped.gameObject.SetActive(true);
 				equipedFlag = true;
 			}

@@ -48,7 +48,7 @@ public class RecoveryCtrl : SingletonMonoBehaviour<RecoveryCtrl> {
 			return true;
 		};
 		cancel.touchClick = (w) => {
-			if(Global.gameMode == GameMode.STORY) {
+			if(Global.gameMode == GameMode.MISSION) {
 				GameController.GameEndReal(GameEndType.MissionFailed);
 			} else {
 				GameController.GameEndReal(GameEndType.Endless);
@@ -113,7 +113,7 @@ public class RecoveryCtrl : SingletonMonoBehaviour<RecoveryCtrl> {
 		_time -= Time.deltaTime;
 		if(_time < 0) {
 			Hide();
-			GameController.GameEndReal(Global.gameMode == GameMode.STORY? GameEndType.MissionFailed : GameEndType.Endless);
+			GameController.GameEndReal(Global.gameMode == GameMode.MISSION? GameEndType.MissionFailed : GameEndType.Endless);
 		}
 		// Recomputed each frame because the dynamic part drops as _time falls.
 		cost.Text = "-" + GetCost();

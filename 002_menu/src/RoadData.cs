@@ -16,7 +16,7 @@ public static class RoadData
 		public static int MaxObstacleIndex
 		{
 		 get {
-    				if (Global.gameMode == GameMode.STORY)
+    				if (Global.gameMode == GameMode.MISSION)
     				{
     					if (MissionData.CurrentMissionIndex < 10)
     					{

@@ -48,7 +48,7 @@ public class ZombieData
 
 			// The fractions are added up in turn, so a roll of 0.5 with fractions 0.4, 0.2, 0.2
 			// gives Miss. Whatever is left over goes to Strength.
-			if (Global.gameMode == GameMode.Level) {
+			if (Global.gameMode == GameMode.MISSION) {
 				var randomV = Random.value;
 				float typePercent = typePercentInMission [0];
 				if (randomV < typePercent) {
@@ -77,7 +77,7 @@ public class ZombieData
 
 	public static ZombieAttrbute FindAttributeOnLevel (ZombieType type)
 	{
-		if (Global.gameMode == GameMode.Level) {
+		if (Global.gameMode == GameMode.MISSION) {
 			var level = levels [(int)type];
 			return new ZombieAttrbute (zombieAttributeStatic [(int)type], level);
 		} else {

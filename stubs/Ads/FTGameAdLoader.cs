@@ -1,0 +1,25 @@
+// Stand-in for the in-house ad service's feed loader, not the real one: there is nothing to load.
+using UnityEngine;
+
+public class FTGameAdLoader : MonoBehaviour
+{
+    bool _isStarted;
+    bool _isDone;
+
+    public bool isStarted
+    {
+        get { return _isStarted; }
+    }
+
+    public bool isDone
+    {
+        get { return _isDone; }
+    }
+
+    public void StartExcuteLoadDefault()
+    {
+        _isStarted = true;
+        Debug.Log("FTGameAdLoader: load started (stand-in feed, nothing to load)");
+        _isDone = true;
+    }
+}
