@@ -75,6 +75,7 @@ public static class Builder
     // holds a blank placeholder region for every sprite key of the R tables and every glyph.
     public static Camera Ui2D(params string[] extraImages)
     {
+        _slot = 0;
         var cam = Node("Lantevan2DCamera", null, 0, 0, -100);
         cam.tag = "MainCamera";
         var camera = Add<Camera>(cam);
