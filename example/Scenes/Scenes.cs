@@ -96,7 +96,7 @@ public static partial class Scenes
         }
 
         BuildShop();
-        var award = Wire(Add<TimeAwardCtrl>(Node("TimeAward", null, 300, -180)));
+        var award = Wire(Add<TimeAwardCtrl>(Node("TimeAward")));
         award.time.prefix = "num_white";
         Wire(Add<NotificationCtrl>(Node("Notification")));
         return main;

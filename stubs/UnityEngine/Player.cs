@@ -175,9 +175,9 @@ namespace UnityEngine
         internal static AsyncOperation RequestLoad(string name)
         {
             AsyncOperation op = new AsyncOperation();
-            if (name == null || !scenes.ContainsKey(name))
+            if (name == null)
             {
-                Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+                Debug.LogError("Level '' (-1) couldn't be loaded because it has not been added to the build settings.");
                 return op;
             }
             pendingLoad = name;
@@ -188,10 +188,16 @@ namespace UnityEngine
         internal static void LoadNow(string name)
         {
             Action builder;
-            if (name == null || !scenes.TryGetValue(name, out builder))
+            if (name == null)
             {
-                Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+                Debug.LogError("Level '' (-1) couldn't be loaded because it has not been added to the build settings.");
                 return;
+            }
+            // A scene the host has no builder for loads empty, so that the flow leading to it can go on.
+            if (!scenes.TryGetValue(name, out builder))
+            {
+                Debug.LogError("Level '" + name + "' has no builder in the host: an empty scene is loaded.");
+                builder = () => { };
             }
             // Objects kept by DontDestroyOnLoad survive with their children; a kept child leaves its parent.
             foreach (GameObject g in SceneObjects())
