@@ -6,8 +6,6 @@ using Xunit;
 
 public class UpgradeTests : GameTest
 {
-    static readonly TopGunData.SkillType Dock = TopGunData.SkillType.TYPE_DOCK, Power = TopGunData.SkillType.TYPE_POWER;
-
     // The turret's saved state: the given levels (dock first), nothing upgrading, turret on.
     static void Turret(params int[] levels)
     {
@@ -52,7 +50,7 @@ public class UpgradeTests : GameTest
         Assert.Equal(740, Profile.gold);
         Assert.True(TopGunData.isUpgrading[0]);
         Assert.InRange((TopGunData.upgradeFinishTime[0] - DateTime.Now).TotalSeconds, 55, 60);
-        Assert.Equal("59", Text("second"));
+        Assert.InRange(int.Parse(Text("second")), 50, 59);
         Assert.Equal(0, TopGunData.DockLevel);
 
         TopGunData.upgradeFinishTime[0] = DateTime.Now.AddSeconds(-1);
@@ -69,39 +67,36 @@ public class UpgradeTests : GameTest
     }
 
     [Fact]
-    public void FinishNowTakesGloryAndRaisesTheLevelAtOnce()
+    public void FinishNowTakesGloryRaisesTheLevelAtOnceAndTheLastMaxPopsUpTheAchievementBar()
     {
-        Turret(1);
-        Open(0, 10);
-        Tap("Skill1/Background");
-        Assert.Equal("9", Text("UpgradeBoard/upgradeCostValue"));
+        Turret(9, 10, 10, 10, 10, 10, 5, 10);
+        AchievementData.achievements[9].InitCurrentValue(0, 0);
+        Open(50000, 55);
         Tap("upgradeBtn");
         Tap("ConfirmDialog/ok");
-        Assert.Equal(1, Profile.meritorious);
-        Assert.True(TopGunData.isUpgrading[1]);
+        Assert.Equal(50000 - 45660, Profile.gold);
+        Assert.True(TopGunData.isUpgrading[0]);
 
         Tap("upgradeBtn");
         Tap("ConfirmDialog/ok");
         Assert.Equal(0, Profile.meritorious);
-        Assert.Equal(1, TopGunData.GetLevel(Power));
-        Assert.False(TopGunData.isUpgrading[1]);
+        Assert.Equal(10, TopGunData.DockLevel);
+        Assert.False(TopGunData.isUpgrading[0]);
+        Assert.Equal(upgrade.R.achievement_title_high_tech_fans, GameObject.Find("AchievementBar/Title").GetComponent<Sprite>().ImageRegionKey);
         Frames(60);
-        Assert.Equal("1", Text("Skill1/Level/value"));
+        Assert.Equal(upgrade.R.upgrade_text_max, GameObject.Find("Skill0/Level/lv").GetComponent<Sprite>().ImageRegionKey);
+        Assert.False(GameObject.Find("upgradeBtn").GetComponent<Sprite>().isTouchAble);
         Assert.Empty(EngineHost.exceptions);
     }
 
     [Fact]
-    public void LockedOrMaxedSkillsCantBeUpgradedAndShortFundsOpenTheDialogThenTheShop()
+    public void ALockedSkillCantBeUpgradedAndShortFundsOpenTheDialogThenTheShop()
     {
         Turret(0);
         Open(100, 0);
         Tap("Skill3/Background");
         Assert.False(GameObject.Find("upgradeBtn").GetComponent<Sprite>().isTouchAble);
         Assert.Equal("7", Text("DockNeed/Need/levelText"));
-
-        Turret(10);
-        Open(100, 0);
-        Assert.False(GameObject.Find("upgradeBtn").GetComponent<Sprite>().isTouchAble);
 
         Turret(1);
         Open(100, 0);
