@@ -132,7 +132,7 @@ public class UpgradePropCtrl : MonoBehaviour
                 prop2.SetActiveRecursively(true);
 				string val3 = (TopGunData.ElectrHurtFactor) + "";
 				string val4 = (TopGunData.GetElectrFactor(TopGunData.GetLevel(type) + 1)) + "";
-				val4.Replace(".",'p' + "");
+				val4 = val4.Replace(".",'p' + "");
                 SetProp2
                 (
                     upgrade.R.upgrade_attr_paralyze,
