@@ -5,8 +5,16 @@ using Xunit;
 
 // The menu scene (jobs J03-J08, J13, J23, J26, J28 and the upgrade tip of J09), entered as the
 // game enters it and driven by taps through the real input path.
-public class MenuTests : GameTest
+public class MenuTests : GameTest, IDisposable
 {
+    // No script may throw on any of these paths.
+    void IDisposable.Dispose()
+    {
+        var thrown = EngineHost.exceptions.ToArray();
+        Dispose();
+        Assert.Empty(thrown);
+    }
+
     public MenuTests()
     {
         Global.gameMode = GameMode.MISSION;
@@ -154,5 +162,145 @@ public class MenuTests : GameTest
         Assert.Equal(menu.R.confirm_no_glory_text, Dialog.des.ImageRegionKey);
         Assert.Equal(shock, Profile.ShockCount);
         Assert.Equal(2, Profile.meritorious);
+    }
+
+    [Fact]
+    public void EquipSlotOpensTheGunShopBackReturnsAndNextStartsTheMission()
+    {
+        OpenFactory();
+        Tap("NextBtn");
+        Assert.Equal(UIController.UIState.Equip, UIController.state);
+        Assert.True(UIController.instance().equipMenu.activeSelf);
+
+        Tap("EquipSlot2");
+        Assert.Equal(UIController.UIState.GunShop, UIController.state);
+        Assert.Equal(2, GunShop.page);
+        Tap("BackBtn");
+        Assert.Equal(UIController.UIState.Equip, UIController.state);
+        Tap("BackBtn");
+        Assert.Equal(UIController.UIState.Factory, UIController.state);
+        Tap("NextBtn");
+        Tap("NextBtn");
+        Assert.Contains("load to game", EngineHost.logs);
+        Assert.True(TutorialCache.isDone(TutorialCache.Step.NextAndStart));
+    }
+
+    [Fact]
+    public void GunShopEquipsAStoredGunAndRemovesIt()
+    {
+        var anaconda = GunData.GunType.GUN_INDEX_ANACONDA;
+        var p99 = GunData.GunType.GUN_INDEX_P99;
+        SetGun(anaconda, true, 1);
+        SetGun(p99, true, 1);
+        GunStore.EquipGunAt(p99, 0);
+        SetGun(p99, true, 0);
+        MissionData.discountGun = anaconda;
+        OpenEquip();
+
+        Tap("EquipSlot0");
+        Assert.Equal(anaconda, GunShop.focusedGun);
+        Tap("GunBuyBtn");
+        Assert.Equal(anaconda, GunStore.GetEquipedGunAt(0).attributeStatic.type);
+        Assert.Equal(0, GunStore.GunCountAvailable(anaconda));
+        Assert.Equal(1, GunStore.GunCountAvailable(p99));
+        Assert.Equal(UIController.UIState.Equip, UIController.state);
+
+        Tap("EquipSlot0");
+        Assert.Equal(GunShopTouchEventDelegate.State.remove, GunShop.state);
+        Tap("GunBuyBtn");
+        Assert.Null(GunStore.GetEquipedGunAt(0));
+        Assert.Equal(1, GunStore.GunCountAvailable(anaconda));
+    }
+
+    [Fact]
+    public void GunShopUnlocksEarlyAndBuysTheRecommendedGunAtItsDiscount()
+    {
+        var m4 = GunData.GunType.GUN_INDEX_M4A1;
+        SetGun(m4, false, 0);
+        MissionData.discountGun = m4;
+        Profile.meritorious = 60;
+        OpenEquip();
+
+        Tap("EquipSlot1");
+        Assert.Equal(GunShopTouchEventDelegate.State.unlock, GunShop.state);
+        Tap("GunBuyBtn");
+        Tap("ConfirmOk");
+        Assert.Equal(10, Profile.meritorious);
+        Assert.True(GunStore.GetGunsUnlock(m4));
+        Tap("ConfirmOk");
+        Assert.Equal(m4, GunStore.GetEquipedGunAt(1).attributeStatic.type);
+
+        // P90: 55 glory at 0.6 while it is the recommended gun.
+        var p90 = GunData.GunType.GUN_INDEX_P90;
+        SetGun(p90, true, 0);
+        MissionData.discountGun = p90;
+        Profile.meritorious = 40;
+        Tap("EquipSlot3");
+        Assert.Equal(GunShopTouchEventDelegate.State.buy, GunShop.state);
+        Tap("GunBuyBtn");
+        Tap("ConfirmOk");
+        Assert.Equal(40 - 33, Profile.meritorious);
+        Assert.Equal(1, GunStore.GunCountAvailable(p90));
+    }
+
+    [Fact]
+    public void GunShopUpgradesTheMagazineUpToItsMaximum()
+    {
+        var p99 = GunData.GunType.GUN_INDEX_P99;
+        SetGun(p99, true, 0);
+        GunData.gunsLevel[(int)p99] = 0;
+        MissionData.discountGun = p99;
+        Profile.gold = 1000;
+        OpenEquip();
+
+        Tap("EquipSlot0");
+        for (int i = 0; i < 3; i++)
+        {
+            Tap("GunUpgradeBtn");
+            if (Dialog.gameObject.activeSelf)
+            {
+                Tap("ConfirmOk");
+            }
+        }
+        Assert.Equal(2, GunData.gunsLevel[(int)p99]);
+        Assert.Equal(1000 - 2 * 240, Profile.gold);
+        Assert.True(GunShop.upgradeBtn.max.activeSelf);
+    }
+
+    [Fact]
+    public void GunShopNotEnoughPaths()
+    {
+        var m60 = GunData.GunType.GUN_INDEX_M60;
+        var ak = GunData.GunType.GUN_INDEX_AK47;
+        SetGun(m60, false, 0);
+        SetGun(ak, true, 0);
+        GunData.gunsLevel[(int)ak] = 0;
+        MissionData.discountGun = m60;
+        Profile.meritorious = 5;
+        Profile.gold = 100;
+        OpenEquip();
+
+        Tap("EquipSlot0");
+        Tap("GunBuyBtn");
+        Tap("ConfirmOk");
+        Assert.Equal(menu.R.confirm_no_glory_text, Dialog.des.ImageRegionKey);
+        Assert.False(GunStore.GetGunsUnlock(m60));
+        Tap("ConfirmCancel");
+        Tap("BackBtn");
+
+        MissionData.discountGun = ak;
+        Tap("EquipSlot0");
+        Tap("GunBuyBtn");
+        Tap("ConfirmOk");
+        Assert.Equal(menu.R.confirm_no_coin_text, Dialog.des.ImageRegionKey);
+        Tap("ConfirmCancel");
+        Tap("GunUpgradeBtn");
+        Tap("ConfirmOk");
+        Assert.Equal(menu.R.confirm_no_coin_text, Dialog.des.ImageRegionKey);
+        Tap("ConfirmOk");
+        Assert.True(ShopOpen);
+        Assert.Equal(0, GunStore.GunCountAvailable(ak));
+        Assert.Equal(0, GunData.gunsLevel[(int)ak]);
+        Assert.Equal(100, Profile.gold);
     }
 }
