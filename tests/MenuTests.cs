@@ -303,4 +303,199 @@ public class MenuTests : GameTest, IDisposable
         Assert.Equal(0, GunData.gunsLevel[(int)ak]);
         Assert.Equal(100, Profile.gold);
     }
+
+    [Fact]
+    public void LevelSelectPicksUnlockedLevelsAndUnlocksForGlory()
+    {
+        typeof(EndLessData).GetField("_sceneTwoUnlocked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        typeof(EndLessData).GetField("_sceneThreeUnlocked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        Global.gameMode = GameMode.ENDLESS;
+        Profile.meritorious = 150;
+        OpenFactory();
+        Tap("NextBtn");
+        Tap("NextBtn");
+        Assert.Equal(UIController.UIState.LevelSelect, UIController.state);
+
+        Tap("Level1");
+        Assert.DoesNotContain("load to game", EngineHost.logs);
+        Tap("UnlockLevel1");
+        Assert.Equal(50, Profile.meritorious);
+        Tap("UnlockLevel2");
+        Assert.Equal(menu.R.confirm_no_glory_text, Dialog.des.ImageRegionKey);
+        Assert.False(EndLessData.isSceneThreeUnlocked);
+        Tap("ConfirmCancel");
+        Tap("Level1");
+        Assert.Equal(1, Global.SceneIndex);
+        Assert.Contains("load to game", EngineHost.logs);
+    }
+
+    [Fact]
+    public void LevelSelectUnlocksByMissionProgress()
+    {
+        MissionData.CurrentMissionIndex = 60;
+        Global.gameMode = GameMode.ENDLESS;
+        OpenFactory();
+        Tap("NextBtn");
+        Tap("NextBtn");
+        Tap("Level2");
+        Assert.Equal(2, Global.SceneIndex);
+        Assert.Contains("load to game", EngineHost.logs);
+    }
+
+    [Fact]
+    public void SlotMachinesTakeTheirCostAndPayTheWeightedPrize()
+    {
+        float[] weights = SlotItem.percent;
+        try
+        {
+            Lock(CarsData.CarType.CAR_INDEX_PAO1);
+            SetGun(GunData.GunType.GUN_INDEX_M60, false, 0);
+            Profile.gold = 700;
+            Profile.meritorious = 100;
+            OpenEquip();
+            Tap("SlotBtn");
+
+            // Always the commonest bucket: 100 coins, then 2 glory.
+            SlotItem.percent = new float[] { 0, 0, 0, 0, 0, 0, 0, 1 };
+            Tap("SlotButton0");
+            Assert.Equal(100, Profile.gold);
+            Frames(100);
+            Assert.Equal(200, Profile.gold);
+            Tap("SlotButton1");
+            Frames(100);
+            Assert.Equal(92, Profile.meritorious);
+
+            // Always the top prize: the third machine's car, then (reopened) its gun.
+            SlotItem.percent = new float[] { 1, 0, 0, 0, 0, 0, 0, 0 };
+            Tap("SlotButton2");
+            Frames(100);
+            Assert.True(CarsData.GetCarsUnlock(CarsData.CarType.CAR_INDEX_PAO1));
+            Tap("SlotClose");
+            Tap("SlotBtn");
+            Tap("SlotButton2");
+            Frames(100);
+            Assert.Equal(12, Profile.meritorious);
+            Assert.True(GunStore.GetGunsUnlock(GunData.GunType.GUN_INDEX_M60));
+            Assert.Equal(1, GunStore.GunCountAvailable(GunData.GunType.GUN_INDEX_M60));
+
+            Tap("SlotButton2");
+            Assert.Equal(12, Profile.meritorious);
+            Assert.Equal("sorry,you don't have enough glories!", UIController.instance().floatTip.GetComponent<TextSprite>().Text);
+        }
+        finally
+        {
+            SlotItem.percent = weights;
+        }
+    }
+
+    [Fact]
+    public void OfferWallButtonsOpenThePanelAndCallTheJavaSide()
+    {
+        Profile.gold = 10;
+        Profile.meritorious = 10;
+        OpenFactory();
+        Tap("FreeDiamond");
+        Assert.True(OfferWallPanel.instance.gameObject.activeSelf);
+        Tap("OfferGetGlory");
+        Tap("OfferGetCoins");
+        Assert.Contains("com.lantevan.unityandroid.UnityAndroidActivity.showOfferWall()", EngineHost.javaCalls);
+        Assert.Contains("com.lantevan.unityandroid.UnityAndroidActivity.showAarkiOffer()", EngineHost.javaCalls);
+        Tap("OfferCancel");
+        Assert.False(OfferWallPanel.instance.gameObject.activeSelf);
+
+        Tap("NextBtn");
+        Tap("FreeCoins/Bg");
+        Assert.True(OfferWallPanel.instance.gameObject.activeSelf);
+
+        EngineHost.SetJavaAnswer("getTJAndSPPoints", 25);
+        EngineHost.SetJavaAnswer("getAarkiCash", 300);
+        SomeCallBacks.CheckVirualCash();
+        Assert.Equal(35, Profile.meritorious);
+        Assert.Equal(310, Profile.gold);
+    }
+
+    [Fact]
+    public void ConductRecommendsAnUnlockedGunAndACar()
+    {
+        var m4 = GunData.GunType.GUN_INDEX_M4A1;
+        SetGun(m4, true, 0);
+        ConductCtrl.SetToUnlockGun(m4);
+        OpenEquip();
+        Tap("ConductGo");
+        Assert.Equal(UIController.UIState.GunShop, UIController.state);
+        Assert.Equal(m4, GunShop.focusedGun);
+
+        ConductCtrl.SetToUnlockCar(CarsData.CarType.CAR_INDEX_GT);
+        OpenEquip();
+        Tap("ConductGo");
+        Assert.Equal(UIController.UIState.Factory, UIController.state);
+        Assert.Equal(3, Factory.selectedCarIndex);
+    }
+
+    [Fact]
+    public void CarDiscountIsOfferedAndOnlyChanceClearsIt()
+    {
+        Lock(CarsData.CarType.CAR_INDEX_LUHU);
+        Static<bool[]>(typeof(CarsData), "_carsDiscounted")[1] = false;
+        MissionData.CurrentMissionIndex = 7;
+        MissionData.discountCar = CarsData.CarType.CAR_INDEX_LUHU;
+        OpenEquip();
+        Assert.True(ConductCtrl.instance.gameObject.activeSelf);
+        Assert.Equal("2550", ConductCtrl.instance.finalCost.Text);
+        Tap("ConductGo");
+        Assert.Equal(1, Factory.selectedCarIndex);
+        Assert.Equal("2550", Factory.buyBtn.sale.transform.Find("FinalCost").GetComponent<TextSprite>().Text);
+
+        // Leaving the factory with the sale pending asks first; OK drops the sale.
+        Tap("NextBtn");
+        Assert.Equal(UIController.UIState.Factory, UIController.state);
+        Tap("ConfirmOk");
+        Assert.Null(MissionData.discountCar);
+        Assert.Equal(7, MissionData.canceledDiscountMission);
+        Assert.Equal(UIController.UIState.Equip, UIController.state);
+    }
+
+    [Fact]
+    public void SaleNewGunAndRatePromptsLeadWhereTheirButtonsSay()
+    {
+        ShopData.lastDiscountVersion = ShopData.disCountVersion - 1;
+        OpenFactory();
+        Tap("ConfirmOk");
+        Assert.True(ShopOpen);
+
+        var p90 = GunData.GunType.GUN_INDEX_P90;
+        SetGun(p90, true, 1);
+        GiftSend.hasBeenRecommand = false;
+        GiftSend.lastGift = p90;
+        OpenEquip();
+        Tap("ConfirmOk");
+        Assert.Equal(UIController.UIState.GunShop, UIController.state);
+        Assert.Equal(p90, GunShop.focusedGun);
+
+        MissionData.CurrentMissionIndex = 9;
+        Global.isRated = false;
+        OpenEquip();
+        Assert.True(Global.isRated);
+        Tap("ConfirmOk");
+        Assert.Contains(EngineHost.logs, l => l.StartsWith("BannerUtil.ToRate"));
+    }
+
+    [Fact]
+    public void FinishedTopGunUpgradeRaisesTheLevelAndShowsTheTip()
+    {
+        int i = 0;
+        while (TopGunData.isSkillLevelMax((TopGunData.SkillType)i))
+        {
+            i++;
+        }
+        var skill = (TopGunData.SkillType)i;
+        int level = TopGunData.GetLevel(skill);
+        TopGunData.isUpgrading[i] = true;
+        TopGunData.upgradeFinishTime[i] = DateTime.Now.AddSeconds(-1);
+        OpenEquip();
+        Assert.Equal(level + 1, TopGunData.GetLevel(skill));
+        Assert.True(Dialog.upgrade.activeSelf);
+        Tap("ConfirmOk");
+        Assert.Equal(UIController.UIState.Upgrade, UIController.state);
+    }
 }
