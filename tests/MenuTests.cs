@@ -232,6 +232,7 @@ public class MenuTests : GameTest, IDisposable
 
         // P90: 55 glory at 0.6 while it is the recommended gun.
         var p90 = GunData.GunType.GUN_INDEX_P90;
+        GunStore.UnEquipGunAt(3);
         SetGun(p90, true, 0);
         MissionData.discountGun = p90;
         Profile.meritorious = 40;
@@ -273,6 +274,7 @@ public class MenuTests : GameTest, IDisposable
         var m60 = GunData.GunType.GUN_INDEX_M60;
         var ak = GunData.GunType.GUN_INDEX_AK47;
         SetGun(m60, false, 0);
+        GunStore.UnEquipGunAt(0);
         SetGun(ak, true, 0);
         GunData.gunsLevel[(int)ak] = 0;
         MissionData.discountGun = m60;
@@ -324,6 +326,10 @@ public class MenuTests : GameTest, IDisposable
         Assert.Equal(menu.R.confirm_no_glory_text, Dialog.des.ImageRegionKey);
         Assert.False(EndLessData.isSceneThreeUnlocked);
         Tap("ConfirmCancel");
+        Profile.meritorious = 300;
+        Tap("UnlockLevel2");
+        Assert.Equal(0, Profile.meritorious);
+        Assert.True(EndLessData.isSceneThreeUnlocked);
         Tap("Level1");
         Assert.Equal(1, Global.SceneIndex);
         Assert.Contains("load to game", EngineHost.logs);

@@ -3,7 +3,10 @@ using static Builder;
 
 // The `menu` scene: the factory, equipment, gun-shop, buy, confirm and level-select pages under
 // UIController, the slot machine, the offer walls, the recommend pop-up, the IAP shop and the 3D
-// show cars. World z orders the touch: lower is in front.
+// show cars. World z orders the touch: lower is in front. The pages that hide themselves in Awake
+// or Start (equipment, gun shop, dialogs, slot machine, offer wall) are roots; the buy page, level
+// select, float tip and mask wait under UIController, whose Awake turns them off; the factory is a
+// root so that its top bar and back and next buttons stay on the equipment and gun-shop pages.
 public static partial class Scenes
 {
     static partial void RegisterMenu()
