@@ -90,8 +90,12 @@ public class AchievementTests : GameTest
         Assert.True(AchievementData.achievements[5].isCurrentGoalFinished);
         Assert.NotNull(GameObject.Find("AchievementBar"));
 
-        CarsData.UnlockCar(CarsData.CarType.CAR_INDEX_POLO);
-        Assert.Equal(CarsData.unlockedCount, AchievementData.achievements[7].currentValue);
+        // Only the first car owned, then a second unlocked.
+        var unlocked = new bool[8];
+        unlocked[0] = true;
+        typeof(CarsData).GetField("_carsUnlocked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, unlocked);
+        CarsData.UnlockCar(CarsData.CarType.CAR_INDEX_LUHU);
+        Assert.Equal(2, AchievementData.achievements[7].currentValue);
         Assert.Empty(EngineHost.exceptions);
     }
 

@@ -489,13 +489,11 @@ public class MenuTests : GameTest, IDisposable
     [Fact]
     public void FinishedTopGunUpgradeRaisesTheLevelAndShowsTheTip()
     {
-        int i = 0;
-        while (TopGunData.isSkillLevelMax((TopGunData.SkillType)i))
-        {
-            i++;
-        }
-        var skill = (TopGunData.SkillType)i;
-        int level = TopGunData.GetLevel(skill);
+        // The dock at level 0, upgrading, its time passed.
+        typeof(TopGunData).GetField("skillLevels", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new int[8]);
+        int i = 0, level = 0;
+        var skill = TopGunData.SkillType.TYPE_DOCK;
+        TopGunData.isUpgrading = new bool[8];
         TopGunData.isUpgrading[i] = true;
         TopGunData.upgradeFinishTime[i] = DateTime.Now.AddSeconds(-1);
         OpenEquip();

@@ -15,7 +15,6 @@ public static partial class Scenes
     public static AchievementTouchEventDelegate BuildAchievement()
     {
         Common();
-        AchievementBar();
         var go = Node("AchievementMenu");
         var menu = Add<AchievementTouchEventDelegate>(go);
         menu.achievementMenu = go;

@@ -46,7 +46,7 @@ public static partial class Scenes
     }
 
     // The parts of the menu scenes every page leans on: the 2D camera and atlas, the fade mask, the
-    // UI sounds.
+    // UI sounds, the achievement bar.
     public static void Common()
     {
         Ui2D("main_shop", "main_shop_press", "main_shop_text", "main_shop_text_press", "shop_close", "shop_close_press");
@@ -60,6 +60,8 @@ public static partial class Scenes
             clips.Add(new AudioClip { name = n });
         }
         Add<UISound>(sound).clips = clips.ToArray();
+        // An achievement finished anywhere pops up this scene's bar.
+        AchievementBar();
     }
 
     public static MainTouchEventDelegate BuildFirstMenu(bool withBootStrap)

@@ -22,7 +22,6 @@ public static partial class Scenes
         wall.getCoins = Sprite("getCoins", wall.transform, -150, 0, -1);
         wall.getGlory = Sprite("getGlory", wall.transform, 150, 0, -1);
         wall.cancel = Sprite("cancel", wall.transform, 350, 200, -1);
-        AchievementBar();
 
         var go = Node("UpgradeMenu");
         var ctrl = Add<UpgradeTouchEventDelegate>(go);
