@@ -24,6 +24,8 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         EngineHost.Reset();
+        // The achievement bar of an earlier test's scene is gone; each scene brings its own.
+        AchievementData.delegateAchievementFinished = null;
     }
 
     public void Dispose()
