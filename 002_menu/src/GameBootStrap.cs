@@ -21,6 +21,15 @@ public class GameBootStrap : SingletonMonoBehaviour<GameBootStrap>
 		Global.isPaused = true;
 	}
 	
+	void Start()
+	{
+		// Played without the loading screen (as the editor plays this scene), the run starts at once.
+		if (SingletonMonoBehaviour<Loading>.instance == null)
+		{
+			Go();
+		}
+	}
+	
 	public void Go()
 	{
 		Global.playCount++;
