@@ -62,7 +62,7 @@ public static partial class Scenes
         var gameSound = Add<GameSound>(sound);
         foreach (var n in GameSounds)
         {
-            sound.AddComponent<AudioSource>().clip = new AudioClip { name = n };
+            sound.AddComponent<AudioSource>().clip = new AudioClip { name = n, length = 1 };
         }
         gameSound.background = Add<AudioSource>(Node("background", sound.transform));
         gameSound.background.clip = new AudioClip { name = "background" };
