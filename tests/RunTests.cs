@@ -274,9 +274,16 @@ public class RunTests : GameTest
         Assert.True(Global.isGameOver);
         Assert.InRange(Car.transform.position.x, -3f, -2f);
 
-        // Zombies hang on and pull; nobody shoots them.
-        StartRun(8);
-        Play(3000, false);
+        // A pull past the car's health tips it to 30 degrees, the next one over.
+        StartRun(1);
+        Car.pull(true, 100);
+        Frames(90);
+        Assert.False(Global.isGameOver);
+        Car.pull(true, 10);
+        for (int i = 0; i < 60 && !Global.isGameOver; i++)
+        {
+            Frames(1);
+        }
         Assert.True(Global.isGameOver);
         Assert.True(Playing("car_rollOver"));
         Assert.Empty(EngineHost.exceptions);
@@ -364,5 +371,156 @@ public class RunTests : GameTest
         Assert.Equal(0, TopGunData.overHeatProgress);
         Assert.False(Shown("CoolInfo"));
         Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void ShockSetsOffAWaveAndNitroSpeedsTheCarEachTakingOne()
+    {
+        StartRun(2);
+        Profile.NitroCount = 1;
+        Profile.ShockCount = 2;
+        Frames(60);
+        Program.Tap("ShockBtn");
+        Assert.Equal(1, Profile.ShockCount);
+        Assert.Equal("1", GameObject.Find("ShockCount").GetComponent<TextSprite>().Text);
+        Assert.Contains(Car.GetComponentsInChildren<ParticleSystem>(), p => p.name.StartsWith("ShockWave") && p.isPlaying);
+        // Once a second at most.
+        Program.Tap("ShockBtn");
+        Assert.Equal(1, Profile.ShockCount);
+        Frames(30);
+        Program.Tap("ShockBtn");
+        Assert.Equal(0, Profile.ShockCount);
+        Frames(30);
+        Program.Tap("ShockBtn");
+        Assert.Equal(0, Profile.ShockCount);
+
+        Tap("NitroBtn");
+        Assert.Equal(0, Profile.NitroCount);
+        Assert.Equal("0", GameObject.Find("NitroCount").GetComponent<TextSprite>().Text);
+        Assert.True(Car.isAcclerate);
+        Frames(30);
+        Assert.Equal(4f + 2, Car.Vz);
+        // Safe from hits: an obstacle flies off.
+        DriveIntoObstacle();
+        Assert.False(Global.isGameOver);
+        // At zero nothing happens.
+        Tap("NitroBtn");
+        Assert.Equal(0, Profile.NitroCount);
+        // 8 s, then back to its speed and open to hits.
+        Play(8 * 30, false);
+        Assert.False(Car.isAcclerate);
+        Assert.True(Car.Vz <= 4f);
+        DriveIntoObstacle();
+        Assert.True(Global.isGameOver);
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void ShockWaveKillsTheZombiesHangingOn()
+    {
+        StartRun(1);
+        Profile.ShockCount = 1;
+        int slot = WaitForHangingZombie();
+        Tap("ShockBtn");
+        Frames(1);
+        Assert.Null(Zombies.HangingZombie[slot]);
+        Assert.True(Global.killedZombie > 0);
+    }
+
+    [Fact]
+    public void BuyAmmoRefillsTheEmptyGunForItsGoldCost()
+    {
+        StartRun(1);
+        var gun = GunStore.GetEquipedGunAt(0);
+        EngineHost.PointerDown(ScreenAt(Scenes.GunPlaces[0]));
+        Play(600, false, () => gun.RestBullet == 0);
+        EngineHost.PointerUp(ScreenAt(Scenes.GunPlaces[0]));
+        Frames(20);
+        // Not enough coins.
+        int cost = gun.attributeStatic.AmmoCost;
+        Profile.gold = cost - 1;
+        Tap("BuyAmmo");
+        Assert.Equal(cost - 1, Profile.gold);
+        Assert.Equal(0, gun.RestBullet);
+        Assert.Equal("no enough coins!", GamingUICtrl.instance.messagePop.GetComponent<TextSprite>().Text);
+
+        Profile.gold = cost;
+        Tap("BuyAmmo");
+        Assert.Equal(0, Profile.gold);
+        Assert.Equal(18, gun.RestBullet);
+        Assert.False(Shown("BuyAmmo"));
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void HealthButtonRefillsHealthForGloryBySceneOnlyWhenHurt()
+    {
+        StartRun(31);
+        Profile.meritorious = 5;
+        // Full: nothing.
+        Tap("AddBlood");
+        Assert.Equal(5, Profile.meritorious);
+        Car.pull(true, 40);
+        Frames(2);
+        Assert.True(CarBloodCtrl.instance.percent < 0.7f);
+        // Scene 2 (missions 30..59) costs 5.
+        Profile.meritorious = 4;
+        Tap("AddBlood");
+        Assert.Equal(4, Profile.meritorious);
+        Assert.Equal("no enough glories!", GamingUICtrl.instance.messagePop.GetComponent<TextSprite>().Text);
+        Profile.meritorious = 5;
+        Tap("AddBlood");
+        Assert.Equal(0, Profile.meritorious);
+        Frames(1);
+        Assert.Equal(1f, CarBloodCtrl.instance.percent);
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void PauseStopsTimeResumeGoesOnSoundFlipsQuitLeavesWithoutTheRunsCoins()
+    {
+        StartRun(1);
+        Frames(60);
+        Tap("PauseBtn");
+        Assert.True(Global.isPaused);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Shown("PausePage"));
+        float z = Car.transform.position.z;
+        Frames(30);
+        Assert.Equal(z, Car.transform.position.z);
+        AudioListener.volume = 1;
+        Tap("SoundBtn");
+        Assert.Equal(0, AudioListener.volume);
+        Tap("SoundBtn");
+        Assert.Equal(1, AudioListener.volume);
+        Tap("ResumeBtn");
+        Assert.False(Global.isPaused);
+        Assert.False(Shown("PausePage"));
+        Frames(30);
+        Assert.True(Car.transform.position.z > z);
+
+        int gold = Profile.gold;
+        Assert.True(Global.distanceCoins > 0);
+        var loads = new List<string>();
+        EngineHost.onSceneLoaded += loads.Add;
+        Tap("PauseBtn");
+        Tap("QuitBtn");
+        Frames(5);
+        EngineHost.onSceneLoaded -= loads.Add;
+        Assert.Equal(new[] { "SampleLoading", "firstMenu" }, loads);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(gold, Profile.gold);
+    }
+
+    [Fact]
+    public void PauseIsIgnoredOnceTheRunIsOver()
+    {
+        StartRun(1);
+        EngineHost.HoldKey(KeyCode.D, true);
+        Frames(300);
+        Release();
+        Assert.True(Global.isGameOver);
+        Tap("PauseBtn");
+        Assert.False(Shown("PausePage"));
     }
 }

@@ -377,6 +377,7 @@ public class DriveCar : MonoBehaviour {
 			_nitros[i].enableEmission = false;
 		}
 		_isAcclerate = false;
+		_unbeatable = false;
 		
 		SingletonMonoBehaviour<CameraController>.instance.StopAcc();
 	}

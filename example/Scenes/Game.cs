@@ -298,7 +298,7 @@ public static partial class Scenes
         {
             _obstacleModels[i] = new[] { EngineHost.MakePrefab(ObstacleModel), EngineHost.MakePrefab(ObstacleModel) };
         }
-        // 0..3 single obstacles (the simple groups), 4..12 pairs across the road.
+        // 0..3 single obstacles (the simple groups), 4..12 two side by side across the road's middle.
         _combos = new GameObject[13];
         for (int i = 0; i < _combos.Length; i++)
         {
@@ -458,7 +458,7 @@ public static partial class Scenes
         var go = Node("Obstacles" + index);
         var combo = Add<ObstacleCombine>(go);
         combo.hasMultiObstacle = index >= 4;
-        var xs = index < 4 ? new[] { 0f } : new[] { -1.5f, 1.5f };
+        var xs = index < 4 ? new[] { 0f } : new[] { -0.55f, 0.55f };
         foreach (var x in xs)
         {
             Add<ObstacleClass>(Node("Obstacle", go.transform, x)).type = (ObstacleType)(index % 5);
