@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // The start: plays the first scene (or the scene named on the command line, as Unity's editor plays
-// any open scene), then reads typed commands: tap NAME, key NAME, frames N, state, quit.
+// any open scene), then reads typed commands: tap NAME, key NAME [N], hold X Y N, frames N, state, quit.
 public static class Program
 {
     public const int StartFrames = 200;
@@ -53,14 +53,38 @@ public static class Program
                 Run(SettleFrames);
                 return "tapped " + arg;
             case "key":
+                // key NAME N: held down for N frames.
+                var keyArgs = arg.Split(' ');
                 KeyCode key;
-                if (!Enum.TryParse(arg, true, out key))
+                if (!Enum.TryParse(keyArgs[0], true, out key))
                 {
                     return "no key " + arg;
+                }
+                int held;
+                if (keyArgs.Length > 1 && int.TryParse(keyArgs[1], out held))
+                {
+                    EngineHost.HoldKey(key, true);
+                    Run(held);
+                    EngineHost.HoldKey(key, false);
+                    return "held " + key;
                 }
                 EngineHost.PressKey(key);
                 Run(SettleFrames);
                 return "pressed " + key;
+            case "hold":
+                // hold X Y N: a finger on screen pixel X,Y (origin bottom-left) for N frames.
+                var p = arg.Split(' ');
+                float x, y;
+                int frames;
+                if (p.Length < 3 || !float.TryParse(p[0], out x) || !float.TryParse(p[1], out y) || !int.TryParse(p[2], out frames))
+                {
+                    return "hold X Y N";
+                }
+                EngineHost.PointerDown(new Vector2(x, y));
+                Run(frames);
+                EngineHost.PointerUp(new Vector2(x, y));
+                Run(1);
+                return "held " + x + "," + y;
             case "frames":
                 int n;
                 Run(int.TryParse(arg, out n) ? n : 1);
@@ -72,7 +96,7 @@ public static class Program
                 EngineHost.Step();
                 return "";
             default:
-                return "commands: tap NAME, key NAME, frames N, state, quit";
+                return "commands: tap NAME, key NAME [N], hold X Y N, frames N, state, quit";
         }
     }
 

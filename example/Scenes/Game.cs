@@ -236,8 +236,43 @@ public static partial class Scenes
         complete.ball = Node("ball", complete.transform);
     }
 
+    // The tutorial tips the run itself brings up (Prefabs/Tutorial/...): full-screen pages with a
+    // Continue button, or a white circle over the button they point at.
+    static void RegisterRunTips()
+    {
+        foreach (var name in new[] { "TutorialShake", "TutorialKnockDown", "TutorialDoubleHurt", "ZombieTip", "TutorialShoot" })
+        {
+            EngineHost.RegisterPrefab("Prefabs/Tutorial/" + name, () =>
+            {
+                var tip = Sprite(name, null);
+                tip.SetSize(new Vector2(854, 480));
+                if (name == "ZombieTip")
+                {
+                    Wire(Add<TutorialZombieTip>(tip.gameObject));
+                }
+                if (name != "TutorialShoot")
+                {
+                    Sprite("Continue", tip.transform, 0, -170, -1);
+                }
+                return tip.gameObject;
+            });
+        }
+        foreach (var name in new[] { "TutorialShockWave", "TutorialShockNitro" })
+        {
+            var place = name == "TutorialShockWave" ? ShockPlace : NitroPlace;
+            EngineHost.RegisterPrefab("Prefabs/Tutorial/" + name, () =>
+            {
+                var tip = Sprite(name, null);
+                tip.SetSize(new Vector2(854, 480));
+                Sprite("WhiteCircle", tip.transform, place.x, place.y, -1);
+                return tip.gameObject;
+            });
+        }
+    }
+
     static void RegisterGamePrefabs()
     {
+        RegisterRunTips();
         var trail = EngineHost.MakePrefab(() =>
         {
             var go = Node("Trail");
