@@ -245,8 +245,10 @@ public class RunTests : GameTest
         Frames(30);
         Assert.True(Car.transform.position.x < x - 0.2f);
 
-        EngineHost.acceleration = new Vector3(0.7f, 0, 0);
+        // A sharp tilt drifts (a trail each side).
+        EngineHost.acceleration = new Vector3(0.9f, 0, 0);
         Frames(300);
+        Assert.Equal(2, Object.FindObjectsOfType(typeof(DriveTrail)).Length);
         Assert.True(Car.transform.position.x > 3.5f);
         Assert.True(Global.isGameOver);
         Frames(2);

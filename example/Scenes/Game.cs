@@ -103,7 +103,11 @@ public static partial class Scenes
         BuildGameEnd(hud);
         if (Object.FindObjectOfType(typeof(GameOverPage)) == null)
         {
-            BuildRunEnd(hud);
+            BuildResultPage(hud);
+        }
+        if (Object.FindObjectOfType(typeof(MissionCompleteAnim)) == null)
+        {
+            BuildMissionCompleteAnim(hud);
         }
     }
 
@@ -207,8 +211,8 @@ public static partial class Scenes
     }
 
     // The least of the end of a run, when BuildGameEnd has not built it: the result page with its
-    // touch delegate and the mission-complete animation.
-    static void BuildRunEnd(Transform hud)
+    // touch delegate, and the mission-complete animation.
+    static void BuildResultPage(Transform hud)
     {
         var go = Node("GameOverPage", hud);
         var page = Add<GameOverPage>(go);
@@ -228,7 +232,10 @@ public static partial class Scenes
         page.zombieKilled = Wire(Add<CoinsAnimation>(Node("zombieKilled", go.transform, 0, 80)));
         page.GLORY_PREFAB = page.NITRO_PREFAB = page.SHOCK_PREFAB = _seal;
         Wire(page).title.isTouchAble = false;
+    }
 
+    static void BuildMissionCompleteAnim(Transform hud)
+    {
         var complete = Add<MissionCompleteAnim>(Node("MissionCompleteAnim", hud, 0, 0, -10));
         Clip(complete, "MissionComplete", 1f);
         complete.light = Add<AlphaAnim>(Sprite("light", complete.transform).gameObject);
