@@ -29,6 +29,8 @@ public class RunTests : GameTest
         }
         CarsData.equipedDriveCarIndex = CarsData.CarType.CAR_INDEX_POLO;
         TopGunData.isOn = false;
+        // P99s of 3 clips of 6 in every slot.
+        GunData.gunsLevel[(int)GunData.GunType.GUN_INDEX_P99] = 0;
         for (int i = 0; i < 4; i++)
         {
             GunStore.EquipGunAt(GunData.GunType.GUN_INDEX_P99, i);
