@@ -24,7 +24,8 @@ public static partial class Scenes
     static GameObject _stain, _fire, _shockWave, _attackEffect, _missionTipIcon, _boardRow, _boardSpecialRow, _boardReward, _seal;
 
     // The end-of-run pages (RecoveryCtrl, GameOverPage, GiftSend, MissionCompleteAnim, Story, TalkCtrl,
-    // TutorialCtrl), built under root at the end of the game scene.
+    // TutorialCtrl), built at the end of the game scene under root: the HUD ("GameMainUI", whose
+    // Animation has the "GameMainShow" clip GameOverPage plays backwards).
     static partial void BuildGameEnd(Transform root);
 
     static partial void RegisterGame()
