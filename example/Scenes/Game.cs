@@ -26,12 +26,14 @@ public static partial class Scenes
     // The end-of-run pages (RecoveryCtrl, GameOverPage, GiftSend, MissionCompleteAnim, Story, TalkCtrl,
     // TutorialCtrl), built under root at the end of the game scene.
     static partial void BuildGameEnd(Transform root);
+    static partial void RegisterGameEnd();
 
     static partial void RegisterGame()
     {
         EngineHost.RegisterScene("loading", BuildLoading);
         EngineHost.RegisterScene("game", BuildGame);
         RegisterGamePrefabs();
+        RegisterGameEnd();
     }
 
     static void BuildLoading()
