@@ -300,6 +300,18 @@ public class EndOfRunTests : GameTest
         Frames(120);
         Assert.Equal(GameEndType.MissionComplete, GameOverPage.instance.type);
         Assert.Equal(2 + MissionNumbericPlaining.rewards[0][2], Profile.NitroCount);
+
+        // Saved with the rest when the menu loses focus.
+        Tap("nextBtn");
+        Frames(60);
+        EngineHost.SendApplicationFocus(false);
+        EngineHost.ReloadPlayerPrefs();
+        Assert.Equal(1, PlayerPrefs.GetInt("Mission_Index_Key"));
+        var saved = LitJson.JsonMapper.ToObject(PlayerPrefs.GetString("CrossX_Tutorial_Preference"));
+        foreach (var step in steps)
+        {
+            Assert.True(step == TutorialCache.Step.GameShoot || (bool)saved[(int)step], step + " not saved");
+        }
     }
 
     [Fact]
