@@ -38,7 +38,6 @@ public static partial class Scenes
         EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialLaser", () =>
         {
             var back = EndBackdrop("TutorialLaser", null, 0);
-            back.isTouchAble = true;
             var ctrl = Add<TutorialCtrl>(back.gameObject);
             ctrl.circle = Sprite("WhiteCircle", back.transform, 0, -120, -1);
             ctrl.text = Text("text", back.transform, "num_white", 0, 60);
@@ -80,7 +79,6 @@ public static partial class Scenes
     static void BuildRecovery(Transform root)
     {
         var back = EndBackdrop("RecoveryCtrl", root, -10);
-        back.isTouchAble = true;
         var recovery = Add<RecoveryCtrl>(back.gameObject);
         recovery.showAnimation = Add<Animation>(back.gameObject);
         Clip(recovery, "RecoveryShow", 0.3f);
@@ -142,6 +140,7 @@ public static partial class Scenes
     {
         var back = Add<RGBARectangle>(Node(name, parent, 0, 0, z));
         back.SetSize(new Vector2(854, 480));
+        back.isTouchAble = true;
         return back;
     }
 
