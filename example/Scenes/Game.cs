@@ -27,12 +27,14 @@ public static partial class Scenes
     // TutorialCtrl), built at the end of the game scene under root: the HUD ("GameMainUI", whose
     // Animation has the "GameMainShow" clip GameOverPage plays backwards).
     static partial void BuildGameEnd(Transform root);
+    static partial void RegisterGameEnd();
 
     static partial void RegisterGame()
     {
         EngineHost.RegisterScene("loading", BuildLoading);
         EngineHost.RegisterScene("game", BuildGame);
         RegisterGamePrefabs();
+        RegisterGameEnd();
     }
 
     static void BuildLoading()
