@@ -33,6 +33,14 @@ public class RunTests : GameTest
         GunData.gunsLevel[(int)GunData.GunType.GUN_INDEX_P99] = 0;
         for (int i = 0; i < 4; i++)
         {
+            GunStore.UnEquipGunAt(i);
+        }
+        while (GunStore.GunCountAvailable(GunData.GunType.GUN_INDEX_P99) < 4)
+        {
+            GunStore.BuyGun(GunData.GunType.GUN_INDEX_P99);
+        }
+        for (int i = 0; i < 4; i++)
+        {
             GunStore.EquipGunAt(GunData.GunType.GUN_INDEX_P99, i);
         }
         EngineHost.LoadScene("game");

@@ -21,7 +21,7 @@ public static partial class Scenes
     // Inspector-wired prefabs (assets, made once).
     static GameObject[] _zombies, _combos, _bloods;
     static GameObject[][] _obstacleModels;
-    static GameObject _stain, _fire, _shockWave, _attackEffect, _missionTipIcon, _boardRow, _boardSpecialRow, _boardReward, _seal;
+    static GameObject _stain, _fire, _shockWave, _attackEffect, _missionTipIcon, _boardRow, _boardSpecialRow, _boardReward;
 
     // The end-of-run pages (RecoveryCtrl, GameOverPage, GiftSend, MissionCompleteAnim, Story, TalkCtrl,
     // TutorialCtrl), built at the end of the game scene under root: the HUD ("GameMainUI", whose
@@ -104,14 +104,6 @@ public static partial class Scenes
 
         var hud = BuildHud();
         BuildGameEnd(hud);
-        if (Object.FindObjectOfType(typeof(GameOverPage)) == null)
-        {
-            BuildResultPage(hud);
-        }
-        if (Object.FindObjectOfType(typeof(MissionCompleteAnim)) == null)
-        {
-            BuildMissionCompleteAnim(hud);
-        }
     }
 
     // The run's 2D pages: touch quarters, nitro/shock, pause, gun and health bars, goals, briefing.
@@ -213,76 +205,8 @@ public static partial class Scenes
         return hud.transform;
     }
 
-    // The least of the end of a run, when BuildGameEnd has not built it: the result page with its
-    // touch delegate, and the mission-complete animation.
-    static void BuildResultPage(Transform hud)
-    {
-        var go = Node("GameOverPage", hud);
-        var page = Add<GameOverPage>(go);
-        Clip(page, "GameOverShow", 0.5f, "StartDataAnimation");
-        var touch = Add<GameOverTouchDelegate>(go);
-        touch.mainBg = Sprite("mainBg", go.transform, 0, 0, 1);
-        touch.mainBg.SetSize(new Vector2(854, 480));
-        touch.nextBtn = Sprite("nextBtn", go.transform, 150, -170, -1);
-        touch.quitBtn = Sprite("quitBtn", go.transform, -150, -170, -1);
-        page.retryBtn = touch.nextBtn.GetComponent<Animation>();
-        page.quitBtn = touch.quitBtn.GetComponent<Animation>();
-        Clip(page.retryBtn, "RetryShow", 0.3f);
-        Clip(page.quitBtn, "QuitShow", 0.3f);
-        page.gameMainUiAnim = hud.GetComponent<Animation>();
-        page.coinsValue = Text("coinsValue", go.transform, "num_golden", 0, 40);
-        page.driveDistance = Wire(Add<CoinsAnimation>(Node("driveDistance", go.transform, 0, 120)));
-        page.zombieKilled = Wire(Add<CoinsAnimation>(Node("zombieKilled", go.transform, 0, 80)));
-        page.GLORY_PREFAB = page.NITRO_PREFAB = page.SHOCK_PREFAB = _seal;
-        Wire(page).title.isTouchAble = false;
-    }
-
-    static void BuildMissionCompleteAnim(Transform hud)
-    {
-        var complete = Add<MissionCompleteAnim>(Node("MissionCompleteAnim", hud, 0, 0, -10));
-        Clip(complete, "MissionComplete", 1f);
-        complete.light = Add<AlphaAnim>(Sprite("light", complete.transform).gameObject);
-        complete.missionLight = Add<AlphaAnim>(Sprite("missionLight", complete.transform).gameObject);
-        complete.ball = Node("ball", complete.transform);
-    }
-
-    // The tutorial tips the run itself brings up (Prefabs/Tutorial/...): full-screen pages with a
-    // Continue button, or a white circle over the button they point at.
-    static void RegisterRunTips()
-    {
-        foreach (var name in new[] { "TutorialShake", "TutorialKnockDown", "TutorialDoubleHurt", "ZombieTip", "TutorialShoot" })
-        {
-            EngineHost.RegisterPrefab("Prefabs/Tutorial/" + name, () =>
-            {
-                var tip = Sprite(name, null);
-                tip.SetSize(new Vector2(854, 480));
-                if (name == "ZombieTip")
-                {
-                    Wire(Add<TutorialZombieTip>(tip.gameObject));
-                }
-                if (name != "TutorialShoot")
-                {
-                    Sprite("Continue", tip.transform, 0, -170, -1);
-                }
-                return tip.gameObject;
-            });
-        }
-        foreach (var name in new[] { "TutorialShockWave", "TutorialShockNitro" })
-        {
-            var place = name == "TutorialShockWave" ? ShockPlace : NitroPlace;
-            EngineHost.RegisterPrefab("Prefabs/Tutorial/" + name, () =>
-            {
-                var tip = Sprite(name, null);
-                tip.SetSize(new Vector2(854, 480));
-                Sprite("WhiteCircle", tip.transform, place.x, place.y, -1);
-                return tip.gameObject;
-            });
-        }
-    }
-
     static void RegisterGamePrefabs()
     {
-        RegisterRunTips();
         var trail = EngineHost.MakePrefab(() =>
         {
             var go = Node("Trail");
@@ -398,13 +322,6 @@ public static partial class Scenes
             Sprite("Icon", go.transform);
             Text("Count", go.transform, "num_white", 60, 0);
             return go;
-        });
-        _seal = EngineHost.MakePrefab(() =>
-        {
-            var go = Sprite("Seal", null);
-            Add<SealAnimation>(go.gameObject);
-            Text("Count", go.transform, "num_blue", 0, -40);
-            return go.gameObject;
         });
     }
 
