@@ -37,6 +37,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         EngineHost.Reset();
+        UnityEngine.Random.seed = 1;
         // The achievement bar of an earlier test's scene is gone; each scene brings its own.
         AchievementData.delegateAchievementFinished = null;
     }
