@@ -91,9 +91,11 @@ public class AchievementTests : GameTest
         Assert.NotNull(GameObject.Find("AchievementBar"));
 
         // Only the first car owned, then a second unlocked.
-        var unlocked = new bool[8];
-        unlocked[0] = true;
-        typeof(CarsData).GetField("_carsUnlocked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, unlocked);
+        for (int car = 1; car < CarsData.CARS_COUNT; car++)
+        {
+            MenuTests.Lock((CarsData.CarType)car);
+        }
+        CarsData.UnlockCar(CarsData.CarType.CAR_INDEX_POLO);
         CarsData.UnlockCar(CarsData.CarType.CAR_INDEX_LUHU);
         Assert.Equal(2, AchievementData.achievements[7].currentValue);
         Assert.Empty(EngineHost.exceptions);

@@ -47,7 +47,7 @@ public class MenuTests : GameTest, IDisposable
         return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
     }
 
-    static void Lock(CarsData.CarType car)
+    internal static void Lock(CarsData.CarType car)
     {
         Static<bool[]>(typeof(CarsData), "_carsUnlocked")[(int)car] = false;
     }
@@ -490,14 +490,11 @@ public class MenuTests : GameTest, IDisposable
     public void FinishedTopGunUpgradeRaisesTheLevelAndShowsTheTip()
     {
         // The dock at level 0, upgrading, its time passed.
-        typeof(TopGunData).GetField("skillLevels", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new int[8]);
-        int i = 0, level = 0;
-        var skill = TopGunData.SkillType.TYPE_DOCK;
-        TopGunData.isUpgrading = new bool[8];
-        TopGunData.isUpgrading[i] = true;
-        TopGunData.upgradeFinishTime[i] = DateTime.Now.AddSeconds(-1);
+        UpgradeTests.Turret(0);
+        TopGunData.isUpgrading[0] = true;
+        TopGunData.upgradeFinishTime[0] = DateTime.Now.AddSeconds(-1);
         OpenEquip();
-        Assert.Equal(level + 1, TopGunData.GetLevel(skill));
+        Assert.Equal(1, TopGunData.GetLevel(TopGunData.SkillType.TYPE_DOCK));
         Assert.True(Dialog.upgrade.activeSelf);
         Tap("ConfirmOk");
         Assert.Equal(UIController.UIState.Upgrade, UIController.state);

@@ -7,7 +7,7 @@ using Xunit;
 public class UpgradeTests : GameTest
 {
     // The turret's saved state: the given levels (dock first), nothing upgrading, turret on.
-    static void Turret(params int[] levels)
+    internal static void Turret(params int[] levels)
     {
         var all = new int[8];
         levels.CopyTo(all, 0);

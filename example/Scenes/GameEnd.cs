@@ -27,8 +27,8 @@ public static partial class Scenes
             tip.text = Text("text", go.transform, "num_white", 0, 120);
             return go;
         });
-        EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialKnockDown", () => Tip(EndBackdrop("TutorialKnockDown", null, 0).gameObject));
-        EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialDoubleHurt", () => Tip(EndBackdrop("TutorialDoubleHurt", null, 0).gameObject));
+        EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialKnockDown", () => Tip(Backdrop("TutorialKnockDown", null, 0).gameObject));
+        EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialDoubleHurt", () => Tip(Backdrop("TutorialDoubleHurt", null, 0).gameObject));
         // A tap anywhere closes the shoot tip.
         EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialShoot", () => SpriteBackdrop("TutorialShoot"));
         // The white circle lies over the real button, which the touch reaches through it.
@@ -37,7 +37,7 @@ public static partial class Scenes
         // The equipment page's upgrade button (menu scene), under the circle of TutorialCtrl.
         EngineHost.RegisterPrefab("Prefabs/Tutorial/TutorialLaser", () =>
         {
-            var back = EndBackdrop("TutorialLaser", null, 0);
+            var back = Backdrop("TutorialLaser", null, 0);
             var ctrl = Add<TutorialCtrl>(back.gameObject);
             ctrl.circle = Sprite("WhiteCircle", back.transform, 0, -120, -1);
             ctrl.text = Text("text", back.transform, "num_white", 0, 60);
@@ -65,7 +65,7 @@ public static partial class Scenes
         complete.ball = Node("ball", complete.transform);
 
         // In front of the mission board and the tips: the opening story holds the run until skipped.
-        var story = Add<Story>(EndBackdrop("Story", root, -40).gameObject);
+        var story = Add<Story>(Backdrop("Story", root, -40).gameObject);
         story.print = Add<PrintText>(Text("print", story.transform, "num_white", 0, 40).gameObject);
         story.skip = Sprite("skip", story.transform, 360, -190, -1);
 
@@ -78,7 +78,7 @@ public static partial class Scenes
     // Paid revive: OK (with its pressed look), cancel, the count and the cost.
     static void BuildRecovery(Transform root)
     {
-        var back = EndBackdrop("RecoveryCtrl", root, -10);
+        var back = Backdrop("RecoveryCtrl", root, -10);
         var recovery = Add<RecoveryCtrl>(back.gameObject);
         recovery.showAnimation = Add<Animation>(back.gameObject);
         Clip(recovery, "RecoveryShow", 0.3f);
@@ -135,15 +135,7 @@ public static partial class Scenes
         return seal.gameObject;
     }
 
-    // A full-screen RGBARectangle that swallows the touches behind it once its code says so.
-    static RGBARectangle EndBackdrop(string name, Transform parent, float z)
-    {
-        var back = Add<RGBARectangle>(Node(name, parent, 0, 0, z));
-        back.SetSize(new Vector2(854, 480));
-        back.isTouchAble = true;
-        return back;
-    }
-
+    // A full-screen touchable Sprite (Backdrop is the RGBARectangle one).
     static Sprite EndBackdropSprite(string name, Transform parent, float z)
     {
         var s = Sprite(name, parent, 0, 0, z);
@@ -164,7 +156,7 @@ public static partial class Scenes
 
     static GameObject CircleTip(string name, Vector2 place)
     {
-        var back = EndBackdrop(name, null, 0);
+        var back = Backdrop(name, null, 0);
         Sprite("WhiteCircle", back.transform, place.x, place.y, -1);
         return back.gameObject;
     }

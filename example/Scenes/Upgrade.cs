@@ -15,10 +15,10 @@ public static partial class Scenes
         Common();
         var shop = BuildShop();
         UpgradeConfirmDialog();
-        var levelUp = Add<LevelUpEff>(FullScreen("LevelUpEff", 0).gameObject);
+        var levelUp = Add<LevelUpEff>(Backdrop("LevelUpEff", null, 0).gameObject);
         levelUp.icon = Sprite("icon", levelUp.transform, -300, 0, -1);
         Clip(levelUp, "LevelUpEffShow", 1f);
-        var wall = Add<OfferWallPanel>(FullScreen("OfferWallPanel", -50).gameObject);
+        var wall = Add<OfferWallPanel>(Backdrop("OfferWallPanel", null, -50).gameObject);
         wall.getCoins = Sprite("getCoins", wall.transform, -150, 0, -1);
         wall.getGlory = Sprite("getGlory", wall.transform, 150, 0, -1);
         wall.cancel = Sprite("cancel", wall.transform, 350, 200, -1);
@@ -76,14 +76,6 @@ public static partial class Scenes
     }
 
     // A full-screen backdrop that takes the touches behind a popup.
-    static RGBARectangle FullScreen(string name, float z)
-    {
-        var r = Add<RGBARectangle>(Node(name, null, 0, 0, z));
-        r.SetSize(new Vector2(854, 480));
-        r.isTouchAble = true;
-        return r;
-    }
-
     // One skill tile with the children UpgradeSkillItem finds (the dock has no unlock children).
     static UpgradeSkillItem UpgradeSkill(Transform parent, TopGunData.SkillType type, float x)
     {
@@ -108,7 +100,7 @@ public static partial class Scenes
     // The shared confirm dialog: its three layouts, OK and Cancel.
     public static ConfirmDialogCtrl UpgradeConfirmDialog()
     {
-        var dialog = Add<ConfirmDialogCtrl>(FullScreen("ConfirmDialog", -40).gameObject);
+        var dialog = Add<ConfirmDialogCtrl>(Backdrop("ConfirmDialog", null, -40).gameObject);
         dialog.ok = Sprite("ok", dialog.transform, 100, -100, -1);
         dialog.cancel = Sprite("cancel", dialog.transform, -100, -100, -1);
         dialog.upgrade = Node("upgrade", dialog.transform);
