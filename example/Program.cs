@@ -109,10 +109,15 @@ public static class Program
         {
             return false;
         }
-        Rect bound = rect.TouchBound;
-        Vector3 screen = GameManager.instance.camera.WorldToScreenPoint(new Vector3(bound.center.x, bound.center.y, 0));
-        EngineHost.Tap(new Vector2(screen.x, screen.y));
+        EngineHost.Tap(ScreenPoint(rect.TouchBound.center));
         return true;
+    }
+
+    // The screen pixel of a point of the 2D UI, where the pointer would be.
+    public static Vector2 ScreenPoint(Vector2 world)
+    {
+        Vector3 screen = GameManager.instance.camera.WorldToScreenPoint(new Vector3(world.x, world.y, 0));
+        return new Vector2(screen.x, screen.y);
     }
 
     public static string State()

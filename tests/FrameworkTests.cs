@@ -12,13 +12,6 @@ using static Builder;
 // download and the exit dialog ad, each through the real input path and frame loop.
 public class FrameworkTests : GameTest
 {
-    // Screen point of a world point, as the pointer would be.
-    static Vector2 ScreenPoint(float x, float y)
-    {
-        Vector3 p = GameManager.instance.camera.WorldToScreenPoint(new Vector3(x, y, 0));
-        return new Vector2(p.x, p.y);
-    }
-
     static Sprite Touchable(string name, float z, List<string> calls)
     {
         var s = Sprite(name, null, 0, 0, z);
@@ -42,11 +35,11 @@ public class FrameworkTests : GameTest
     {
         var calls = new List<string>();
         EngineHost.Build(() => { Ui2D(); Touchable("Button", 0, calls); });
-        EngineHost.PointerDown(ScreenPoint(0, 0));
+        EngineHost.PointerDown(Program.ScreenPoint(new Vector2(0, 0)));
         Frames(1);
-        EngineHost.PointerMove(ScreenPoint(200, 0));
+        EngineHost.PointerMove(Program.ScreenPoint(new Vector2(200, 0)));
         Frames(1);
-        EngineHost.PointerUp(ScreenPoint(200, 0));
+        EngineHost.PointerUp(Program.ScreenPoint(new Vector2(200, 0)));
         Frames(2);
         Assert.Equal(new[] { "Button down", "Button up" }, calls);
     }
@@ -140,16 +133,16 @@ public class FrameworkTests : GameTest
         list.delegateItemForced = forced.Add;
         Assert.Equal(-100, items[0].position.x, 1);
 
-        EngineHost.PointerDown(ScreenPoint(0, 0));
+        EngineHost.PointerDown(Program.ScreenPoint(new Vector2(0, 0)));
         Frames(1);
         for (int x = -26; x >= -130; x -= 26)
         {
-            EngineHost.PointerMove(ScreenPoint(x, 0));
+            EngineHost.PointerMove(Program.ScreenPoint(new Vector2(x, 0)));
             Frames(1);
         }
         Assert.Equal(-230, items[0].position.x, 1);
 
-        EngineHost.PointerUp(ScreenPoint(-130, 0));
+        EngineHost.PointerUp(Program.ScreenPoint(new Vector2(-130, 0)));
         Frames(60);
         Assert.Equal(new[] { 3 }, forced);
         Assert.Equal(0, items[3].position.x, 1);

@@ -54,12 +54,6 @@ public class RunTests : GameTest
         Tap("buttonOK");
     }
 
-    static Vector2 ScreenAt(Vector2 world)
-    {
-        Vector3 s = GameManager.instance.camera.WorldToScreenPoint(new Vector3(world.x, world.y, 0));
-        return new Vector2(s.x, s.y);
-    }
-
     // One frame of a player holding A or D to bring the car to x.
     static void SteerTo(float x)
     {
@@ -97,11 +91,11 @@ public class RunTests : GameTest
             {
                 if (held >= 0)
                 {
-                    EngineHost.PointerUp(ScreenAt(Scenes.GunPlaces[held]));
+                    EngineHost.PointerUp(Program.ScreenPoint(Scenes.GunPlaces[held]));
                 }
                 else
                 {
-                    EngineHost.PointerDown(ScreenAt(Scenes.GunPlaces[want]));
+                    EngineHost.PointerDown(Program.ScreenPoint(Scenes.GunPlaces[want]));
                 }
                 held = held >= 0 ? -1 : want;
             }
@@ -308,9 +302,9 @@ public class RunTests : GameTest
         int kills = Global.record.killedZombieTotal;
         // An empty slot does nothing.
         GunStore.UnEquipGunAt(3);
-        EngineHost.PointerDown(ScreenAt(Scenes.GunPlaces[3]));
+        EngineHost.PointerDown(Program.ScreenPoint(Scenes.GunPlaces[3]));
         Frames(10);
-        EngineHost.PointerUp(ScreenAt(Scenes.GunPlaces[3]));
+        EngineHost.PointerUp(Program.ScreenPoint(Scenes.GunPlaces[3]));
         Frames(1);
         Assert.False(Global.hasAttacked);
         GunStore.EquipGunAt(GunData.GunType.GUN_INDEX_P99, 3);
@@ -318,7 +312,7 @@ public class RunTests : GameTest
         int slot = WaitForHangingZombie();
         var gun = GunStore.GetEquipedGunAt(slot);
         var blood = Zombies.HangingZombie[slot].GetComponent<ZombieGUI>();
-        EngineHost.PointerDown(ScreenAt(Scenes.GunPlaces[slot]));
+        EngineHost.PointerDown(Program.ScreenPoint(Scenes.GunPlaces[slot]));
         Frames(1);
         Assert.Equal(17, gun.RestBullet);
         Assert.Equal(5, gun.CurrentClipBulletNum);
@@ -339,7 +333,7 @@ public class RunTests : GameTest
         Assert.True(Global.killedZombie > 0);
         Assert.Equal(Global.killedZombie * EconomicData.CoinsPerZombie[0], Global.collectedCoins);
         Assert.Equal(kills + Global.killedZombie, Global.record.killedZombieTotal);
-        EngineHost.PointerUp(ScreenAt(Scenes.GunPlaces[slot]));
+        EngineHost.PointerUp(Program.ScreenPoint(Scenes.GunPlaces[slot]));
         Frames(1);
         Assert.Empty(EngineHost.exceptions);
     }
@@ -354,7 +348,7 @@ public class RunTests : GameTest
         Assert.Equal(game.R.mission_icon_noweapon, symbol.ImageRegionKey);
         Assert.Null(Car.GetComponentInChildren<TopGunController>());
         Tap("buttonOK");
-        EngineHost.PointerDown(ScreenAt(Scenes.GunPlaces[0]));
+        EngineHost.PointerDown(Program.ScreenPoint(Scenes.GunPlaces[0]));
         Frames(10);
         Assert.False(Global.hasAttacked);
         Assert.Equal(18, GunStore.GetEquipedGunAt(0).RestBullet);
@@ -444,9 +438,9 @@ public class RunTests : GameTest
     {
         StartRun(1);
         var gun = GunStore.GetEquipedGunAt(0);
-        EngineHost.PointerDown(ScreenAt(Scenes.GunPlaces[0]));
+        EngineHost.PointerDown(Program.ScreenPoint(Scenes.GunPlaces[0]));
         Play(600, false, () => gun.RestBullet == 0);
-        EngineHost.PointerUp(ScreenAt(Scenes.GunPlaces[0]));
+        EngineHost.PointerUp(Program.ScreenPoint(Scenes.GunPlaces[0]));
         Frames(20);
         // Not enough coins.
         int cost = gun.attributeStatic.AmmoCost;
