@@ -185,8 +185,7 @@ public static partial class Scenes
         Add<FTSlideAd>(slide);
         Add<SlideAdCtrl>(slide);
 
-        var pause = Node("PausePage", hud.transform, 0, 0, -1);
-        Add<RGBARectangle>(pause).SetSize(new Vector2(854, 480));
+        var pause = Backdrop("PausePage", hud.transform, -1, false).gameObject;
         var pauseTouch = Add<PausePageTouchDelegate>(pause);
         pauseTouch.resumeBtn = Sprite("ResumeBtn", pause.transform, 0, 60, -1);
         pauseTouch.quitBtn = Sprite("QuitBtn", pause.transform, 0, -60, -1);

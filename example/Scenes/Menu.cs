@@ -64,14 +64,6 @@ public static partial class Scenes
         controller.floatTip = floatTip;
     }
 
-    static RGBARectangle Backdrop(string name, Transform parent, float z, bool touchable = true)
-    {
-        var r = Add<RGBARectangle>(Node(name, parent, 0, 0, z));
-        r.SetSize(new Vector2(854, 480));
-        r.isTouchAble = touchable;
-        return r;
-    }
-
     static Sprite Label(string name, Transform parent, float x = 0, float y = 0)
     {
         var s = Sprite(name, parent, x, y);

@@ -50,9 +50,7 @@ public static partial class Scenes
     public static void Common()
     {
         Ui2D("main_shop", "main_shop_press", "main_shop_text", "main_shop_text_press", "shop_close", "shop_close_press");
-        var mask = Node("Mask", null, 0, 0, -50);
-        Add<RGBARectangle>(mask).SetSize(new Vector2(854, 480));
-        Add<Mask>(mask);
+        Add<Mask>(Backdrop("Mask", null, -50, false).gameObject);
         var sound = Node("UISound");
         var clips = new List<AudioClip>();
         foreach (var n in UiSounds)
@@ -104,13 +102,20 @@ public static partial class Scenes
         return main;
     }
 
+    // A full-screen RGBARectangle: a page's backdrop that takes the touches behind it.
+    public static RGBARectangle Backdrop(string name, Transform parent, float z, bool touchable = true)
+    {
+        var r = Add<RGBARectangle>(Node(name, parent, 0, 0, z));
+        r.SetSize(new Vector2(854, 480));
+        r.isTouchAble = touchable;
+        return r;
+    }
+
     // The IAP shop page with its eight packs and the first-purchase dialog.
     public static ShopTouchEventDelegate BuildShop()
     {
-        var go = Node("Shop", null, 0, 0, -20);
-        var backdrop = Add<RGBARectangle>(go);
-        backdrop.SetSize(new Vector2(854, 480));
-        backdrop.isTouchAble = true;
+        var backdrop = Backdrop("Shop", null, -20);
+        var go = backdrop.gameObject;
         var shop = Add<ShopTouchEventDelegate>(go);
         shop.shopMenu = backdrop;
         Clip(shop, "ShopMenuShow", 0.3f, "OnShowEnd");
