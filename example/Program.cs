@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 // The start: plays the first scene (or the scene named on the command line, as Unity's editor plays
-// any open scene), then reads typed commands: tap NAME, key NAME [N], hold X Y N, frames N, state, quit.
+// any open scene), then reads typed commands: tap NAME, key NAME [N], hold X Y N, drag X1 Y1 X2 Y2 N,
+// frames N, state, quit.
 public static class Program
 {
     public const int StartFrames = 200;
@@ -85,6 +86,26 @@ public static class Program
                 EngineHost.PointerUp(new Vector2(x, y));
                 Run(1);
                 return "held " + x + "," + y;
+            case "drag":
+                // drag X1 Y1 X2 Y2 N: a finger pressed at X1,Y1, moved to X2,Y2 over N frames, then lifted.
+                var d = arg.Split(' ');
+                float x1, y1, x2, y2;
+                int steps;
+                if (d.Length < 5 || !float.TryParse(d[0], out x1) || !float.TryParse(d[1], out y1) || !float.TryParse(d[2], out x2)
+                    || !float.TryParse(d[3], out y2) || !int.TryParse(d[4], out steps) || steps < 1)
+                {
+                    return "drag X1 Y1 X2 Y2 N";
+                }
+                EngineHost.PointerDown(new Vector2(x1, y1));
+                Run(1);
+                for (int i = 1; i <= steps; i++)
+                {
+                    EngineHost.PointerMove(new Vector2(x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps));
+                    Run(1);
+                }
+                EngineHost.PointerUp(new Vector2(x2, y2));
+                Run(SettleFrames);
+                return "dragged " + x1 + "," + y1 + " to " + x2 + "," + y2;
             case "frames":
                 int n;
                 Run(int.TryParse(arg, out n) ? n : 1);
@@ -96,7 +117,7 @@ public static class Program
                 EngineHost.Step();
                 return "";
             default:
-                return "commands: tap NAME, key NAME [N], hold X Y N, frames N, state, quit";
+                return "commands: tap NAME, key NAME [N], hold X Y N, drag X1 Y1 X2 Y2 N, frames N, state, quit";
         }
     }
 

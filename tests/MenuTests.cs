@@ -23,6 +23,7 @@ public class MenuTests : GameTest, IDisposable
         MissionData.discountGun = null;
         ConductCtrl.type = ConductType.None;
         GiftSend.hasBeenRecommand = true;
+        FirstPurchaseDialog.hasShowed = true;
         Global.isRated = true;
         ShopData.lastDiscountVersion = ShopData.disCountVersion;
         Profile.gold = 0;
@@ -162,6 +163,11 @@ public class MenuTests : GameTest, IDisposable
         Assert.Equal(menu.R.confirm_no_glory_text, Dialog.des.ImageRegionKey);
         Assert.Equal(shock, Profile.ShockCount);
         Assert.Equal(2, Profile.meritorious);
+        // The shop opens in front of the still-open buy page.
+        Tap("ConfirmOk");
+        Assert.True(ShopOpen);
+        Tap("Shop/closeBtn");
+        Assert.False(ShopOpen);
     }
 
     [Fact]
@@ -183,6 +189,16 @@ public class MenuTests : GameTest, IDisposable
         Tap("NextBtn");
         Assert.Contains("load to game", EngineHost.logs);
         Assert.True(TutorialCache.isDone(TutorialCache.Step.NextAndStart));
+    }
+
+    [Fact]
+    public void EquipUpgradeButtonLoadsTheUpgradeScene()
+    {
+        OpenFactory();
+        Tap("NextBtn");
+        Tap("UpgradeBtn");
+        Frames(60);
+        Assert.Equal("upgrade", EngineHost.loadedLevelName);
     }
 
     [Fact]

@@ -111,11 +111,15 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void QuitQuits()
+    public void QuitSavesAndQuits()
     {
         MainMenu(1);
+        Profile.gold = 4321;
         Tap("quitBtn");
         Assert.True(EngineHost.quitRequested);
+        // The menu's OnDestroy saved before the quit wrote the file that the next start reads.
+        EngineHost.ReloadPlayerPrefs();
+        Assert.Equal(4321, PlayerPrefs.GetInt("crossx_ProfileGoldKey"));
     }
 
     [Fact]
@@ -144,7 +148,13 @@ public class StartTests : GameTest
             MainMenu(1);
             Profile.gold = 1000;
             Profile.meritorious = 10;
+            Profile.purchaseGoldTotal = 0;
+            Profile.purchaseGloryTotal = 0;
+            FirstPurchaseDialog.hasShowed = false;
             Tap("shopBtn");
+            // The first-purchase dialog grows in front of the packs until its OK closes it.
+            Tap("FirstPurchaseOk");
+            Assert.True(FirstPurchaseDialog.hasShowed);
             var shop = ShopTouchEventDelegate.instance;
             Assert.True(shop.gameObject.activeSelf);
             ShopItem plain = shop.items[0].GetComponent<ShopItem>(), sale = shop.items[1].GetComponent<ShopItem>();
@@ -190,6 +200,7 @@ public class StartTests : GameTest
     public void WithTheHackAppInstalledThePurchaseIsRefusedWithAToast()
     {
         MainMenu(1);
+        FirstPurchaseDialog.hasShowed = true;
         Tap("shopBtn");
         EngineHost.SetJavaAnswer("isInstalled", true);
         Tap("ShopItem0");
@@ -238,10 +249,9 @@ public class StartTests : GameTest
     [Fact]
     public void TheStartUpAdFollowsTheWeightsAndSkipsTheFeatureAdForAFirstTimeUser()
     {
-        // The first menu's package check quits at once; the ad choice is what the first scene asks
-        // of its MenuBootStrap.
+        // The first menu's package check quits after the frame; the ad choice is what the first scene
+        // asks of its MenuBootStrap.
         EngineHost.LoadScene("firstMenu");
-        Assert.True(EngineHost.quitRequested);
         var boot = MenuBootStrap.instance;
         bool firstUser = Global.isFirstUser;
         try
@@ -267,5 +277,7 @@ public class StartTests : GameTest
             FTAdSetting.ad_chartboost_per = 0;
             Global.isFirstUser = firstUser;
         }
+        Frames(1);
+        Assert.True(EngineHost.quitRequested);
     }
 }

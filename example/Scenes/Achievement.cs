@@ -38,6 +38,7 @@ public static partial class Scenes
         list.isLandscape = false;
         list.UpdateSize(460, 400);
         list.ItemSize = AchievementRow;
+        list.isTouchAble = true;
         menu.list = list;
         menu.achievements = new AchievementItem[AchievementData.achievements.Length];
         for (int i = 0; i < menu.achievements.Length; i++)

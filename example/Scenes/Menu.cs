@@ -234,7 +234,15 @@ public static partial class Scenes
             e.equipBtns[i].index = i;
         }
         e.upgradeBtn = Sprite("UpgradeBtn", t, 0, -120, -2);
-        Clip(e.upgradeBtn, "UpgradeBtnShow", 0.3f);
+        Clip(e.upgradeBtn, "UpgradeBtnShow", 0.3f, "Show");
+        // Its press comes from the bolts' light on the same button.
+        var light = Add<UpgradeLight>(e.upgradeBtn.gameObject);
+        light.electricity1 = Label("Electricity1", e.upgradeBtn.transform);
+        light.electricity2 = Label("Electricity2", e.upgradeBtn.transform);
+        light.electricity3 = Label("Electricity3", e.upgradeBtn.transform);
+        light.electricity4 = Label("Electricity4", e.upgradeBtn.transform);
+        light.electricity5 = Label("Electricity5", e.upgradeBtn.transform);
+        light.electricity6 = Label("Electricity6", e.upgradeBtn.transform);
         e.slot = Sprite("SlotBtn", t, -120, -120, -2);
         e.achiGetBtn = Sprite("AchiGetBtn", t, 120, -120, -2);
         e.bottom = Label("Bottom", t, 0, -200);

@@ -114,7 +114,8 @@ public static partial class Scenes
     // The IAP shop page with its eight packs and the first-purchase dialog.
     public static ShopTouchEventDelegate BuildShop()
     {
-        var backdrop = Backdrop("Shop", null, -20);
+        // In front of every page that opens it: the slot machine, the buy page and the confirm dialogs.
+        var backdrop = Backdrop("Shop", null, -42);
         var go = backdrop.gameObject;
         var shop = Add<ShopTouchEventDelegate>(go);
         shop.shopMenu = backdrop;
@@ -139,8 +140,13 @@ public static partial class Scenes
             shopItem.finalGet = Text("finalGet", item.transform, "num_white");
             shop.items[i] = item;
         }
-        var first = Sprite("FirstPurchaseDialog", null, 0, 0, -30);
-        Clip(first, "FirstPurchaseShow", 0.3f);
+        var first = Sprite("FirstPurchaseDialog", null, 0, 0, -44);
+        first.SetSize(new Vector2(854, 480));
+        // Played as the dialog turns on; it grows the dialog from scale 0 to full size.
+        var grow = Clip(first, "FirstPurchaseShow", 0.3f);
+        grow.SetCurve("", typeof(Transform), "localScale.x", AnimationCurve.Linear(0, 0, 0.3f, 1));
+        grow.SetCurve("", typeof(Transform), "localScale.y", AnimationCurve.Linear(0, 0, 0.3f, 1));
+        first.animation.playAutomatically = true;
         Add<FirstPurchaseDialog>(first.gameObject).ok = Sprite("FirstPurchaseOk", first.transform, 0, -120, -1);
         return shop;
     }

@@ -100,6 +100,7 @@ namespace UnityEngine
             }
             sb.Append(')');
             EngineHost.javaCalls.Add(sb.ToString());
+            if (Player.echoLog) Console.Out.WriteLine("[java] " + sb);
         }
 
         // The registered answer ("class.member" first, then "member"); else default, and for a Java

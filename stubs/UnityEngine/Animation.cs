@@ -1,4 +1,4 @@
-// Unity engine stand-in: legacy Animation (clip timing, play state and animation events; no curves are sampled).
+// Unity engine stand-in: legacy Animation (clip timing, play state, animation events and localScale curves).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +54,15 @@ namespace UnityEngine
         public void AddEvent(AnimationEvent evt)
         {
             if (evt != null) eventList.Add(evt);
+        }
+
+        // The clip's curves; the stand-in samples those of a Transform's "localScale.x", ".y" or ".z".
+        internal readonly List<(string path, string property, AnimationCurve curve)> curves = new List<(string, string, AnimationCurve)>();
+
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            if (type != typeof(Transform) || curve == null) return;
+            curves.Add((relativePath, propertyName, curve));
         }
     }
 
@@ -366,6 +375,7 @@ namespace UnityEngine
                 if (!loop && to >= length)
                 {
                     Collect(events, from, length, inclusiveStart, true, fired, s);
+                    SampleCurves(s, length);
                     StopState(s);
                     return;
                 }
@@ -379,12 +389,14 @@ namespace UnityEngine
                     Collect(events, from, to, inclusiveStart, true, fired, s);
                 s.time = to;
                 s.sampled = to;
+                SampleCurves(s, to);
             }
             else
             {
                 if (!loop && to <= 0f)
                 {
                     Collect(events, 0f, from, true, false, fired, s);
+                    SampleCurves(s, 0f);
                     StopState(s);
                     return;
                 }
@@ -399,6 +411,24 @@ namespace UnityEngine
                     Collect(events, to, from, true, false, fired, s);
                 s.time = to;
                 s.sampled = to;
+                SampleCurves(s, to);
+            }
+        }
+
+        // The clip's scale curves at this time, on this object or the child at the curve's path.
+        void SampleCurves(AnimationState s, float time)
+        {
+            if ((object)s.clip == null) return;
+            foreach (var (path, property, curve) in s.clip.curves)
+            {
+                Transform t = string.IsNullOrEmpty(path) ? transform : transform.Find(path);
+                if ((object)t == null || !property.StartsWith("localScale.")) continue;
+                Vector3 scale = t.localScale;
+                float value = curve.Evaluate(time);
+                if (property.EndsWith("x")) scale.x = value;
+                else if (property.EndsWith("y")) scale.y = value;
+                else scale.z = value;
+                t.localScale = scale;
             }
         }
 

@@ -54,11 +54,10 @@ namespace UnityEngine
             return Player.RequestLoad(levelName);
         }
 
-        // The player stops after the current frame; outside a frame at once.
+        // The player stops after the current frame (called outside a frame, after the next one).
         public static void Quit()
         {
             Player.quitCalled = true;
-            if (!Player.inStep && !Player.quitRequested) Player.QuitNow();
         }
 
         public static void OpenURL(string url)

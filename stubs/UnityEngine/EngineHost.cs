@@ -92,7 +92,7 @@ namespace UnityEngine
             get { return Player.quitRequested; }
         }
 
-        // The player being closed: OnApplicationQuit to every script, PlayerPrefs saved.
+        // The player being closed: OnApplicationQuit to every script, the scene destroyed, PlayerPrefs saved.
         public static void Quit()
         {
             if (!Player.quitRequested) Player.QuitNow();

@@ -298,6 +298,10 @@ namespace UnityEngine
         {
             quitRequested = true;
             SendToAll("OnApplicationQuit", null, false);
+            // Then the player destroys every object, each OnDestroy runs, and the prefs are written.
+            foreach (GameObject g in SceneObjects())
+                if (!g.isDestroyed && (object)g.transformComponent.parentTransform == null)
+                    DestroyNow(g, true);
             PlayerPrefs.Save();
         }
 
