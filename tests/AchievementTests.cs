@@ -129,7 +129,6 @@ public class AchievementTests : GameTest
         EngineHost.onSceneLoaded -= loads.Add;
         Assert.Equal(new[] { "SampleLoading", "achievement", "SampleLoading" }, loads.GetRange(0, 3));
         Assert.Equal("firstMenu", loads[loads.Count - 1]);
-        // The menu scene is registered by its own builder; without it the load is refused by name.
-        Assert.True(loads.Contains("menu") || EngineHost.logs.Exists(l => l.Contains("'menu'")));
+        Assert.Contains("menu", loads);
     }
 }

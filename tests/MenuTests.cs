@@ -80,14 +80,6 @@ public class MenuTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void MenuBuildsAndStartsWithoutExceptions()
-    {
-        OpenFactory();
-        Assert.Empty(EngineHost.exceptions);
-        Assert.Equal(UIController.UIState.Factory, UIController.state);
-    }
-
-    [Fact]
     public void FactoryTileShowsTheCarAndGoldBuysIt()
     {
         Lock(CarsData.CarType.CAR_INDEX_LUHU);

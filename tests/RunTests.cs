@@ -372,7 +372,6 @@ public class RunTests : GameTest
         Assert.True(Shown("CoolInfo"));
         Assert.True(Global.killedZombie > 0);
         Assert.Equal(Global.killedZombie * EconomicData.CoinsPerZombie[0], Global.collectedCoins);
-        int shots = TopGunData.overHeatProgress;
         Frames((int)(TopGunData.CoolCD * 30) + 10);
         Assert.Equal(0, TopGunData.overHeatProgress);
         Assert.False(Shown("CoolInfo"));

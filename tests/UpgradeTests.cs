@@ -129,19 +129,13 @@ public class UpgradeTests : GameTest
         EngineHost.onSceneLoaded -= loads.Add;
         Assert.Equal("SampleLoading", loads[0]);
         Assert.Equal(UIController.UIState.Factory, UIController.firstShowPage);
-        // The menu scene is registered by its own builder; without it the load is refused by name.
-        Assert.True(loads.Contains("menu") || EngineHost.logs.Exists(l => l.Contains("'menu'")));
+        Assert.Contains("menu", loads);
     }
 
     [Fact]
     public void TheDockButtonTurnsTheTopGunOff()
     {
         Turret(1);
-        // The run's turret prefab comes from the game scene's builder; a stand-in only when it is absent.
-        if (TopGunData.LoadPrefab(0) == null)
-        {
-            EngineHost.RegisterPrefab(TopGunData.TopGunPrefPath[0], () => new GameObject("TopGun01"));
-        }
         Open(0, 0);
         Assert.NotNull(TopGunData.LoadCurrentLevelPrefab());
         Tap("DockNeed/button");

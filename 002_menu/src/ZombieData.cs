@@ -33,7 +33,7 @@ public class ZombieData
 	}
 		
 	/// <summary>
-	/// Must run before RandomTypeInMission or FindAttributeOnLevel in Level mode, because those
+	/// Must run before RandomTypeInMission or FindAttributeOnLevel in mission mode, because those
 	/// read the arrays filled here.
 	/// </summary>
 	public static void RefreshZombiePercent (int missionIndex)
@@ -64,7 +64,7 @@ public class ZombieData
 				}
 				return ZombieType.Strength;
 			} else {
-				// Outside Level mode all four types are equally likely; the upper bound 4 is
+				// Outside mission mode all four types are equally likely; the upper bound 4 is
 				// exclusive.
 				var v = Random.Range (0, 4);
 	
@@ -82,7 +82,7 @@ public class ZombieData
 			return new ZombieAttrbute (zombieAttributeStatic [(int)type], level);
 		} else {
 			var sceneI = Global.SceneIndex;
-			// Outside Level mode the level goes up by 3 per scene and by 1 per 20 distance, capped
+			// Outside mission mode the level goes up by 3 per scene and by 1 per 20 distance, capped
 			// at 9. For example, scene 1 at distance 50 gives 5.
 			var level = sceneI * 3 + (int)Global.distance / 20;
 			if (level > 9) {

@@ -75,7 +75,6 @@ public static partial class Scenes
         return ctrl;
     }
 
-    // A full-screen backdrop that takes the touches behind a popup.
     // One skill tile with the children UpgradeSkillItem finds (the dock has no unlock children).
     static UpgradeSkillItem UpgradeSkill(Transform parent, TopGunData.SkillType type, float x)
     {
