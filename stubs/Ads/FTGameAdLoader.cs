@@ -6,11 +6,6 @@ public class FTGameAdLoader : MonoBehaviour
     bool _isStarted;
     bool _isDone;
 
-    public bool isStarted
-    {
-        get { return _isStarted; }
-    }
-
     public bool isDone
     {
         get { return _isDone; }

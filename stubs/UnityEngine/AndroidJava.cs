@@ -48,22 +48,6 @@ namespace UnityEngine
             return JavaSide.Answer<FieldType>(className, fieldName);
         }
 
-        public FieldType Get<FieldType>(string fieldName)
-        {
-            JavaSide.Record(className, fieldName, null);
-            return JavaSide.Answer<FieldType>(className, fieldName);
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            JavaSide.Record(className, fieldName, new object[] { val });
-        }
-
-        public void Set<FieldType>(string fieldName, FieldType val)
-        {
-            JavaSide.Record(className, fieldName, new object[] { val });
-        }
-
         public void Dispose()
         {
         }

@@ -75,8 +75,6 @@ namespace UnityEngine
         public AnimationClip clip { get; private set; }
         public string name { get; set; }
         public float speed { get; set; } = 1f;
-        public float weight { get; set; } = 1f;
-        public int layer { get; set; }
 
         public float time
         {
@@ -94,17 +92,6 @@ namespace UnityEngine
             get { return length > 0f ? t / length : 0f; }
             set { t = value * length; }
         }
-
-        // A state is enabled while it plays.
-        public bool enabled
-        {
-            get { return playing; }
-            set
-            {
-                if (value && !playing) { playing = true; justStarted = true; }
-                else if (!value) playing = false;
-            }
-        }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -116,7 +103,6 @@ namespace UnityEngine
         List<string> clipNames = new List<string>();
 
         public bool playAutomatically { get; set; } = true;
-        public bool animatePhysics { get; set; }
 
         public AnimationClip clip
         {
@@ -134,11 +120,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetClipCount()
-        {
-            return states.Count;
-        }
-
         public void AddClip(AnimationClip clip, string newName)
         {
             if ((object)clip == null) return;
@@ -148,12 +129,6 @@ namespace UnityEngine
             clips.Add(clip);
             clipNames.Add(newName);
             if ((object)defaultClip == null) defaultClip = clip;
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState s = this[name];
-            return s == null ? null : s.clip;
         }
 
         public bool isPlaying
@@ -247,27 +222,6 @@ namespace UnityEngine
         {
             foreach (AnimationState s in states) StopState(s);
             queue.Clear();
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) StopState(s);
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState s in states) s.time = 0f;
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) s.time = 0f;
-        }
-
-        public void Sample()
-        {
         }
 
         static void StopState(AnimationState s)
@@ -498,16 +452,6 @@ namespace UnityEngine
             }
         }
 
-        public int length
-        {
-            get { return keyList.Count; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return keyList[index]; }
-        }
-
         public int AddKey(float time, float value)
         {
             return AddKey(new Keyframe(time, value));
@@ -545,11 +489,6 @@ namespace UnityEngine
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return Linear(timeStart, valueStart, timeEnd, valueEnd);
         }
     }
 }

@@ -11,38 +11,6 @@ namespace UnityEngine
             get { return EngineHost.platform; }
         }
 
-        public static bool isEditor
-        {
-            get
-            {
-                RuntimePlatform p = EngineHost.platform;
-                return p == RuntimePlatform.WindowsEditor || p == RuntimePlatform.OSXEditor;
-            }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static string loadedLevelName
-        {
-            get { return Player.loadedLevelName; }
-        }
-
-        public static bool isLoadingLevel
-        {
-            get { return Player.pendingLoad != null; }
-        }
-
-        public static string persistentDataPath
-        {
-            get
-            {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-standin");
-            }
-        }
-
         // The load happens at the end of the current frame (or of the next one, outside a frame).
         public static void LoadLevel(string name)
         {

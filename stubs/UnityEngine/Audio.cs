@@ -7,11 +7,6 @@ namespace UnityEngine
         {
         }
 
-        public AudioClip(string name)
-        {
-            this.name = name;
-        }
-
         // Seconds; 0 unless the host sets it (a clip of length 0 is over as soon as it starts).
         public float length { get; set; }
     }
@@ -22,11 +17,7 @@ namespace UnityEngine
         private float _startTime;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         // Playing from Play() until Stop(), or until the clip's length has passed (real time)
         // unless it loops.
@@ -42,20 +33,10 @@ namespace UnityEngine
             }
         }
 
-        public float time
-        {
-            get { return _playing ? Time.realtimeSinceStartup - _startTime : 0f; }
-        }
-
         public void Play()
         {
             _playing = true;
             _startTime = Time.realtimeSinceStartup;
-        }
-
-        public void Play(ulong delay)
-        {
-            Play();
         }
 
         public void Stop()
@@ -63,17 +44,8 @@ namespace UnityEngine
             _playing = false;
         }
 
-        public void Pause()
-        {
-            _playing = false;
-        }
-
         // One-shots overlap and do not change isPlaying.
         public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
         }
     }
@@ -87,7 +59,5 @@ namespace UnityEngine
             get { return _volume; }
             set { _volume = value; }
         }
-
-        public static bool pause { get; set; }
     }
 }

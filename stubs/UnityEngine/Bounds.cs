@@ -34,23 +34,6 @@ namespace UnityEngine
             SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
         }
 
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
-
-        public void Expand(float amount)
-        {
-            amount *= 0.5f;
-            _extents += new Vector3(amount, amount, amount);
-        }
-
-        public void Expand(Vector3 amount)
-        {
-            _extents += amount * 0.5f;
-        }
-
         // Touching boxes count as intersecting.
         public bool Intersects(Bounds bounds)
         {
@@ -66,17 +49,6 @@ namespace UnityEngine
             return point.x >= aMin.x && point.x <= aMax.x
                 && point.y >= aMin.y && point.y <= aMax.y
                 && point.z >= aMin.z && point.z <= aMax.z;
-        }
-
-        public float SqrDistance(Vector3 point)
-        {
-            Vector3 closest = ClosestPoint(point);
-            return (closest - point).sqrMagnitude;
-        }
-
-        public Vector3 ClosestPoint(Vector3 point)
-        {
-            return Vector3.Max(min, Vector3.Min(max, point));
         }
 
         // Slab test. distance is along the normalized ray direction, in world units; 0 when
@@ -124,19 +96,6 @@ namespace UnityEngine
             distance = (float)Math.Max(tMin, 0.0);
             return true;
         }
-
-        public bool IntersectRay(Ray ray)
-        {
-            float distance;
-            return IntersectRay(ray, out distance);
-        }
-
-        public static bool operator ==(Bounds lhs, Bounds rhs)
-        {
-            return lhs._center == rhs._center && lhs._extents == rhs._extents;
-        }
-
-        public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }
 
         public bool Equals(Bounds other) { return _center.Equals(other._center) && _extents.Equals(other._extents); }
         public override bool Equals(object other) { return other is Bounds b && Equals(b); }

@@ -37,32 +37,12 @@ namespace UnityEngine
 
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
 
         // Screen.width / Screen.height until set.
         public float aspect
         {
             get { return aspectSet ? aspectValue : (float)Screen.width / Screen.height; }
             set { aspectValue = value; aspectSet = true; }
-        }
-
-        public void ResetAspect()
-        {
-            aspectSet = false;
-        }
-
-        public int pixelWidth
-        {
-            get { return Screen.width; }
-        }
-
-        public int pixelHeight
-        {
-            get { return Screen.height; }
         }
 
         // Half extents of the view at distance z in front of the camera.
@@ -99,27 +79,6 @@ namespace UnityEngine
         {
             Vector3 v = WorldToViewportPoint(position);
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
-
-        public Vector3 ScreenToViewportPoint(Vector3 position)
-        {
-            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
-        }
-
-        public Ray ScreenPointToRay(Vector3 position)
-        {
-            if (orthographic)
-            {
-                Vector3 o = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-                return new Ray(o, transform.forward);
-            }
-            Vector3 p = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
-            return new Ray(transform.position, p - transform.position);
         }
     }
 }

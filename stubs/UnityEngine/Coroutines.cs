@@ -23,10 +23,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         bool done;
@@ -40,10 +36,6 @@ namespace UnityEngine
         {
             get { return done ? 1f : 0f; }
         }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
 
         internal void Finish()
         {
@@ -165,17 +157,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in running.ToArray())
                 if (ReferenceEquals(c.owner, owner) && c.methodName == methodName) Finish(c);
-        }
-
-        internal static void StopRoutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in running.ToArray())
-                if (ReferenceEquals(c.owner, owner) && ReferenceEquals(c.routine, routine)) Finish(c);
-        }
-
-        internal static void Stop(Coroutine c)
-        {
-            if (c != null) Finish(c);
         }
 
         internal static void Clear()

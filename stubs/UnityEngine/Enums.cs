@@ -154,53 +154,30 @@ namespace UnityEngine
         Moved = 1,
         Stationary = 2,
         Ended = 3,
-        Canceled = 4,
     }
 
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        OSXWebPlayer = 3,
-        OSXDashboardPlayer = 4,
-        WindowsWebPlayer = 5,
         WindowsEditor = 7,
         IPhonePlayer = 8,
-        PS3 = 9,
-        XBOX360 = 10,
         Android = 11,
-        LinuxPlayer = 13,
-        FlashPlayer = 15,
-        MetroPlayerX86 = 18,
-        MetroPlayerX64 = 19,
-        MetroPlayerARM = 20,
-        WP8Player = 21,
-        BB10Player = 22,
     }
 
     [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
         HideInInspector = 2,
-        DontSave = 4,
-        NotEditable = 8,
-        HideAndDontSave = 13,
     }
 
     public enum ForceMode
     {
-        Force = 0,
         Impulse = 1,
         VelocityChange = 2,
-        Acceleration = 5,
     }
 
     public enum SendMessageOptions
     {
         RequireReceiver = 0,
-        DontRequireReceiver = 1,
     }
 }

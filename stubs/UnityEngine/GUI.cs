@@ -19,17 +19,11 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, Texture image) { }
-        public static void Label(Rect position, GUIContent content, GUIStyle style) { }
-        public static void Box(Rect position, string text) { }
         public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { }
 
-        public static bool Button(Rect position, string text) { return Pressed(position); }
         public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(position); }
-        public static bool Button(Rect position, Texture image) { return Pressed(position); }
         public static bool Button(Rect position, Texture image, GUIStyle style) { return Pressed(position); }
-        public static bool Button(Rect position, GUIContent content) { return Pressed(position); }
         public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Pressed(position); }
 
         // True in the frame the pointer is released inside the rect, in GUI space (y down) through matrix.

@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -40,11 +36,6 @@ namespace UnityEngine
             get { return transformComponent; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public string tag
         {
             get { return tagName; }
@@ -52,11 +43,6 @@ namespace UnityEngine
         }
 
         public int layer { get; set; }
-
-        public bool CompareTag(string tag)
-        {
-            return tagName == tag;
-        }
 
         public bool activeSelf
         {
@@ -153,26 +139,11 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (c.GetType().Name == type && !c.isDestroyed) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in components)
                 if (c is T t && !c.isDestroyed) list.Add(t);
-            return list.ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c) && !c.isDestroyed) list.Add(c);
             return list.ToArray();
         }
 
@@ -184,13 +155,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            foreach (Component c in ComponentsInChildren<Component>(false))
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return ComponentsInChildren<T>(false).ToArray();
@@ -199,19 +163,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return ComponentsInChildren<T>(includeInactive).ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in ComponentsInChildren<Component>(includeInactive))
-                if (type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
         }
 
         internal List<T> ComponentsInChildren<T>(bool includeInactive)
@@ -226,26 +177,6 @@ namespace UnityEngine
             return list;
         }
 
-        public void SendMessage(string methodName)
-        {
-            Messages.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            Messages.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Messages.SendMessage(this, methodName, null, false, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Messages.SendMessage(this, methodName, value, true, options);
-        }
-
         public void BroadcastMessage(string methodName)
         {
             Messages.Broadcast(this, methodName, null, false, SendMessageOptions.RequireReceiver);
@@ -256,23 +187,13 @@ namespace UnityEngine
             Messages.Broadcast(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
         }
 
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            Messages.Broadcast(this, methodName, null, false, options);
-        }
-
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             Messages.Broadcast(this, methodName, parameter, true, options);
         }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         // Active scene objects only; a name, or a path "a/b/c" (leading "/" means from a root).
         public static GameObject Find(string name)
@@ -294,26 +215,6 @@ namespace UnityEngine
                 if (match) return g;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject g in Player.SceneObjects())
-                if (g.tagName == tag && g.activeInHierarchy) return g;
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject g in Player.SceneObjects())
-                if (g.tagName == tag && g.activeInHierarchy) list.Add(g);
-            return list.ToArray();
         }
     }
 }

@@ -19,13 +19,6 @@ namespace UnityEngine
         public static Vector3 acceleration { get { return InputState.acceleration; } }
         public static Touch[] touches { get { return (Touch[])InputState.touches.Clone(); } }
         public static int touchCount { get { return InputState.touches.Length; } }
-        public static bool anyKey { get { return InputState.keysHeld.Count > 0 || InputState.held; } }
-        public static bool multiTouchEnabled { get; set; }
-
-        public static Touch GetTouch(int index)
-        {
-            return InputState.touches[index];
-        }
 
         public static bool GetMouseButton(int button)
         {

@@ -83,8 +83,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isIdentity { get { return this == identity; } }
-
         public static Matrix4x4 Scale(Vector3 v)
         {
             Matrix4x4 m = new Matrix4x4();
@@ -93,59 +91,6 @@ namespace UnityEngine
             m.m22 = v.z;
             m.m33 = 1f;
             return m;
-        }
-
-        public static Matrix4x4 Translate(Vector3 v)
-        {
-            Matrix4x4 m = identity;
-            m.m03 = v.x;
-            m.m13 = v.y;
-            m.m23 = v.z;
-            return m;
-        }
-
-        public static Matrix4x4 Rotate(Quaternion q)
-        {
-            float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
-            float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2;
-            float xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
-            float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = 1f - (yy + zz); m.m01 = xy - wz; m.m02 = xz + wy;
-            m.m10 = xy + wz; m.m11 = 1f - (xx + zz); m.m12 = yz - wx;
-            m.m20 = xz - wy; m.m21 = yz + wx; m.m22 = 1f - (xx + yy);
-            m.m33 = 1f;
-            return m;
-        }
-
-        // Translation * Rotation * Scale.
-        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            Matrix4x4 m = Rotate(q);
-            m.m00 *= s.x; m.m10 *= s.x; m.m20 *= s.x;
-            m.m01 *= s.y; m.m11 *= s.y; m.m21 *= s.y;
-            m.m02 *= s.z; m.m12 *= s.z; m.m22 *= s.z;
-            m.m03 = pos.x;
-            m.m13 = pos.y;
-            m.m23 = pos.z;
-            return m;
-        }
-
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            this = TRS(pos, q, s);
-        }
-
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 r = new Matrix4x4();
-                for (int row = 0; row < 4; row++)
-                    for (int col = 0; col < 4; col++)
-                        r[row, col] = this[col, row];
-                return r;
-            }
         }
 
         // General inverse (Gauss-Jordan); a singular matrix gives the zero matrix, as Unity.
@@ -202,50 +147,6 @@ namespace UnityEngine
             return result;
         }
 
-        public float determinant
-        {
-            get
-            {
-                double det = 0;
-                for (int c = 0; c < 4; c++)
-                    det += (c % 2 == 0 ? 1 : -1) * this[0, c] * Minor3(0, c);
-                return (float)det;
-            }
-        }
-
-        private double Minor3(int skipRow, int skipCol)
-        {
-            double[] v = new double[9];
-            int i = 0;
-            for (int r = 0; r < 4; r++)
-            {
-                if (r == skipRow) continue;
-                for (int c = 0; c < 4; c++)
-                {
-                    if (c == skipCol) continue;
-                    v[i++] = this[r, c];
-                }
-            }
-            return v[0] * (v[4] * v[8] - v[5] * v[7]) - v[1] * (v[3] * v[8] - v[5] * v[6]) + v[2] * (v[3] * v[7] - v[4] * v[6]);
-        }
-
-        // Full projective transform of a point (divides by w).
-        public Vector3 MultiplyPoint(Vector3 point)
-        {
-            float x = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-            float y = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-            float z = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-            float w = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-            if (w != 0f && w != 1f)
-            {
-                w = 1f / w;
-                x *= w;
-                y *= w;
-                z *= w;
-            }
-            return new Vector3(x, y, z);
-        }
-
         // Affine transform of a point (ignores the bottom row).
         public Vector3 MultiplyPoint3x4(Vector3 point)
         {
@@ -253,30 +154,6 @@ namespace UnityEngine
                 m00 * point.x + m01 * point.y + m02 * point.z + m03,
                 m10 * point.x + m11 * point.y + m12 * point.z + m13,
                 m20 * point.x + m21 * point.y + m22 * point.z + m23);
-        }
-
-        public Vector3 MultiplyVector(Vector3 vector)
-        {
-            return new Vector3(
-                m00 * vector.x + m01 * vector.y + m02 * vector.z,
-                m10 * vector.x + m11 * vector.y + m12 * vector.z,
-                m20 * vector.x + m21 * vector.y + m22 * vector.z);
-        }
-
-        public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
-        {
-            Matrix4x4 r = new Matrix4x4();
-            for (int row = 0; row < 4; row++)
-            {
-                for (int col = 0; col < 4; col++)
-                {
-                    float sum = 0f;
-                    for (int k = 0; k < 4; k++)
-                        sum += lhs[row, k] * rhs[k, col];
-                    r[row, col] = sum;
-                }
-            }
-            return r;
         }
 
         public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)

@@ -55,11 +55,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static bool Has(MonoBehaviour target, string name)
-        {
-            return Methods(target.GetType(), name).Length > 0;
-        }
-
         internal static object Call(MonoBehaviour target, string name)
         {
             return Call(target, name, null, false, false);
@@ -114,14 +109,6 @@ namespace UnityEngine
                 Invoke(mb, m, value);
             }
             return receivers;
-        }
-
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            if ((object)go == null || go.isDestroyed) return;
-            int receivers = SendTo(go, name, value, hasValue);
-            if (receivers == 0 && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
         // To this object and every child active in the hierarchy.

@@ -56,19 +56,9 @@ namespace UnityEngine
             return !(x == y);
         }
 
-        public static implicit operator bool(Object exists)
-        {
-            return IsAlive(exists);
-        }
-
         public static Object Instantiate(Object original)
         {
             return Cloner.Instantiate(original, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, true, position, rotation);
         }
 
         // Deferred to the end of the frame inside a frame step; immediate outside one.
@@ -79,17 +69,6 @@ namespace UnityEngine
                 Player.QueueDestroy(obj);
             else
                 Player.DestroyNow(obj, true);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            Destroy(obj);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsAlive(obj)) return;
-            Player.DestroyNow(obj, true);
         }
 
         public static void DestroyObject(Object obj)

@@ -9,12 +9,6 @@ namespace UnityEngine
         Vector3 o;
         Vector3 d;
 
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            o = origin;
-            d = direction.normalized;
-        }
-
         public Vector3 origin
         {
             get { return o; }
@@ -44,27 +38,12 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-
-        public Transform transform
-        {
-            get { return collider == null ? null : collider.transform; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return collider == null ? null : collider.GetComponent<Rigidbody>(); }
-        }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-
-        public Rigidbody attachedRigidbody
-        {
-            get { return GetComponent<Rigidbody>(); }
-        }
 
         // World axis-aligned bounds.
         public virtual Bounds bounds
@@ -134,26 +113,14 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-
-        public void AddForce(Vector3 force)
-        {
-            AddForce(force, ForceMode.Force);
-        }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
             if (mode == ForceMode.VelocityChange) velocity += force;
             else if (mode == ForceMode.Impulse) velocity += force / (mass > 0f ? mass : 1f);
-        }
-
-        public void AddForceAtPosition(Vector3 force, Vector3 position)
-        {
-            AddForce(force, ForceMode.Force);
         }
 
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode)

@@ -93,25 +93,6 @@ namespace UnityEngine
             return GetInt(key, 0);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Load();
-            Remove(key);
-            floats[key] = value;
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            Load();
-            float v;
-            return floats.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
         public static void SetString(string key, string value)
         {
             Load();
@@ -129,18 +110,6 @@ namespace UnityEngine
         public static string GetString(string key)
         {
             return GetString(key, "");
-        }
-
-        public static bool HasKey(string key)
-        {
-            Load();
-            return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Load();
-            Remove(key);
         }
 
         public static void DeleteAll()

@@ -17,11 +17,6 @@ namespace UnityEngine
             }
         }
 
-        public static void InitState(int newSeed)
-        {
-            seed = newSeed;
-        }
-
         // In [0, 1], both ends inclusive as in Unity.
         public static float value
         {
@@ -39,30 +34,6 @@ namespace UnityEngine
         public static float Range(float min, float max)
         {
             return min + (max - min) * value;
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
         }
     }
 }

@@ -19,24 +19,6 @@ namespace UnityEngine
             _height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size)
-        {
-            _x = position.x;
-            _y = position.y;
-            _width = size.x;
-            _height = size.y;
-        }
-
-        public Rect(Rect source)
-        {
-            _x = source._x;
-            _y = source._y;
-            _width = source._width;
-            _height = source._height;
-        }
-
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
         public static Rect MinMaxRect(float left, float top, float right, float bottom)
         {
             return new Rect(left, top, right - left, bottom - top);
@@ -55,18 +37,6 @@ namespace UnityEngine
         public float width { get { return _width; } set { _width = value; } }
         public float height { get { return _height; } set { _height = value; } }
 
-        public Vector2 position
-        {
-            get { return new Vector2(_x, _y); }
-            set { _x = value.x; _y = value.y; }
-        }
-
-        public Vector2 size
-        {
-            get { return new Vector2(_width, _height); }
-            set { _width = value.x; _height = value.y; }
-        }
-
         public Vector2 center
         {
             get { return new Vector2(_x + _width / 2f, _y + _height / 2f); }
@@ -75,18 +45,6 @@ namespace UnityEngine
                 _x = value.x - _width / 2f;
                 _y = value.y - _height / 2f;
             }
-        }
-
-        public Vector2 min
-        {
-            get { return new Vector2(xMin, yMin); }
-            set { xMin = value.x; yMin = value.y; }
-        }
-
-        public Vector2 max
-        {
-            get { return new Vector2(xMax, yMax); }
-            set { xMax = value.x; yMax = value.y; }
         }
 
         // Setting a min edge keeps the opposite (max) edge in place, as in Unity.
@@ -128,16 +86,6 @@ namespace UnityEngine
         public bool Contains(Vector2 point)
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
         }
 
         public static bool operator ==(Rect lhs, Rect rhs)

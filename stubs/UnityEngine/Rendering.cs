@@ -29,22 +29,6 @@ namespace UnityEngine
             set { _material = value; }
         }
 
-        public Material[] materials
-        {
-            get { return _material == null ? new Material[0] : new Material[] { _material }; }
-            set { _material = value != null && value.Length > 0 ? value[0] : null; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return materials; }
-            set { materials = value; }
-        }
-
-        public bool castShadows { get; set; }
-        public bool receiveShadows { get; set; }
-        public int sortingOrder { get; set; }
-
         // Visible while enabled on an active object (there is no real camera culling).
         public bool isVisible
         {
@@ -82,28 +66,11 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public bool autodestruct { get; set; }
-        public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
     }
 
     public class LineRenderer : Renderer
     {
         private Vector3[] _positions = new Vector3[2];
-
-        public bool useWorldSpace { get; set; } = true;
-
-        public int positionCount
-        {
-            get { return _positions.Length; }
-            set { SetVertexCount(value); }
-        }
-
-        public void SetVertexCount(int count)
-        {
-            if (count < 0) count = 0;
-            System.Array.Resize(ref _positions, count);
-        }
 
         // Unity logs an error for an index out of range; here it is ignored.
         public void SetPosition(int index, Vector3 position)
@@ -115,28 +82,6 @@ namespace UnityEngine
             copy[index] = position;
             _positions = copy;
         }
-
-        public Vector3 GetPosition(int index)
-        {
-            return index >= 0 && index < _positions.Length ? _positions[index] : Vector3.zero;
-        }
-
-        public void SetWidth(float start, float end)
-        {
-            startWidth = start;
-            endWidth = end;
-        }
-
-        public void SetColors(Color start, Color end)
-        {
-            startColor = start;
-            endColor = end;
-        }
-
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
     }
 
     public class MeshFilter : Component
@@ -176,11 +121,6 @@ namespace UnityEngine
         {
         }
 
-        public Mesh(string name)
-        {
-            this.name = name;
-        }
-
         // Array properties hand out copies and never null, as Unity does.
         public Vector3[] vertices
         {
@@ -188,22 +128,10 @@ namespace UnityEngine
             set { _vertices = Copy(value); }
         }
 
-        public Vector3[] normals
-        {
-            get { return Copy(_normals); }
-            set { _normals = Copy(value); }
-        }
-
         public Vector2[] uv
         {
             get { return Copy(_uv); }
             set { _uv = Copy(value); }
-        }
-
-        public Vector2[] uv2
-        {
-            get { return Copy(_uv2); }
-            set { _uv2 = Copy(value); }
         }
 
         public Color[] colors
@@ -221,12 +149,6 @@ namespace UnityEngine
         public int vertexCount
         {
             get { return _vertices == null ? 0 : _vertices.Length; }
-        }
-
-        public Bounds bounds
-        {
-            get { return _bounds; }
-            set { _bounds = value; }
         }
 
         internal Vector3[] RawVertices
@@ -258,14 +180,6 @@ namespace UnityEngine
             _bounds = b;
         }
 
-        public void RecalculateNormals()
-        {
-        }
-
-        public void MarkDynamic()
-        {
-        }
-
         private static T[] Copy<T>(T[] source)
         {
             if (source == null)
@@ -277,10 +191,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         private static readonly Dictionary<string, Shader> _byName = new Dictionary<string, Shader>();
-
-        public Shader()
-        {
-        }
 
         public Shader(string name)
         {
@@ -311,47 +221,19 @@ namespace UnityEngine
         {
         }
 
-        public Material(string name)
-        {
-            this.name = name;
-        }
-
         public Material(Shader shader)
         {
             this.shader = shader;
         }
 
-        public Material(Material source)
-        {
-            if (source != null)
-            {
-                name = source.name;
-                shader = source.shader;
-                mainTexture = source.mainTexture;
-                color = source.color;
-                mainTextureOffset = source.mainTextureOffset;
-                mainTextureScale = source.mainTextureScale;
-                renderQueue = source.renderQueue;
-            }
-        }
-
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
-        public int renderQueue { get; set; }
     }
 
     public class Texture : Object
     {
         public Texture()
         {
-        }
-
-        public Texture(string name)
-        {
-            this.name = name;
         }
 
         public virtual int width { get; set; }
@@ -364,54 +246,20 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D(string name) : base(name)
-        {
-        }
-
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
         }
-
-        public void Apply()
-        {
-        }
     }
 
     public enum RenderTextureFormat
     {
-        ARGB32 = 0,
         Depth = 1,
-        ARGBHalf = 2,
-        Shadowmap = 3,
-        RGB565 = 4,
-        ARGB4444 = 5,
-        ARGB1555 = 6,
-        Default = 7,
     }
 
     public class RenderTexture : Texture
     {
-        public RenderTexture()
-        {
-        }
-
-        public RenderTexture(int width, int height, int depth)
-        {
-            this.width = width;
-            this.height = height;
-            this.depth = depth;
-        }
-
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
-            : this(width, height, depth)
-        {
-            this.format = format;
-        }
-
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
     }
 
     public class Font : Object
@@ -419,19 +267,10 @@ namespace UnityEngine
         public Font()
         {
         }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
     }
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest)
-        {
-        }
-
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
         }

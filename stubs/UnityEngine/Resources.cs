@@ -14,16 +14,6 @@ namespace UnityEngine
             typeof(Material), typeof(Texture), typeof(Texture2D), typeof(Shader), typeof(AudioClip), typeof(Font),
         };
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
         // The registered asset; else a blank placeholder for art types, named after the path; else null.
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -49,24 +39,11 @@ namespace UnityEngine
             return asset;
         }
 
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            List<Object> list = new List<Object>();
-            foreach (KeyValuePair<string, Object> e in registered)
-                if ((e.Key == path || e.Key.StartsWith(path.TrimEnd('/') + "/")) && systemTypeInstance.IsInstanceOfType(e.Value))
-                    list.Add(e.Value);
-            return list.ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             AsyncOperation op = new AsyncOperation();
             op.Finish();
             return op;
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
         }
 
         // Every object the stand-in knows of: registered assets, placeholders and scene objects.

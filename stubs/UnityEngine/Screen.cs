@@ -5,6 +5,5 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 854;
         public static int height { get; internal set; } = 480;
-        public static float dpi { get { return 160f; } }
     }
 }

@@ -35,12 +35,6 @@ namespace UnityEngine
             set { localScl = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRot.eulerAngles; }
-            set { localRot = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return (object)parentTransform == null ? localPos : parentTransform.TransformPoint(localPos); }
@@ -77,50 +71,15 @@ namespace UnityEngine
             set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
         }
 
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
-
         public Transform parent
         {
             get { return parentTransform; }
             set { SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.parentTransform != null) t = t.parentTransform;
-                return t;
-            }
-        }
-
         public int childCount
         {
             get { return children.Count; }
-        }
-
-        public Matrix4x4 localToWorldMatrix
-        {
-            get
-            {
-                Matrix4x4 local = Matrix4x4.TRS(localPos, localRot, localScl);
-                return (object)parentTransform == null ? local : parentTransform.localToWorldMatrix * local;
-            }
-        }
-
-        public Matrix4x4 worldToLocalMatrix
-        {
-            get { return localToWorldMatrix.inverse; }
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         // worldPositionStays keeps the world position, rotation and scale, as Unity's parent setter does.
@@ -164,11 +123,6 @@ namespace UnityEngine
             return (object)parentTransform == null ? p : parentTransform.TransformPoint(p);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return TransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformPoint(Vector3 position)
         {
             Vector3 p = (object)parentTransform == null ? position : parentTransform.InverseTransformPoint(position);
@@ -176,29 +130,9 @@ namespace UnityEngine
             return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
-        }
-
-        public Vector3 TransformDirection(float x, float y, float z)
-        {
-            return TransformDirection(new Vector3(x, y, z));
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            return TransformPoint(vector) - TransformPoint(Vector3.zero);
         }
 
         // Relative to the object's own axes (Unity's Space.Self).
@@ -222,27 +156,11 @@ namespace UnityEngine
             Rotate(new Vector3(xAngle, yAngle, zAngle));
         }
 
-        public void Rotate(Vector3 axis, float angle)
-        {
-            localRot = localRot * Quaternion.AngleAxis(angle, axis);
-        }
-
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
             position = point + q * (position - point);
             rotation = q * rotation;
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 d = worldPosition - position;
-            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
-        }
-
-        public void LookAt(Transform target)
-        {
-            if (target != null) LookAt(target.position);
         }
 
         // A child by name, or a path "a/b/c" through children; inactive children are found too.
@@ -270,19 +188,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; (object)t != null; t = t.parentTransform)
-                if (ReferenceEquals(t, parent)) return true;
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray())
-                c.SetParent(null, true);
         }
 
         public IEnumerator GetEnumerator()

@@ -94,11 +94,6 @@ namespace UnityEngine
             get { return done; }
         }
 
-        public float progress
-        {
-            get { return done ? 1f : 0f; }
-        }
-
         // Null while loading and after success.
         public string error
         {
