@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class FTGameAdLoader : MonoBehaviour
 {
-    bool _isStarted;
     bool _isDone;
 
     public bool isDone
@@ -13,7 +12,6 @@ public class FTGameAdLoader : MonoBehaviour
 
     public void StartExcuteLoadDefault()
     {
-        _isStarted = true;
         Debug.Log("FTGameAdLoader: load started (stand-in feed, nothing to load)");
         _isDone = true;
     }

@@ -29,14 +29,7 @@ namespace UnityEngine
         {
         }
 
-        public AnimationClip(string name, float length)
-        {
-            this.name = name;
-            this.length = length;
-        }
-
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
 
         // Stand-in only (the host sets it): a loop clip wraps around, any other stops at its end.
         public bool loop { get; set; }
@@ -446,14 +439,6 @@ namespace UnityEngine
             inTangent = 0f;
             outTangent = 0f;
         }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     [Serializable]
@@ -469,17 +454,6 @@ namespace UnityEngine
         {
             if (keys != null)
                 foreach (Keyframe k in keys) AddKey(k);
-        }
-
-        public Keyframe[] keys
-        {
-            get { return keyList.ToArray(); }
-            set
-            {
-                keyList.Clear();
-                if (value != null)
-                    foreach (Keyframe k in value) AddKey(k);
-            }
         }
 
         public int AddKey(float time, float value)

@@ -1,6 +1,4 @@
 // Unity engine stand-in: Application (platform, scene loading, quit, URLs).
-using System;
-using System.IO;
 
 namespace UnityEngine
 {

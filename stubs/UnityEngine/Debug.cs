@@ -1,5 +1,4 @@
 // Unity engine stand-in: Debug, logging into EngineHost.logs.
-using System;
 
 namespace UnityEngine
 {

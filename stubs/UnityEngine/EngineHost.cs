@@ -92,12 +92,6 @@ namespace UnityEngine
             get { return Player.quitRequested; }
         }
 
-        // The player being closed: OnApplicationQuit to every script, the scene destroyed, PlayerPrefs saved.
-        public static void Quit()
-        {
-            if (!Player.quitRequested) Player.QuitNow();
-        }
-
         public static void SendApplicationPause(bool paused)
         {
             Player.SendToAll("OnApplicationPause", paused, true);
@@ -157,12 +151,6 @@ namespace UnityEngine
         {
             get { return currentPlatform; }
             set { currentPlatform = value; }
-        }
-
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
         }
 
         public static readonly List<string> openedUrls = new List<string>();

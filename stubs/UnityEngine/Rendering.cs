@@ -110,12 +110,9 @@ namespace UnityEngine
     public class Mesh : Object
     {
         private Vector3[] _vertices;
-        private Vector3[] _normals;
         private Vector2[] _uv;
-        private Vector2[] _uv2;
         private Color[] _colors;
         private int[] _triangles;
-        private Bounds _bounds;
 
         public Mesh()
         {
@@ -159,25 +156,14 @@ namespace UnityEngine
         public void Clear()
         {
             _vertices = null;
-            _normals = null;
             _uv = null;
-            _uv2 = null;
             _colors = null;
             _triangles = null;
-            _bounds = new Bounds();
         }
 
+        // Inert: nothing reads a mesh's bounds.
         public void RecalculateBounds()
         {
-            if (_vertices == null || _vertices.Length == 0)
-            {
-                _bounds = new Bounds();
-                return;
-            }
-            Bounds b = new Bounds(_vertices[0], Vector3.zero);
-            for (int i = 1; i < _vertices.Length; i++)
-                b.Encapsulate(_vertices[i]);
-            _bounds = b;
         }
 
         private static T[] Copy<T>(T[] source)
