@@ -203,13 +203,19 @@ namespace UnityEngine
             foreach (GameObject g in SceneObjects())
                 if (g.keepOnLoad && (object)g.transformComponent.parentTransform != null && !RootKept(g))
                     g.transformComponent.SetParent(null, true);
-            foreach (GameObject g in SceneObjects())
-                if (!g.isDestroyed && (object)g.transformComponent.parentTransform == null && !g.keepOnLoad)
-                    DestroyNow(g, true);
+            DestroyRoots(true, true);
             Compact();
             loadedLevelName = name;
             Build(builder);
             EngineHost.onSceneLoaded?.Invoke(name);
+        }
+
+        // Every root object with its children, but those kept by DontDestroyOnLoad when asked.
+        static void DestroyRoots(bool messages, bool spareKept)
+        {
+            foreach (GameObject g in SceneObjects())
+                if (!g.isDestroyed && (object)g.transformComponent.parentTransform == null && !(spareKept && g.keepOnLoad))
+                    DestroyNow(g, messages);
         }
 
         static bool RootKept(GameObject g)
@@ -299,9 +305,7 @@ namespace UnityEngine
             quitRequested = true;
             SendToAll("OnApplicationQuit", null, false);
             // Then the player destroys every object, each OnDestroy runs, and the prefs are written.
-            foreach (GameObject g in SceneObjects())
-                if (!g.isDestroyed && (object)g.transformComponent.parentTransform == null)
-                    DestroyNow(g, true);
+            DestroyRoots(true, false);
             PlayerPrefs.Save();
         }
 
@@ -318,9 +322,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (GameObject g in SceneObjects())
-                if (!g.isDestroyed && (object)g.transformComponent.parentTransform == null)
-                    DestroyNow(g, false);
+            DestroyRoots(false, false);
             Compact();
             objects.Clear();
             components.Clear();
