@@ -253,6 +253,21 @@ public class MenuTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void GunListKeepsTheFocusedGunAtItsCentre()
+    {
+        var p99 = GunData.GunType.GUN_INDEX_P99;
+        MissionData.discountGun = p99;
+        OpenEquip();
+        Tap("EquipSlot0");
+        Tap("Guns");
+        Assert.Equal(p99, GunShop.focusedGun);
+
+        var from = Program.ScreenPoint(GameObject.Find("Guns").GetComponent<UIList>().TouchBound.center);
+        Program.Command("drag " + from.x + " " + from.y + " " + from.x + " " + (from.y + 30) + " 10");
+        Assert.Equal(GunData.GunType.GUN_INDEX_ANACONDA, GunShop.focusedGun);
+    }
+
+    [Fact]
     public void GunShopUpgradesTheMagazineUpToItsMaximum()
     {
         var p99 = GunData.GunType.GUN_INDEX_P99;

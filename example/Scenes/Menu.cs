@@ -276,7 +276,7 @@ public static partial class Scenes
         g.gunList = Node("GunList", t, -300, 0, -1);
         Clips(Add<Animation>(g.gunList), 0.3f, "GunListShow", "GunListHide");
         var list = Add<UIList>(Node("Guns", g.gunList.transform));
-        list.UpdateSize(100, 400);
+        list.UpdateSize(100, 240);
         list.isTouchAble = true;
         list.isLandscape = false;
         list.forcedItem = true;
