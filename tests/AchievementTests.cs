@@ -62,8 +62,7 @@ public class AchievementTests : GameTest
         Open();
         var row = GameObject.Find("Achievement5").transform;
         float y = row.position.y;
-        var from = Program.ScreenPoint(new Vector2(180, -100));
-        Program.Command("drag " + from.x + " " + from.y + " " + from.x + " " + (from.y + 150) + " 10");
+        DragUp(new Vector2(180, -100), 150);
         Assert.True(row.position.y > y + 100, "row at " + row.position.y + ", was " + y);
     }
 

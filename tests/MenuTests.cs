@@ -262,8 +262,7 @@ public class MenuTests : GameTest, IDisposable
         Tap("Guns");
         Assert.Equal(p99, GunShop.focusedGun);
 
-        var from = Program.ScreenPoint(GameObject.Find("Guns").GetComponent<UIList>().TouchBound.center);
-        Program.Command("drag " + from.x + " " + from.y + " " + from.x + " " + (from.y + 30) + " 10");
+        DragUp(GameObject.Find("Guns").GetComponent<UIList>().TouchBound.center, 30);
         Assert.Equal(GunData.GunType.GUN_INDEX_ANACONDA, GunShop.focusedGun);
     }
 

@@ -57,4 +57,11 @@ public abstract class GameTest : IDisposable
     {
         EngineHost.Frames(n);
     }
+
+    // The example's drag command, over 10 frames, straight up by the given pixels from a point of the 2D UI.
+    protected static void DragUp(Vector2 world, float pixels)
+    {
+        var from = Program.ScreenPoint(world);
+        Program.Command("drag " + from.x + " " + from.y + " " + from.x + " " + (from.y + pixels) + " 10");
+    }
 }
