@@ -131,16 +131,15 @@ public class RectMesh : MonoBehaviour {
 		}
 		set
 		{
-			// Reads _mesh directly, so it needs the mesh to be built already, for example by
-			// OnEnable.
+			// Goes through the lazy mesh property, so it works before OnEnable has built the mesh.
 			_scaleFactor = value;
 			if (_scaleFactor.x * _scaleFactor.y < 0)
 			{
-				_mesh.triangles = new int[] { 0, 1, 3, 3, 1, 2 };
+				mesh.triangles = new int[] { 0, 1, 3, 3, 1, 2 };
 			}
 			else
 			{
-				_mesh.triangles = new int[] { 0, 3, 1, 1, 3, 2 };
+				mesh.triangles = new int[] { 0, 3, 1, 1, 3, 2 };
 			}
 			SetSize(_originalSize.x, _originalSize.y);
 		}

@@ -123,12 +123,12 @@ public class TouchWrapper
                         {
                             return TouchType.TouchDown;
                         }
-                        if (t.phase == TouchPhase.Ended)
+                        // A touch the system canceled ends like a release, so its up event still runs.
+                        if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
                         {
                             return TouchType.TouchUp;
                         }
-                        // Stationary and Canceled fall through to NULL, so a canceled touch never
-                        // produces an up event.
+                        // Stationary falls through to NULL.
                         if (t.phase == TouchPhase.Moved)
                         {
                             return TouchType.TouchMove;

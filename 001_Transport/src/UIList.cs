@@ -274,6 +274,12 @@ public class UIList : UIContainer
     
     private void UpdateIfForced()
     {
+        // An empty list has no item to snap to.
+        if(Count == 0)
+        {
+            _inAutoLayout = false;
+            return;
+        }
         if(isLandscape)
         {
             // Each time the target passes the centre, the velocity reverses and halves. Once it
