@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Threading;
 using Lantevan.BannerAd;
 using Lantevan.Transport;
@@ -50,11 +51,18 @@ public class FrameworkTests : GameTest
         Sprite s = null;
         TextSprite t = null;
         EngineHost.Build(() => { Ui2D("icon"); s = Sprite("Icon", Node("Panel").transform); t = Text("Score", null, "num_white"); });
+        // A region whose texture has no material is not found.
+        ResourcesManager.instance.imageRegionList.Add(new ImageRegion("bare", 1024, 1024, "bare_atlas", new Rect(0, 0, ButtonSize, ButtonSize)));
+        ResourcesManager.instance.ForceInitMap();
+        s.SetImage("bare");
+        Assert.Contains(EngineHost.logs, l => l.Contains("can't find image:bare,GameObject:Icon-->Panel"));
         s.SetSize(new Vector2(10, 20));
         s.SetImage("icon");
         Assert.Equal("icon", s.ImageRegionKey);
         Assert.Equal(new Vector2(ButtonSize, ButtonSize), s.LocalSize);
         Assert.Same(ResourcesManager.instance.materials[0], s.renderer.sharedMaterial);
+        s.SetLM(100, 0);
+        Assert.Equal(100, s.LossyBound.xMin, 1);
 
         s.SetImage("no_such_image");
         Assert.Equal("icon", s.ImageRegionKey);
@@ -63,6 +71,28 @@ public class FrameworkTests : GameTest
         t.Text = "123";
         Assert.Equal(12, t.textMesh.EnsureMesh().vertices.Length);
         Assert.Equal(new Vector2(3 * ButtonSize, ButtonSize), t.LocalSize);
+        Assert.Equal(new Rect(0, -ButtonSize / 2, 3 * ButtonSize, ButtonSize), t.LossyBound);
+        t.textMesh.align = TextMeshWrapper.Align.Middle;
+        Assert.Equal(new Rect(-1.5f * ButtonSize, -ButtonSize / 2, 3 * ButtonSize, ButtonSize), t.LossyBound);
+        t.textMesh.align = TextMeshWrapper.Align.Right;
+        Assert.Equal(new Rect(-3 * ButtonSize, -ButtonSize / 2, 3 * ButtonSize, ButtonSize), t.LossyBound);
+
+        // Wrapped with a margin: the second glyph doesn't fit with its margin, so it starts a second
+        // row, one half-scaled row below the first however often the text is set.
+        t.textMesh.align = TextMeshWrapper.Align.Left;
+        t.textMesh.breakWidth = (int)ButtonSize * 2 + 15;
+        t.textMesh.lineHeight = (int)ButtonSize;
+        t.textMesh.scaleFactor = new Vector2(1, 0.5f);
+        t.Text = "12";
+        t.Margin = 10;
+        Vector3[] glyphs = t.textMesh.EnsureMesh().vertices;
+        Assert.Equal(0, glyphs[4].x);
+        Assert.Equal(ButtonSize / 2, glyphs[0].y - glyphs[4].y);
+
+        // Another shader than the atlas material's: the image is set without a material, with an error.
+        s.renderer.material = new Material(Shader.Find("Other"));
+        s.SetImage("icon");
+        Assert.Contains(EngineHost.logs, l => l.Contains("Can't find key:atlas"));
     }
 
     [Fact]
@@ -89,6 +119,12 @@ public class FrameworkTests : GameTest
         Assert.False(s.scale[0].isPlaying);
         Assert.True(s.rotate[0].isPlaying);
         Assert.InRange(s.transform.eulerAngles.z, 40, 47);
+
+        // An end callback that plays the tween again with a new callback: the new one reports too.
+        int ends = 0;
+        s.trans[0].Play(() => s.trans[0].Play(() => ends++));
+        Frames(70);
+        Assert.Equal(1, ends);
     }
 
     [Fact]
@@ -100,7 +136,8 @@ public class FrameworkTests : GameTest
             Ui2D("frame_a", "frame_b");
             s = Sprite("Flipbook", null);
             s.renderer.material = new Material(Shader.Find("Lantevan2D/UnlitTransparent"));
-            s.uvAnimations = new[] { new UVAnimation { frameNames = new[] { "frame_a", "frame_b" }, frameDuration = 0.1f, mode = UVAnimation.Mode.ONCE } };
+            s.uvAnimations = new[] { new UVAnimation { frameNames = new[] { "frame_a", "frame_b" }, frameDuration = 0.1f, mode = UVAnimation.Mode.ONCE },
+                new UVAnimation { frameNames = new[] { "frame_a", "frame_b" }, frameDuration = 0.1f } };
         });
         var ends = new List<int>();
         s.whenUVAnimationEnd = (sprite, index) => ends.Add(index);
@@ -108,6 +145,11 @@ public class FrameworkTests : GameTest
         Frames(30);
         Assert.Equal(new[] { 0 }, ends);
         Assert.Equal("frame_b", s.ImageRegionKey);
+
+        // A mode never assigned plays on past the last frame.
+        s.PlayAnimation(1);
+        Frames(30);
+        Assert.Empty(EngineHost.exceptions);
     }
 
     [Fact]
@@ -182,10 +224,20 @@ public class FrameworkTests : GameTest
     public void AdSettingsComeThroughTheProxyAndFillFTAdSetting()
     {
         FTAdSetting.isEnableOfferwallLocal = true;
-        using (var server = new AdSettingsServer("1;x;0\nline two\nadmob: ca-app-pub-1\n0.25;0.75\n{\"car\":50}\n0.5;0.25;0.125\n"))
+        // On a device whose culture writes a decimal comma.
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
         {
-            LoadAdSettings(server);
-            Assert.Equal(new[] { "GET " + FTAdSettingTransport.BASE_URL + " HTTP/1.1" }, server.requests);
+            using (var server = new AdSettingsServer("1;x;0\nline two\nadmob: ca-app-pub-1\n0.25;0.75\n{\"car\":50}\n0.5;0.25;0.125\n"))
+            {
+                LoadAdSettings(server);
+                Assert.Equal(new[] { "GET " + FTAdSettingTransport.BASE_URL + " HTTP/1.1" }, server.requests);
+            }
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
         Assert.True(FTAdSetting.isEnableAd);
         Assert.False(FTAdSetting.isEnableOfferwallLocal);

@@ -73,6 +73,16 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void LoadingTheFirstSceneAgainRunsTheSetUpOnce()
+    {
+        FirstScene();
+        Frames(1);
+        EngineHost.LoadScene(Scenes.First);
+        Frames(1);
+        Assert.Single(EngineHost.javaCalls, c => c.Contains(".initOfferWall("));
+    }
+
+    [Fact]
     public void StoryAndEndlessFadeOutAndLoadTheFactoryWithTheirMode()
     {
         foreach (var (button, mode) in new[] { ("taskModeBtn", GameMode.MISSION), ("endlessModeBtn", GameMode.ENDLESS) })

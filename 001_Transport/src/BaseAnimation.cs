@@ -41,8 +41,8 @@ public class BaseAnimation {
     }
 
     /// <summary>
-    /// The end callback fires at most once and is cleared first, so a later Play without a callback
-    /// will not reuse it.
+    /// The end callback fires at most once and is cleared before it runs, so a later Play without a
+    /// callback will not reuse it, and a Play with a new one from inside it keeps the new one.
     /// </summary>
     public void Stop()
     {
@@ -50,8 +50,9 @@ public class BaseAnimation {
         _firstExcute = true;
 
         if (delegateAnimEnd != null) {
-            delegateAnimEnd();
+            DelegateAnimEnd end = delegateAnimEnd;
             delegateAnimEnd = null;
+            end();
         }
     }
 

@@ -239,7 +239,7 @@ public abstract class BaseRectangle : MonoBehaviour
     public void SetLM(float x, float y)
     {
         Rect bound = LossyBound;
-        position = new Vector2(x - bound.width / 2, y);
+        position = new Vector2(x + bound.width / 2, y);
     }
     
     /// <summary>

@@ -254,7 +254,7 @@ public class ResourcesManager : MonoBehaviour
 
     public Image FindImage(ImageRegion region, Shader shader)
     {
-        Material mat = _materialMap[region.textureName][shader];
+        Material mat = FindMaterial(region.textureName, shader);
         if (mat == null)
         {
             Debug.LogError("Can't find key:" + region.textureName);
@@ -264,7 +264,7 @@ public class ResourcesManager : MonoBehaviour
 
     /// <summary>
     /// Returns null for a null or unknown region name. With no material given, the texture's
-    /// DefaultShader material is used, and its shader picks the entry.
+    /// DefaultShader material is used, and its shader picks the entry; if the texture has none, null.
     /// </summary>
     public Image? FindImage(string regionName, Material mat)
     {
@@ -281,6 +281,10 @@ public class ResourcesManager : MonoBehaviour
         if (mat == null)
         {
             mat = FindMaterial(region.textureName, DefaultShader);
+            if (mat == null)
+            {
+                return null;
+            }
         }
 
         return FindImage(region, mat.shader);

@@ -175,17 +175,17 @@ public class TextMeshWrapper : MonoBehaviour
         float rowInline = 0.0f;
         float poxBreakPos = CalBreakPos(scaledWidth);
 
-        // This overwrites the field, so repeated Set calls with a scale other than one keep
-        // rescaling lineHeight.
-        lineHeight = (int)(lineHeight * scaleFactor.y);
+        // Scaled into a local, so repeated Set calls with a scale other than one leave the field
+        // as it was.
+        int scaledLineHeight = (int)(lineHeight * scaleFactor.y);
         foreach (ImageRegion pos in charsRegion)
         {
             float scaledTextureWidth = pos.width * scaleFactor.x;
             float scaledTextureHeight = pos.height * scaleFactor.y;
 
-            // The margin is not tested here, unlike the measuring pass, so the two passes can wrap
-            // at slightly different glyphs.
-            if (breakWidth != 0 && linePos + scaledTextureWidth > poxBreakPos)
+            // The margin is tested here as in the measuring pass, so both passes wrap at the same
+            // glyphs.
+            if (breakWidth != 0 && linePos + scaledTextureWidth + margin > poxBreakPos)
             {
                 linePos = ResetLinePos(scaledWidth);
                 rowInline += 1;
@@ -193,10 +193,10 @@ public class TextMeshWrapper : MonoBehaviour
 
             float left = linePos;
             float right = linePos + scaledTextureWidth;
-            // Each glyph is centred vertically within its row; rows step down by lineHeight from
-            // the top of the block.
-            float top = scaledHeight / 2 - lineHeight / 2 - scaledTextureHeight / 2 - rowInline * lineHeight;
-            float bottom = scaledHeight / 2 - lineHeight / 2 + scaledTextureHeight / 2 - rowInline * lineHeight;
+            // Each glyph is centred vertically within its row; rows step down by the scaled
+            // lineHeight from the top of the block.
+            float top = scaledHeight / 2 - scaledLineHeight / 2 - scaledTextureHeight / 2 - rowInline * scaledLineHeight;
+            float bottom = scaledHeight / 2 - scaledLineHeight / 2 + scaledTextureHeight / 2 - rowInline * scaledLineHeight;
 
             Rect tempUV = pos.ratioFrame;
 

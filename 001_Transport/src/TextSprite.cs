@@ -95,28 +95,28 @@ public class TextSprite : BaseRectangle
             size.x *= transform.lossyScale.x;
             size.y *= transform.lossyScale.y;
             
-            // Left anchors at the position, the Middle branch offsets by the full size, and every
-            // other alignment offsets by half the size.
+            // As the mesh lays its rows out: Left starts at the position, Middle centres on it and
+            // Right ends at it; the block is centred vertically on it for every alignment.
             if(textMesh.align == TextMeshWrapper.Align.Left)
             {
                 return new Rect(
                     pos.x,
-                    pos.y,
+                    pos.y - size.y / 2,
                     size.x,
                     size.y); 
             }
             else if(textMesh.align == TextMeshWrapper.Align.Middle)
             {
                 return new Rect(
-                    pos.x - size.x,
-                    pos.y - size.y,
+                    pos.x - size.x / 2,
+                    pos.y - size.y / 2,
                     size.x,
                     size.y); 
             }
             else
             {
                 return new Rect(
-                    pos.x - size.x / 2,
+                    pos.x - size.x,
                     pos.y - size.y / 2,
                     size.x,
                     size.y); 

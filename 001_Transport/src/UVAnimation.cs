@@ -3,7 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public class UVAnimation {
     /// <summary>
-    /// LOOP wraps back to frame 0, ONCE reports that it finished, and KEEP holds the last frame.
+    /// LOOP wraps back to frame 0, ONCE reports that it finished, and KEEP holds the last frame. A
+    /// mode never assigned (0) loops.
     /// </summary>
     public enum Mode {
         LOOP = 1,
@@ -76,6 +77,7 @@ public class UVAnimation {
             if (_index == _size) {
                 switch (mode) {
                 case Mode.LOOP:
+                default:
                     _index = 0;
                     return false;
                 case Mode.ONCE:

@@ -25,7 +25,10 @@ public class ApplicationLifeTrack : MonoBehaviour
 		// The static flag blocks a second copy, such as one from reloading this scene, from
 		// running the set-up again.
 		if(_inited)
+		{
 			Destroy (this);
+			return;
+		}
 		
 		DontDestroyOnLoad(this);
 		ApsalarUtil.StartSession(apsalarKey, apsalarSecret);

@@ -41,15 +41,15 @@ namespace Lantevan.Transport
 
 
                     // Line 4 holds two semicolon-separated weights, and line 6 holds three.
-                    // float.Parse follows the current culture.
-                    FTAdSetting.offerwall_tapjoy_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0]);
-                    FTAdSetting.offerwall_sponsorpay_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1]);
+                    // The server writes the weights with a decimal point, whatever the device's culture.
+                    FTAdSetting.offerwall_tapjoy_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.offerwall_sponsorpay_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1], System.Globalization.CultureInfo.InvariantCulture);
                     
                     FTAdSetting.cutoff = strs[4].Trim();
 
-                    FTAdSetting.ad_elsano_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0]);
-                    FTAdSetting.ad_chartboost_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1]);
-                    FTAdSetting.ad_applovin_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[2]);
+                    FTAdSetting.ad_elsano_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.ad_chartboost_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.ad_applovin_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[2], System.Globalization.CultureInfo.InvariantCulture);
 
                 }
                 catch(System.Exception e)
