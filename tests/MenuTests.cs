@@ -231,6 +231,7 @@ public class MenuTests : GameTest, IDisposable
 
         Tap("EquipSlot1");
         Assert.Equal(GunShopTouchEventDelegate.State.unlock, GunShop.state);
+        Assert.False(GunShop.upgradeBtn.gameObject.activeSelf);
         Tap("GunBuyBtn");
         Tap("ConfirmOk");
         Assert.Equal(10, Profile.meritorious);
@@ -258,12 +259,15 @@ public class MenuTests : GameTest, IDisposable
         var p99 = GunData.GunType.GUN_INDEX_P99;
         MissionData.discountGun = p99;
         OpenEquip();
+        // The gun's name keeps its height in a shop placed off the world origin.
+        GunShop.transform.position += new Vector3(0, 10, 0);
         Tap("EquipSlot0");
         Tap("Guns");
         Assert.Equal(p99, GunShop.focusedGun);
 
         DragUp(GameObject.Find("Guns").GetComponent<UIList>().TouchBound.center, 30);
         Assert.Equal(GunData.GunType.GUN_INDEX_ANACONDA, GunShop.focusedGun);
+        Assert.Equal(160, GunShop.gunName.transform.localPosition.y);
     }
 
     [Fact]
@@ -288,6 +292,31 @@ public class MenuTests : GameTest, IDisposable
         Assert.Equal(2, GunData.gunsLevel[(int)p99]);
         Assert.Equal(1000 - 2 * 240, Profile.gold);
         Assert.True(GunShop.upgradeBtn.max.activeSelf);
+    }
+
+    [Fact]
+    public void GunUpgradeBuyPageGivesOneLevelPerUnitPaid()
+    {
+        var p99 = GunData.GunType.GUN_INDEX_P99;
+        SetGun(p99, true, 0);
+        GunData.gunsLevel[(int)p99] = 0;
+        MissionData.discountGun = p99;
+        Profile.meritorious = 20;
+        OpenEquip();
+        Tap("EquipSlot0");
+
+        // The quantity dialog's gun page: 0 units give nothing, 2 units two levels for twice the price.
+        UIController.ShowBuyMenu(3, 5);
+        Frames(Program.SettleFrames);
+        Tap("BuyMinus");
+        Tap("BuyOk");
+        Assert.Equal(0, GunData.gunsLevel[(int)p99]);
+        UIController.ShowBuyMenu(3, 5);
+        Frames(Program.SettleFrames);
+        Tap("BuyPlus");
+        Tap("BuyOk");
+        Assert.Equal(2, GunData.gunsLevel[(int)p99]);
+        Assert.Equal(10, Profile.meritorious);
     }
 
     [Fact]
@@ -409,6 +438,12 @@ public class MenuTests : GameTest, IDisposable
             Tap("SlotButton2");
             Assert.Equal(12, Profile.meritorious);
             Assert.Equal("sorry,you don't have enough glories!", UIController.instance().floatTip.GetComponent<TextSprite>().Text);
+
+            // Closing the panel mid-spin still pays the prize: the second machine's 300 glory.
+            Tap("SlotButton1");
+            Tap("SlotClose");
+            Frames(100);
+            Assert.Equal(12 - 10 + 300, Profile.meritorious);
         }
         finally
         {

@@ -352,6 +352,11 @@ public class RunTests : GameTest
         Frames(10);
         Assert.False(Global.hasAttacked);
         Assert.Equal(18, GunStore.GetEquipedGunAt(0).RestBullet);
+
+        // Mission 77 asks for a drive and 35 kills, with the guns on.
+        LoadRun(77);
+        Assert.False(MissionData.CurrentMission.withoutGunDriveDis);
+        Assert.Equal(2, MissionTip.instance.GetComponentsInChildren<MissionTipIcon>().Length);
     }
 
     [Fact]

@@ -93,19 +93,22 @@ public class SaveTests : GameTest
         EngineHost.ReloadPlayerPrefs();
     }
 
-    // A save from before a value existed: AchievementData reads what the JSON holds and keeps the
-    // rest; the other stores load as saved.
+    // A save from before a value existed: AchievementData and TutorialCache read what the JSON
+    // holds and keep the rest; the other stores load as saved.
     [Fact]
     public void AMissingJsonValueLoadsAsTheDefault()
     {
         Profile.gold = 2468;
         Global.SaveAllData();
         PlayerPrefs.SetString(AchievementData.ACHIEVEMENT_DATA_KEY, "{}");
+        PlayerPrefs.SetString("CrossX_Tutorial_Preference", "[true,true]");
         PlayerPrefs.Save();
 
         var next = new NextStart();
         Assert.Equal(0, ((dynamic)next.Get("AchievementData", "achievements"))[3].currentValue);
         Assert.Equal(false, next.Get("AchievementData", "hasAchievementDone"));
+        Assert.Equal(true, next.Get("TutorialCache", "isDone", (int)TutorialCache.Step.GameControl));
+        Assert.Equal(false, next.Get("TutorialCache", "isDone", (int)TutorialCache.Step.DoubleHurt));
         Assert.Equal(2468, next.Get("Profile", "gold"));
         next.Unload();
     }

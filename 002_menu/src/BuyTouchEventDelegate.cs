@@ -116,7 +116,10 @@ public class BuyTouchEventDelegate : MonoBehaviour {
 						Profile.ShockCount += _amount;
 						factoryMenu.GetComponent<FactoryTouchEventDelegate>().UpdateShockValue();
 					}else if(_page == 3){
-						gunShopMenu.GetComponent<GunShopTouchEventDelegate>().UpgradeGunLevel();
+						// One level per unit paid for, as nitro and shock add one item per unit.
+						for(int i = 0; i < _amount; i++){
+							gunShopMenu.GetComponent<GunShopTouchEventDelegate>().UpgradeGunLevel();
+						}
 					}
 					
 					Hide();								
@@ -198,7 +201,7 @@ public class BuyTouchEventDelegate : MonoBehaviour {
 				buyPrice.Text = _price.ToString();			
 				icon.SetImage(menu.R.factory_shock_icon);
 			} else if(page == 3){
-				
+				buyPrice.Text = _price.ToString();
 			}		
 			
 			// Clears a pressed highlight left over if the dialog was closed while OK was held.

@@ -203,7 +203,7 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
         // change name
         gunName.SetImage(_gunTextPic[(int)type]);
         // Left-aligns the name at x = -53: a 100-wide name is centred at -3.
-        gunName.transform.localPosition = new Vector3(-53 + gunName.LocalSize.x / 2, gunName.transform.position.y, -3);
+        gunName.transform.localPosition = new Vector3(-53 + gunName.LocalSize.x / 2, gunName.transform.localPosition.y, -3);
         
         // Set only after the back image has used the old value.
         focusedGun = type;
@@ -446,9 +446,12 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
         StartCoroutine(FadeIn());
 		other.BroadcastMessage("Show",false);
 		UISound.instance.Play("down_show");
-        // Runs again after UpdateGunAttribute, which also calls it for unlocked guns; for a locked
-        // gun this shows the upgrade button again.
-        upgradeBtn.Show(GunData.isUpgradeMax(focusedGun));
+        // Runs again after the broadcast above, which showed the upgrade button for every gun; a
+        // locked gun can't be upgraded, so its button is hidden again.
+        if (GunStore.GetGunsUnlock(focusedGun))
+            upgradeBtn.Show(GunData.isUpgradeMax(focusedGun));
+        else
+            upgradeBtn.Hide();
     }
 	
 	public bool HasRecommandGun ()

@@ -104,9 +104,7 @@ public class MainTouchEventDelegate : MonoBehaviour
         {
             Mask.instance.FadeOut(() =>
             {
-                // Unlike the other buttons, this one sets the menu active rather than inactive
-                // before loading.
-                this.gameObject.SetActive(true);
+                this.gameObject.SetActive(false);
                 UIController.LoadToFactoryMenu();
             });
             UISound.instance.Play("common_button");

@@ -105,7 +105,7 @@ public class MissionNumbericPlaining {
 		new int[] {0	,	20	,	0,	10,	0,	0,0},//75
 		new int[] {0	,	0	,	20,	0,	10,	0,0},//76
 		
-		new int[] {70,0,0,0,0,0,35,0},//77
+		new int[] {70,0,0,0,0,35,0},//77
 		new int[] {60,0,0,12,0,0,1},//78
 		
 		new int[] {70	,	0,	0,		15,	15,	0,0},//79
@@ -162,7 +162,7 @@ public class MissionNumbericPlaining {
 		new int[] {2430, 6, 1, 0}, new int[] {2444, 6, 0, 0}, new int[] {2459, 6, 0, 0}, new int[] {2473, 6, 0, 0},
 		new int[] {2487, 6, 0, 0}, new int[] {2502, 6, 0, 0}, new int[] {2516, 6, 0, 0},
 
-		new int[] {3011, 7, 0, 0}, new int[] {3028, 7, 0, 0}, new int[] {3056, 7, 0, 0}, new int[] {3062, 7, 0, 0},
+		new int[] {3011, 7, 0, 0}, new int[] {3028, 7, 0, 0}, new int[] {3045, 7, 0, 0}, new int[] {3062, 7, 0, 0},
 		new int[] {3080, 7, 0, 0}, new int[] {3097, 7, 0, 0}, new int[] {3114, 7, 0, 1},
 
 		new int[] {3639, 9, 0, 0}, new int[] {3659, 9, 0, 0}, new int[] {3679, 9, 0, 0}, new int[] {3699, 9, 0, 0},
@@ -172,7 +172,7 @@ public class MissionNumbericPlaining {
 		new int[] {4405, 11, 0, 0}, new int[] {4428, 11, 0, 0}, new int[] {4450, 11, 0, 0},
 
 		new int[] {5035, 12, 0, 0}, new int[] {5060, 12, 0, 0}, new int[] {5086, 12, 0, 0}, new int[] {5112, 13, 0, 0},
-		new int[] {5137, 13, 0, 1}, new int[] {5136, 13, 0, 0}, new int[] {5189, 13, 0, 0},
+		new int[] {5137, 13, 0, 1}, new int[] {5163, 13, 0, 0}, new int[] {5189, 13, 0, 0},
 
 		new int[] {5803, 14, 0, 0}, new int[] {5831, 14, 0, 0}, new int[] {5860, 14, 0, 0}, new int[] {5888, 15, 1, 0},
 		new int[] {5917, 15, 0, 0}, new int[] {5945, 15, 0, 0}, new int[] {5974, 15, 0, 0},

@@ -169,7 +169,8 @@ public class SlotItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The spin always lasts 3 seconds before the prize is drawn and credited.
+	/// The spin lasts 3 seconds before the prize is drawn and credited, unless the panel is closed
+	/// first (see OnDisable).
 	/// </summary>
 	IEnumerator RunUntilEnd()
 	{
@@ -183,6 +184,23 @@ public class SlotItem : MonoBehaviour
 			SetToResult3();
 			
 		SingletonMonoBehaviour<UISound>.instance.Play("slot_stop");
+	}
+	
+	/// <summary>
+	/// Closing the panel mid-spin stops RunUntilEnd, so the paid spin's prize is drawn and credited
+	/// here instead. A scene being torn down leaves its objects active and is not settled.
+	/// </summary>
+	void OnDisable()
+	{
+		if(!run.gameObject.activeSelf || gameObject.activeInHierarchy)
+			return;
+		
+		if(index == 0)
+			SetToResult();
+		else if(index == 1)
+			SetToResult2();
+		else if(index == 2)
+			SetToResult3();
 	}
 	
 	void ResultToCoin(int coins)

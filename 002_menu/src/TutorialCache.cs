@@ -58,11 +58,11 @@ public static class TutorialCache
 			return;
 		}
 		JsonData jd = LitJson.JsonMapper.ToObject(content);
-		// Loading indexes every slot, so a saved array shorter than 17 entries would fail here;
-		// new Step values therefore have to be appended at the end.
+		// A saved array shorter than 17 entries (an older version's) loads what it holds and
+		// leaves the newer steps undone; new Step values therefore have to be appended at the end.
 		jd.SetJsonType(JsonType.Array);
 		
-		for (int i = 0; i < showedRecord.Length; i++)
+		for (int i = 0; i < showedRecord.Length && i < jd.Count; i++)
 		{
 			showedRecord[i] = (bool)jd[i];
 		}
