@@ -48,12 +48,12 @@ public class AchievementItem : MonoBehaviour {
 			DataAnalysis.FinishAchievement(index, _achievement.currentStep);
 			Profile.gold += _achievement.currentCoinRewards;
 			Profile.meritorious += _achievement.currentGloryRewards;
+			// Read before NextGoal, so the animation follows the reward type just paid out.
+			bool paidCoins = _achievement.currentCoinRewards > 0;
 			_achievement.NextGoal();
 			UpdateState();
 			achievementMenu.UpdateAttribute(index);
-			// This check runs after NextGoal, so the animation follows the next step's reward
-			// type, not the one just paid out.
-			if(_achievement.currentCoinRewards>0)
+			if(paidCoins)
 			{
 				achievementMenu.coinAnim.ShowAt(button.transform.position.x, button.transform.position.y);
 			}

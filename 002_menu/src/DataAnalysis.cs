@@ -63,7 +63,7 @@ public static class DataAnalysis
 
     public static void CompleteOfferWall(int award, string type)
     {
-        ApsalarUtil.Event("CompleteOfferWall", "award", award);
+        ApsalarUtil.Event("CompleteOfferWall", "award", award, "type", type);
     }
 
     public static void ShowBank()

@@ -541,6 +541,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
             selected = (int)MissionData.discountCar.Value;
             recommand = true;
             sale = true;
+            recommandCar = selected;
         }
 		
 		mask.isTouchAble = true;

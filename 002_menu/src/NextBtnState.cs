@@ -60,7 +60,9 @@ public class NextBtnState : MonoBehaviour
 
     public void Reset()
     {
-        _pressLight.active = false;
+        // Unity also calls Reset in the editor before Awake has found the highlight.
+        if (_pressLight != null)
+            _pressLight.active = false;
 
         if (_tutorialAnim != null)
         {

@@ -10,6 +10,8 @@ public class SlotMaxAward : MonoBehaviour
 	{
 		Sprite icon = GetComponent<Sprite>();
 		icon.SetImage(menu.R.factory_pao1);
+		// Undoes the 0.7 scale that SetToGun sets.
+		icon.transform.localScale = Vector3.one;
 		_type = 0;
 	}
 	
