@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The end of a run in the game scene: revive offer (J18), result page (J19), endless record,
-// stories and talk (J20), tutorial tips (J21).
+// stories and talk (J20), tutorial tips (J21), and the buy-ammo button (J16).
 public class EndOfRunTests : GameTest
 {
     static bool[] TutorialRecord
@@ -22,11 +22,11 @@ public class EndOfRunTests : GameTest
         }
     }
 
-    static void LoadRun(GameMode mode, int mission)
+    static void LoadRun(GameMode mode, int mission, int scene = 0)
     {
         UnityEngine.Random.seed = 1;
         Global.gameMode = mode;
-        Global.SceneIndex = 0;
+        Global.SceneIndex = scene;
         MissionData.CurrentMissionIndex = mission - 1;
         MissionData.NextMission();
         CarsData.equipedDriveCarIndex = CarsData.CarType.CAR_INDEX_POLO;
@@ -207,6 +207,19 @@ public class EndOfRunTests : GameTest
     }
 
     [Fact]
+    public void AnEndlessReviveIsOfferedOnlyWithTheGloryItCosts()
+    {
+        // Scene 1 asks at least 5 * 2 glories; the revive costs 10 + distance / 10 + up to 2.
+        Profile.meritorious = 10;
+        Tutorial();
+        LoadRun(GameMode.ENDLESS, 5, 1);
+        Crash();
+        Assert.False(Shown("RecoveryCtrl"));
+        Assert.Equal(GameEndType.Endless, GameOverPage.instance.type);
+        Assert.Equal(10, Profile.meritorious);
+    }
+
+    [Fact]
     public void AStoryOpensItsMissionOnceUntilSkipped()
     {
         Tutorial(TutorialCache.Step.Story1);
@@ -230,6 +243,17 @@ public class EndOfRunTests : GameTest
     }
 
     [Fact]
+    public void SkippingTheFirstStoryWithTheTalkDoneLetsTheRunGoOn()
+    {
+        Tutorial(TutorialCache.Step.Story0);
+        LoadRun(GameMode.MISSION, 0);
+        Assert.True(Global.isPaused);
+        Tap("skip");
+        Assert.False(Global.isPaused);
+        Assert.True(Global.distance > 0);
+    }
+
+    [Fact]
     public void AfterTheLastMissionTheEndStoryLeadsToTheResultPage()
     {
         StartMission(MissionNumbericPlaining.data.Length - 1);
@@ -238,7 +262,8 @@ public class EndOfRunTests : GameTest
         Assert.True(Shown("Story"));
         Assert.True(Global.isPaused);
         Assert.False(Shown("GameOverPage"));
-        Frames(90);
+        // A 2 s fade, then the text types out.
+        Frames(120);
         Assert.StartsWith("michelle and joe", Story.instance.print.GetComponent<TextSprite>().Text);
 
         Tap("skip");
@@ -360,5 +385,23 @@ public class EndOfRunTests : GameTest
         Tap("Continue");
         Assert.False(Shown("TutorialDoubleHurt (Clone)"));
         Assert.False(Global.isPaused);
+    }
+
+    [Fact]
+    public void BuyAmmoTappedWhileTheButtonSlidesInRefillsAndHidesIt()
+    {
+        Profile.gold = 1000;
+        StartMission(1);
+        // The gun's last bullets are shot: the button slides in.
+        var gun = GunStore.GetEquipedGunAt(0);
+        while (gun.RestBullet > 0)
+        {
+            gun.ConsumeBullet(gun.RestBullet, out _);
+            gun.Reload();
+        }
+        Frames(3);
+        Tap("BuyAmmo");
+        Assert.Equal(1000 - gun.attributeStatic.AmmoCost, Profile.gold);
+        Assert.False(Shown("BuyAmmo"));
     }
 }

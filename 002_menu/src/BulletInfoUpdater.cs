@@ -78,6 +78,8 @@ public class BulletInfoUpdater : MonoBehaviour {
 			// Kept active so the hide slide can run; HideAmmoCoroutine turns it off when it
 			// finishes.
 			_buyAmmo.gameObject.SetActive(true);
+			// A show slide still running would undo the hide slide's every step.
+			StopAllCoroutines();
 			StartCoroutine(HideAmmoCoroutine());
 			_floatCost.Show(_count.transform.position + new Vector3(0, 50, -2), Vector3.up * 50, "-" + cost);
 			return true;
@@ -143,7 +145,7 @@ public class BulletInfoUpdater : MonoBehaviour {
 	private void SetSymbolToNull(){
 		_count.gameObject.active = false;
 		_rest.gameObject.active = false;
-		_symbol.gameObject.active = false;
+		_symbol.gameObject.active = true;
 		_symbol.SetImage(R.bullet_num_n);
 		_symbol.GetComponent<RectMesh>().ScaleFactor = new Vector2(1, 1);
 		_buyAmmo.gameObject.SetActive(false);

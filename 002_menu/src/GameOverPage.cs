@@ -151,8 +151,7 @@ public class GameOverPage : SingletonMonoBehaviour<GameOverPage>
 	}
 
 	/// <summary>
-	/// Counts linearly over two seconds, e.g. 100 to 300 moves 100 per second; the last frame may
-	/// fall short of end.
+	/// Counts linearly over two seconds, e.g. 100 to 300 moves 100 per second, then shows end.
 	/// </summary>
 	private IEnumerator TextRunAnimation(TextSprite s, int start, int end)
 	{
@@ -164,6 +163,7 @@ public class GameOverPage : SingletonMonoBehaviour<GameOverPage>
 			t += Time.deltaTime;
 			yield return 0;
 		}
+		s.Text = "x" + end + string.Empty;
 	}
 
 	/// <summary>

@@ -94,12 +94,13 @@ public class RecoveryCtrl : SingletonMonoBehaviour<RecoveryCtrl> {
 	}
 	
 	/// <summary>
-	/// Offered only once per run, only with at least 5 * (SceneIndex + 1) glories, and never on
-	/// mission index 0.
+	/// Offered only once per run, only with at least 5 * (SceneIndex + 1) glories and at least the
+	/// cost, and never on mission index 0. Before the first Show _time is 0, so GetCost gives the
+	/// highest cost the countdown can ask.
 	/// </summary>
 	public bool showable {
 		get {
-			return (_count == 0 && Profile.meritorious >= 5 * (Global.SceneIndex + 1) && MissionData.CurrentMissionIndex != 0);
+			return (_count == 0 && Profile.meritorious >= 5 * (Global.SceneIndex + 1) && Profile.meritorious >= GetCost() && MissionData.CurrentMissionIndex != 0);
 		}
 	}
 	

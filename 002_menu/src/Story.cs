@@ -55,6 +55,7 @@ public class Story : SingletonMonoBehaviour<Story>
             {
                 print.End();
                 Destroy(gameObject);
+                Global.isPaused = false;
 
                 if (_idx == 0)
                 {
@@ -80,6 +81,8 @@ public class Story : SingletonMonoBehaviour<Story>
     /// </summary>
     public void ShowEndStory()
     {
+        // Start first runs on this activation; -1 names no mission story, so it prints none.
+        _idx = -1;
         gameObject.SetActive(true);
 
         Global.isPaused = true;
@@ -108,6 +111,7 @@ public class Story : SingletonMonoBehaviour<Story>
         while (alpha < 1)
         {
             alpha += (Time.realtimeSinceStartup - lastTime) * 0.5f;
+            lastTime = Time.realtimeSinceStartup;
             _self.color = new Color(0f, 0f, 0f, alpha);
             yield return 0;
         }
@@ -127,7 +131,7 @@ public class Story : SingletonMonoBehaviour<Story>
         {
             print.Print(_story1);
         }
-        else
+        else if (_idx == 2)
         {
             print.Print(_story2);
         }

@@ -50,6 +50,8 @@ public class FadeInAndOut : MonoBehaviour
 	
 	public void Show()
 	{
+		// A fade-out still running would switch the object off after this fade-in.
+		StopAllCoroutines();
 		StartCoroutine(Appear());
 	}
 	
