@@ -528,4 +528,52 @@ public class RunTests : GameTest
         Tap("PauseBtn");
         Assert.False(Shown("PausePage"));
     }
+
+    // The revive after a crash in the middle of a zombie pull and a nitro boost: the car is free
+    // of the pull, the zombies pull it again, the revive's boost ends and nitro works again; a
+    // revived roll-over can be tipped again and the turret fires again.
+    [Fact]
+    public void AReviveLetsTheZombiesPullAgainEndsItsBoostAndRestartsTheTurret()
+    {
+        Profile.meritorious = 5;
+        Profile.NitroCount = 2;
+        StartRun(2);
+        Play(1800, false, () => Car.bePulled);
+        Program.Tap("NitroBtn");
+        Assert.True(Car.bePulled && Car.isAcclerate);
+        Car.Crash();
+        Frames(5);
+        Program.Tap("ok");
+        Assert.False(Car.bePulled);
+        Play(900, false, () => Car.bePulled);
+        Assert.True(Car.bePulled);
+        Play(600, false, () => !Car.isAcclerate);
+        Tap("NitroBtn");
+        Assert.Equal(0, Profile.NitroCount);
+
+        if (TopGunData.DockLevel == 0)
+        {
+            TopGunData.IncreaseLevel(TopGunData.SkillType.TYPE_DOCK);
+        }
+        Profile.meritorious = 5;
+        LoadRun(1);
+        TopGunData.isOn = true;
+        EngineHost.LoadScene("game");
+        Frames(20);
+        Tap("buttonOK");
+        // Two pulls past its health roll the car over.
+        Car.pull(true, 100);
+        Frames(90);
+        Car.pull(true, 10);
+        Frames(60);
+        Assert.True(Global.isGameOver);
+        Tap("ok");
+        Car.pull(true, 10);
+        Frames(8);
+        Assert.True(Car.bePulled);
+        int heat = TopGunData.overHeatProgress;
+        Frames(150);
+        Assert.True(TopGunData.overHeatProgress > heat);
+        Assert.Empty(EngineHost.exceptions);
+    }
 }

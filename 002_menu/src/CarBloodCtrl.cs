@@ -86,7 +86,7 @@ public class CarBloodCtrl : SingletonMonoBehaviour<CarBloodCtrl> {
 	}
 	
 	void Update() {
-		if(_lastPercent > _percent) {
+		if(_lastPercent != _percent) {
 			// The hurt strip drains at a quarter of the bar per second, so a full-bar loss takes 4
 			// seconds.
 			_lastPercent -= Time.deltaTime / 4f;

@@ -284,7 +284,7 @@ public class DriveCar : MonoBehaviour {
 	{
 		// Respawns one unit ahead of the camera on the road centre, upright, with full health and
 		// a nitro burst so it gets back up to speed.
-		transform.position = new Vector3(0, 0, SingletonMonoBehaviour<CameraController>.instance.transform.position.z - 1);
+		transform.position = new Vector3(0, positionY, SingletonMonoBehaviour<CameraController>.instance.transform.position.z - 1);
 		transform.localRotation = Quaternion.identity;
 		
 		_isCrash = false;
@@ -660,6 +660,8 @@ public class DriveCar : MonoBehaviour {
 	void OnGameEnd(GameEndType type)
 	{
 		StopAllCoroutines();
+		// A boost cut short here is over, so the recovery can start its own.
+		_isAcclerate = false;
 		
 		_shakeBody.Stop();
 		

@@ -100,11 +100,11 @@ public class GameTouchDelegate : SingletonMonoBehaviour<GameTouchDelegate>
 
         NitroBtn.isTouchAble = true;
         NitroBtn.touchDown = (w)=> {
-            NitroBtn.SetImage(game.R.gaming_nitro);
+            NitroBtn.SetImage(game.R.gaming_nitro_press);
             return true;
         };
         NitroBtn.touchUp = (w)=> {
-            NitroBtn.SetImage(game.R.gaming_nitro_press);
+            NitroBtn.SetImage(game.R.gaming_nitro);
             
             return true;
         };
@@ -131,11 +131,11 @@ public class GameTouchDelegate : SingletonMonoBehaviour<GameTouchDelegate>
 
         ShockBtn.isTouchAble = true;
         ShockBtn.touchDown = (w)=> {
-            ShockBtn.SetImage(game.R.gaming_shock);
+            ShockBtn.SetImage(game.R.gaming_shock_press);
             return true;
         };
         ShockBtn.touchUp = (w)=> {
-            ShockBtn.SetImage(game.R.gaming_shock_press);
+            ShockBtn.SetImage(game.R.gaming_shock);
             return true;
         };
         ShockBtn.touchClick = (w)=> {

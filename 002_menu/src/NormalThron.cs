@@ -14,6 +14,10 @@ public class NormalThron : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		// Spikes made in edit mode would pile up in the scene at each load.
+		if(!Application.isPlaying) {
+			return;
+		}
 		GameObject thornLeft = Instantiate(normalThronPrefab) as GameObject;
 		GameObject thornRight = Instantiate(normalThronPrefab) as GameObject;
 

@@ -122,7 +122,7 @@ public class ObstacleClass : MonoBehaviour
 
         // 射线检测: 左侧
         Vector3 obstacleSize = (obstacle.collider as BoxCollider).size;
-        Vector3 obstaclePos = obstacle.transform.position;
+        Vector3 obstaclePos = obstacle.transform.position + otherCollider.center;
         _ray.origin = carTransform.position + new Vector3(-carSize.x * 2/5, carSize.y / 2, 0);
         _ray.direction = carTransform.forward;
         if( otherCollider.Raycast( _ray, out _hitInfo, carCheckSize ) ) {

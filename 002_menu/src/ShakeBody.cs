@@ -89,7 +89,7 @@ public class ShakeBody : MonoBehaviour {
 				
 				break;
 			}
-			// Past 80 degrees the car rolls over; _end blocks any further shakes.
+			// Past 80 degrees the car rolls over; _end blocks any further shakes until a recovery.
 			if(currentAngle > 80){
 				_carTransform.GetComponent<DriveCar>().Rollover();
 				_end = true;
@@ -125,7 +125,14 @@ public class ShakeBody : MonoBehaviour {
 	public void Stop()
 	{
 		StopAllCoroutines();
+		// A tip cut short here no longer holds the car, so later pulls shake it again.
+		_inPull = false;
 		
 		StartCoroutine( ShakeAndKeepToCoroutine(0) );
+	}
+	
+	void OnGameRecovery()
+	{
+		_end = false;
 	}
 }

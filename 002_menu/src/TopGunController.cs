@@ -175,11 +175,12 @@ public class TopGunController : MonoBehaviour {
 				CreateElectricLine(transform.position, _target.transform.position);
 			}
 			
+			ZombieBehaviour target = _target;
 			laser.Attack( _target.transform.position + new Vector3(0, 0.4f, 0), type, () => {
-			 	// The target may have been cleared during the flight, so damage is skipped then,
-			 	// but the shot is still returned to the pool.
-			 	if(_target != null) {
-					_target.HurtByTopGun( (int)temp, type);
+			 	// The damage goes to the zombie the shot was fired at, even if another is locked
+			 	// now; the shot is returned to the pool either way.
+			 	if(target != null) {
+					target.HurtByTopGun( (int)temp, type);
 				}
 				_laserPool.FreeElement(laser);
 				DisableElectricLine();
@@ -215,5 +216,12 @@ public class TopGunController : MonoBehaviour {
 		_target = null;
 		enabled = false;
 		_laserPool.FreeAll();
+	}
+	
+	/// <summary>
+	/// A revived run's turret fires again.
+	/// </summary>
+	void OnGameRecovery() {
+		enabled = true;
 	}
 }

@@ -192,11 +192,11 @@ public class ZombieBehaviour :MonoBehaviour
 		while (true)
 		{
 			
-			// This yield does not continue, so after game over the loop still goes on to the
-			// checks below on the next frame.
+			// After game over the zombie waits by the road and skips the checks below.
 			if (Global.isGameOver)
 			{
 				yield return 0;
+				continue;
 			}
 			
 			Bounds carBd = _targetCar.renderer.bounds;
@@ -326,7 +326,7 @@ public class ZombieBehaviour :MonoBehaviour
 				}
 				else
 				{
-					_transform.Translate(0, 0, targetPos.x - bd.center.x);
+					_transform.Translate(0, 0, bd.center.x - targetPos.x);
 					Grasp();
 					break;
 				}

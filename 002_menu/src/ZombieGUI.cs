@@ -30,6 +30,11 @@ public class ZombieGUI : MonoBehaviour
 	private float _bloodKeepTime = 3;
 	private Color _bloodColor = Color.white;
 	
+	// OnGUI runs once per GUI event (layout, repaint, input): the counters advance by the frame's
+	// time in its first call of a frame only.
+	private int _guiFrame = -1;
+	private float _guiDeltaTime;
+	
 	void Awake()
 	{
 		critScaleCurve = new AnimationCurve();
@@ -53,6 +58,8 @@ public class ZombieGUI : MonoBehaviour
 		if (!enable)
 			return;
 
+		_guiDeltaTime = Time.frameCount == _guiFrame ? 0 : Time.deltaTime;
+		_guiFrame = Time.frameCount;
 		var pos = Camera.main.WorldToScreenPoint(this.transform.position + new Vector3(0, 0.4f, 0));
 		
 		if (keepShowBlood)
@@ -61,13 +68,13 @@ public class ZombieGUI : MonoBehaviour
 		}
 		else if (_bloodShowCount < _bloodKeepTime)
 		{
-			_bloodShowCount += Time.deltaTime;
+			_bloodShowCount += _guiDeltaTime;
 			DrawBloodBar(pos);
 		}
 		
 		if (_showCritCount < 1)
 		{
-			_showCritCount += Time.deltaTime;
+			_showCritCount += _guiDeltaTime;
 			
 			float scale = critScaleCurve.Evaluate(_showCritCount);
 			
@@ -137,7 +144,7 @@ public class ZombieGUI : MonoBehaviour
 		
 		if (_isFlash)
 		{
-			_flashTimeCount += Time.deltaTime;
+			_flashTimeCount += _guiDeltaTime;
 			// Switches the visible state every 0.2 s. After more than 10 steps (about 2.2 s)
 			// flashing stops.
 			if (_flashTimeCount > 0.2f)

@@ -446,6 +446,8 @@ public class ZombieManager : MonoBehaviour
 	void OnGameEnd(GameEndType type)
 	{
 		StopAllCoroutines();
+		// An attack cut short here releases its lock, so the attacks restarted on recovery can run.
+		_attackLock = false;
 		// Hanging zombies lose their colliders so they can no longer be hit after the game ends.
 		foreach(var zom in _hangingZombie)
 		{

@@ -1,4 +1,4 @@
-// Unity engine stand-in: Application (platform, scene loading, quit, URLs).
+// Unity engine stand-in: Application (platform, play state, scene loading, quit, URLs).
 
 namespace UnityEngine
 {
@@ -7,6 +7,12 @@ namespace UnityEngine
         public static RuntimePlatform platform
         {
             get { return EngineHost.platform; }
+        }
+
+        // The stand-in is a player in play, never the editor.
+        public static bool isPlaying
+        {
+            get { return true; }
         }
 
         // The load happens at the end of the current frame (or of the next one, outside a frame).
