@@ -144,7 +144,7 @@ public class GameController : SingletonMonoBehaviour<GameController>
 	}
 	
 	/// <summary>
-	/// The revive was paid: the car and the zombies start again (OnGameRecovery).
+	/// The revive was paid: the car, its body, the turret and the zombies start again (OnGameRecovery).
 	/// </summary>
 	public static void GameRecovery()
 	{

@@ -22,6 +22,14 @@ public class LaserController : MonoBehaviour {
 		_inAttacking = false;
 	}
 	
+	/// <summary>
+	/// A shot put back in the pool mid-flight, as at the end of a run, loses its flight with its
+	/// coroutine, so it is ready to fly again when it is taken.
+	/// </summary>
+	void OnDisable () {
+		_inAttacking = false;
+	}
+	
 	public bool isAttacking {
 		get {
 			return _inAttacking;
