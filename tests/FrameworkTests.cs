@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 using static Builder;
 
-// The 2D framework (001_Transport): touch routing, images and text, tweens, lists, the ad settings
+// The 2D framework: touch routing, images and text, tweens, lists, the ad settings
 // download and the exit dialog ad, each through the real input path and frame loop.
 public class FrameworkTests : GameTest
 {
