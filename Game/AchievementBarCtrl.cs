@@ -1,4 +1,3 @@
-using Lantevan.Glf;
 using UnityEngine;
 
 public class AchievementBarCtrl : SingletonMonoBehaviour<AchievementBarCtrl>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CarsDataNamespace;
 
 /// <summary>
 /// Tappable car entry; a click asks the factory menu to show attributes for index.

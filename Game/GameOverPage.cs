@@ -1,7 +1,6 @@
 using System.Collections;
 using game;
 using UnityEngine;
-using Lantevan.Audio;
 using Lantevan.Base;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Lantevan.Base;
 using game;
-using Lantevan.Audio;
-using Lantevan.UI;
 
 public class GameOverTouchDelegate : MonoBehaviour
 {

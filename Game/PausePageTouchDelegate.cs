@@ -1,4 +1,3 @@
-using Lantevan.Audio;
 using game;
 using UnityEngine;
 using Lantevan.Base;

@@ -1,4 +1,3 @@
-using Lantevan.Glf;
 using UnityEngine;
 using Lantevan.Base;
 using LitJson;

@@ -1,5 +1,4 @@
 using System;
-using Lantevan.Glf;
 using UnityEngine;
 
 /// <summary>

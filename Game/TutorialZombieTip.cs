@@ -1,4 +1,3 @@
-using Lantevan.Glf;
 using UnityEngine;
 
 public class TutorialZombieTip : MonoBehaviour 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RGBA;
 
 [ExecuteInEditMode]
 [AddComponentMenu("Lantevan2D/Camera/Setting")]
