@@ -9,9 +9,9 @@ namespace Lantevan.Transport
         /// The package name is appended unencoded as the pname query value.
         /// </summary>
         public const string BASE_URL = "http://ads.adhost.example:8080/ads-server/ads?pname=";
-        char[] separator1 = new char[] { '\n' };
-        char[] separator2 = new char[] { ';' };
-    	char[] separator3 = new char[] { ':' };
+        char[] lineSeparator = new char[] { '\n' };
+        char[] fieldSeparator = new char[] { ';' };
+    	char[] keyValueSeparator = new char[] { ':' };
     	bool _isDone;
         public FTAdSettingTransport()
         {
@@ -34,22 +34,22 @@ namespace Lantevan.Transport
                     string result = www.text;
                     // Empty lines are removed before indexing, so the line positions below count
                     // only non-empty lines. Line 1 is never read.
-                    string[] strs = result.Split(separator1, System.StringSplitOptions.RemoveEmptyEntries);
-                    ParseLine1(strs[0]);
+                    string[] lines = result.Split(lineSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+                    ParseLine1(lines[0]);
                     // Line 3 is read as "key:value" and the value after the first colon is taken.
-                    FTAdSetting.admobID = strs[2].Split(separator3 , System.StringSplitOptions.RemoveEmptyEntries)[1].Trim();
+                    FTAdSetting.admobID = lines[2].Split(keyValueSeparator , System.StringSplitOptions.RemoveEmptyEntries)[1].Trim();
 
 
                     // Line 4 holds two semicolon-separated weights, and line 6 holds three.
                     // The server writes the weights with a decimal point, whatever the device's culture.
-                    FTAdSetting.offerwall_tapjoy_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
-                    FTAdSetting.offerwall_sponsorpay_per = float.Parse(strs[3].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.offerwall_tapjoy_per = float.Parse(lines[3].Split(fieldSeparator, System.StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.offerwall_sponsorpay_per = float.Parse(lines[3].Split(fieldSeparator, System.StringSplitOptions.RemoveEmptyEntries)[1], System.Globalization.CultureInfo.InvariantCulture);
                     
-                    FTAdSetting.cutoff = strs[4].Trim();
+                    FTAdSetting.cutoff = lines[4].Trim();
 
-                    FTAdSetting.ad_elsano_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
-                    FTAdSetting.ad_chartboost_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[1], System.Globalization.CultureInfo.InvariantCulture);
-                    FTAdSetting.ad_applovin_per = float.Parse(strs[5].Split(separator2, System.StringSplitOptions.RemoveEmptyEntries)[2], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.ad_elsano_per = float.Parse(lines[5].Split(fieldSeparator, System.StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.ad_chartboost_per = float.Parse(lines[5].Split(fieldSeparator, System.StringSplitOptions.RemoveEmptyEntries)[1], System.Globalization.CultureInfo.InvariantCulture);
+                    FTAdSetting.ad_applovin_per = float.Parse(lines[5].Split(fieldSeparator, System.StringSplitOptions.RemoveEmptyEntries)[2], System.Globalization.CultureInfo.InvariantCulture);
 
                 }
                 catch(System.Exception e)
@@ -66,11 +66,11 @@ namespace Lantevan.Transport
 
         void ParseLine1(string line1)
         {
-            string[] feilds0 = line1.Split(separator2, System.StringSplitOptions.RemoveEmptyEntries);
-            if (feilds0.Length > 0)
-                FTAdSetting.isEnableAd = feilds0[0].Trim() == "1";
-            if (feilds0.Length > 2)
-                FTAdSetting.isEnableOfferwallLocal = feilds0[2].Trim() == "1";
+            string[] fields = line1.Split(fieldSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+            if (fields.Length > 0)
+                FTAdSetting.isEnableAd = fields[0].Trim() == "1";
+            if (fields.Length > 2)
+                FTAdSetting.isEnableOfferwallLocal = fields[2].Trim() == "1";
         }
         
         public bool isDone
