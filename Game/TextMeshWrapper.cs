@@ -124,23 +124,23 @@ public class TextMeshWrapper : MonoBehaviour
     /// </summary>
     public void Set(List<ImageRegion> charsRegion, Rect part, float margin)
     {
-        float tempWidth = 0.0f;
+        float rowWidth = 0.0f;
         _originalSize.Set(0.0f, 0.0f);
-        foreach (ImageRegion pos in charsRegion)
+        foreach (ImageRegion region in charsRegion)
         {
             // Any wrap makes the block exactly breakWidth wide, even if no row fills it.
-            if (breakWidth != 0 && tempWidth + pos.width + margin > breakWidth)
+            if (breakWidth != 0 && rowWidth + region.width + margin > breakWidth)
             {
                 _originalSize.x = breakWidth;
                 _originalSize.y += lineHeight;
-                tempWidth = 0.0f;
+                rowWidth = 0.0f;
             }
-            tempWidth += pos.width + margin;
+            rowWidth += region.width + margin;
             // With no wrapping, lineHeight grows to the tallest glyph so the single row fits it;
             // the field keeps the larger value for later calls.
-            if (breakWidth == 0 && pos.height > lineHeight)
+            if (breakWidth == 0 && region.height > lineHeight)
             {
-                lineHeight = (int)pos.height;
+                lineHeight = (int)region.height;
             }
         }
 
@@ -148,7 +148,7 @@ public class TextMeshWrapper : MonoBehaviour
         // margin.
         if (_originalSize.x == 0)
         {
-            _originalSize.x = tempWidth;
+            _originalSize.x = rowWidth;
         }
 
         _originalSize.y += lineHeight;
@@ -173,19 +173,19 @@ public class TextMeshWrapper : MonoBehaviour
         float maxY = -scaledHeight / 2 + scaledHeight * part.yMax;
 
         float rowInline = 0.0f;
-        float poxBreakPos = CalBreakPos(scaledWidth);
+        float breakPos = CalBreakPos(scaledWidth);
 
         // Scaled into a local, so repeated Set calls with a scale other than one leave the field
         // as it was.
         int scaledLineHeight = (int)(lineHeight * scaleFactor.y);
-        foreach (ImageRegion pos in charsRegion)
+        foreach (ImageRegion region in charsRegion)
         {
-            float scaledTextureWidth = pos.width * scaleFactor.x;
-            float scaledTextureHeight = pos.height * scaleFactor.y;
+            float scaledTextureWidth = region.width * scaleFactor.x;
+            float scaledTextureHeight = region.height * scaleFactor.y;
 
             // The margin is tested here as in the measuring pass, so both passes wrap at the same
             // glyphs.
-            if (breakWidth != 0 && linePos + scaledTextureWidth + margin > poxBreakPos)
+            if (breakWidth != 0 && linePos + scaledTextureWidth + margin > breakPos)
             {
                 linePos = ResetLinePos(scaledWidth);
                 rowInline += 1;
@@ -198,38 +198,38 @@ public class TextMeshWrapper : MonoBehaviour
             float top = scaledHeight / 2 - scaledLineHeight / 2 - scaledTextureHeight / 2 - rowInline * scaledLineHeight;
             float bottom = scaledHeight / 2 - scaledLineHeight / 2 + scaledTextureHeight / 2 - rowInline * scaledLineHeight;
 
-            Rect tempUV = pos.ratioFrame;
+            Rect uvFrame = region.ratioFrame;
 
-            float uvLeft = tempUV.xMin;
-            float uvRight = tempUV.xMax;
+            float uvLeft = uvFrame.xMin;
+            float uvRight = uvFrame.xMax;
 
             // Atlas frames count y from the bottom, so v is flipped here.
-            float uvTop = 1.0f - tempUV.yMax;
-            float uvBottom = 1.0f - tempUV.yMin;
+            float uvTop = 1.0f - uvFrame.yMax;
+            float uvBottom = 1.0f - uvFrame.yMin;
 
             // Clipping moves the UV edge by the same fraction as the quad edge so the visible
             // texels stay unstretched.
             if (left < minX)
             {
-                uvLeft = uvLeft + tempUV.width * ((minX - left) / scaledTextureWidth);
+                uvLeft = uvLeft + uvFrame.width * ((minX - left) / scaledTextureWidth);
                 left = minX;
             }
 
             if (right > maxX)
             {
-                uvRight = uvRight + tempUV.width * ((maxX - right) / scaledTextureWidth);
+                uvRight = uvRight + uvFrame.width * ((maxX - right) / scaledTextureWidth);
                 right = maxX;
             }
 
             if (top < minY)
             {
-                uvTop = uvTop + tempUV.height * ((minY - top) / scaledTextureHeight);
+                uvTop = uvTop + uvFrame.height * ((minY - top) / scaledTextureHeight);
                 top = minY;
             }
 
             if (bottom > maxY)
             {
-                uvBottom = uvBottom + tempUV.height * ((maxY - bottom) / scaledTextureHeight);
+                uvBottom = uvBottom + uvFrame.height * ((maxY - bottom) / scaledTextureHeight);
                 bottom = maxY;
             }
 
