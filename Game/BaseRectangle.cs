@@ -94,13 +94,13 @@ public abstract class BaseRectangle : MonoBehaviour
         get
         {
             Vector2 localSize = LocalSize;
-            Vector2 localPos = position;
-            Vector3 parentScale = transform.lossyScale;
+            Vector2 worldPos = position;
+            Vector3 lossyScale = transform.lossyScale;
 
-            localSize.x *= Math.Abs(parentScale.x);
-            localSize.y *= Math.Abs(parentScale.y);
+            localSize.x *= Math.Abs(lossyScale.x);
+            localSize.y *= Math.Abs(lossyScale.y);
 
-            return new Rect(localPos.x - localSize.x / 2, localPos.y - localSize.y / 2,
+            return new Rect(worldPos.x - localSize.x / 2, worldPos.y - localSize.y / 2,
                                 localSize.x, localSize.y);
         }
     }
@@ -116,11 +116,11 @@ public abstract class BaseRectangle : MonoBehaviour
         {
             if (_isCustomTouchBound)
             {
-                Vector2 localPos = position;
-                Vector3 parentScale = transform.lossyScale;
+                Vector2 worldPos = position;
+                Vector3 lossyScale = transform.lossyScale;
 
-                return new Rect(localPos.x + _localTouchRect.x * parentScale.x, localPos.y + _localTouchRect.y * parentScale.y,
-                                    _localTouchRect.width * parentScale.x, _localTouchRect.height * parentScale.y);
+                return new Rect(worldPos.x + _localTouchRect.x * lossyScale.x, worldPos.y + _localTouchRect.y * lossyScale.y,
+                                    _localTouchRect.width * lossyScale.x, _localTouchRect.height * lossyScale.y);
             }
             else
             {

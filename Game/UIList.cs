@@ -185,20 +185,20 @@ public class UIList : UIContainer
             MoveChildren(_movingV, 0);
             if(Count > 0)
             {
-                Rect b1 = this[0].LossyBound;
-                Rect b2 = this[Count - 1].LossyBound;
-                Rect b3 = LossyBound;
+                Rect firstBound = this[0].LossyBound;
+                Rect lastBound = this[Count - 1].LossyBound;
+                Rect listBound = LossyBound;
                 // If the first item has moved past the leading edge, or all items together are
                 // narrower than the list, the list snaps back to the start; otherwise a gap at the
                 // far end snaps it to the end.
-                if(b1.xMin > b3.xMin + startSpace  || b2.xMax - b1.xMin < b3.width)
+                if(firstBound.xMin > listBound.xMin + startSpace  || lastBound.xMax - firstBound.xMin < listBound.width)
                 {
-                    MoveChildren(b3.xMin + startSpace - b1.xMin, 0);
+                    MoveChildren(listBound.xMin + startSpace - firstBound.xMin, 0);
                     _inAutoLayout = false;
                 }
-                else if(b2.xMax < b3.xMax)
+                else if(lastBound.xMax < listBound.xMax)
                 {
-                    MoveChildren(b3.xMax - b2.xMax, 0);
+                    MoveChildren(listBound.xMax - lastBound.xMax, 0);
                     _inAutoLayout = false;
                 }
             }
@@ -208,19 +208,19 @@ public class UIList : UIContainer
             MoveChildren(0, _movingV);
             if(Count > 0)
             {
-                Rect b1 = this[0].LossyBound;
-                Rect b2 = this[Count - 1].LossyBound;
-                Rect b3 = LossyBound;
+                Rect firstBound = this[0].LossyBound;
+                Rect lastBound = this[Count - 1].LossyBound;
+                Rect listBound = LossyBound;
                 // In portrait the Y axis points up, so the comparisons are mirrored from the
                 // landscape branch.
-                if(b1.yMax < b3.yMax - startSpace || b1.yMax - b2.yMin < b3.height)
+                if(firstBound.yMax < listBound.yMax - startSpace || firstBound.yMax - lastBound.yMin < listBound.height)
                 {
-                    MoveChildren(0, b3.yMax - startSpace - b1.yMax);
+                    MoveChildren(0, listBound.yMax - startSpace - firstBound.yMax);
                     _inAutoLayout = false;
                 }
-                else if(b2.yMin > b3.yMin)
+                else if(lastBound.yMin > listBound.yMin)
                 {
-                    MoveChildren(0, b3.yMin - b2.yMin);
+                    MoveChildren(0, listBound.yMin - lastBound.yMin);
                     _inAutoLayout = false;
                 }
             }
