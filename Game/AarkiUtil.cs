@@ -28,10 +28,10 @@ public static class AarkiUtil
     {
         using (AndroidJavaClass cls = new AndroidJavaClass("com.lantevan.unityandroid.DataCache"))
         {
-            int num = cls.CallStatic<int>("getAarkiCash");
-            if (num != 0)
+            int cash = cls.CallStatic<int>("getAarkiCash");
+            if (cash != 0)
             {
-                action(num);
+                action(cash);
                 cls.CallStatic("clearAarkiCash");
             }
         }

@@ -125,20 +125,20 @@ public class ResourcesManager : MonoBehaviour
     /// </summary>
     private void AddMaterialToMap(Material mat)
     {
-        string name = mat.mainTexture.name;
-        Dictionary<Shader, Material> temp = null;
-        if (!_materialMap.ContainsKey(name))
+        string textureName = mat.mainTexture.name;
+        Dictionary<Shader, Material> materialsByShader = null;
+        if (!_materialMap.ContainsKey(textureName))
         {
-            temp = new Dictionary<Shader, Material>();
-            temp.Add(mat.shader, mat);
-            _materialMap.Add(name, temp);
+            materialsByShader = new Dictionary<Shader, Material>();
+            materialsByShader.Add(mat.shader, mat);
+            _materialMap.Add(textureName, materialsByShader);
         }
         else
         {
-            temp = _materialMap[name];
-            if (!temp.ContainsKey(mat.shader))
+            materialsByShader = _materialMap[textureName];
+            if (!materialsByShader.ContainsKey(mat.shader))
             {
-                temp.Add(mat.shader, mat);
+                materialsByShader.Add(mat.shader, mat);
             }
             else
             {

@@ -97,15 +97,15 @@ public class Sprite : RGBARectangle
         Image? image = ResourcesManager.instance.FindImage(regionName, renderer.sharedMaterial);
         if (image == null)
         {
-            string deep = "can't find image:" + regionName + ",GameObject:" + this.name;
+            string message = "can't find image:" + regionName + ",GameObject:" + this.name;
             GameObject g = this.gameObject;
             // Logs the full parent chain to locate the object in the hierarchy.
             while (g.transform.parent != null)
             {
                 g = g.transform.parent.gameObject;
-                deep += "-->" + g.name;
+                message += "-->" + g.name;
             }
-            Debug.LogError(deep);
+            Debug.LogError(message);
             return;
         }
         SetImage(image.Value);

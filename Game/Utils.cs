@@ -42,10 +42,10 @@ public class Utils
 		if (obj == null) {
 			Debug.Log("error!");
 		}
-		T tmp = obj.GetComponent<T>();
-		if (tmp != null)
+		T component = obj.GetComponent<T>();
+		if (component != null)
 		{
-			ret.Add(tmp);
+			ret.Add(component);
 		}
 		for (int i = 0; i < obj.transform.childCount; i++) {
 			GetComponentsInChildren<T>(obj.transform.GetChild(i).gameObject, ret);	
