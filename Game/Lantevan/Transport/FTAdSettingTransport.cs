@@ -33,7 +33,7 @@ namespace Lantevan.Transport
                 {
                     string result = www.text;
                     // Empty lines are removed before indexing, so the line positions below count
-                    // only non-empty lines. Line 1 is never read.
+                    // only non-empty lines. Line 2 is never read.
                     string[] lines = result.Split(lineSeparator, System.StringSplitOptions.RemoveEmptyEntries);
                     ParseLine1(lines[0]);
                     // Line 3 is read as "key:value" and the value after the first colon is taken.
