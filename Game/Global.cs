@@ -70,9 +70,7 @@ public class Global
         {
             if (gameMode == GameMode.ENDLESS)
             {
-                int tem = _sceneIndex;
-
-                return tem;
+                return _sceneIndex;
             }
             else
             {

@@ -48,10 +48,10 @@ public class GunAttribute
 	
 	public int CurrentClipBulletNum {
 		get {
-			int num = _restBullet % attributeStatic.bulletCapacityPerClip;
+			int restInClip = _restBullet % attributeStatic.bulletCapacityPerClip;
 			// A remainder of zero with bullets left means a whole clip is loaded, unless the last
 			// shot emptied it and Reload has not run yet.
-			if (num == 0 && _restBullet > 0) {
+			if (restInClip == 0 && _restBullet > 0) {
 				if (_isNeedReload) {
 					return 0;
 				} else {
@@ -59,7 +59,7 @@ public class GunAttribute
 				}
 			}
 			
-			return num;
+			return restInClip;
 		}
 	}
 	
@@ -96,8 +96,7 @@ public class GunAttribute
 
 	internal GunAttributePref CreatePrefClass ()
 	{
-		GunAttributePref result = new GunAttributePref (attributeStatic.type);
-		return result;
+		return new GunAttributePref (attributeStatic.type);
 	}
 	
 	internal class GunAttributePref

@@ -192,13 +192,13 @@ public static class GunStore
     {
         get
         {
-            int compelteDuck = 0;
+            int count = 0;
             for (int i = 0;i<_gunsUnlocked.Length;i++)
             {
                 if (_gunsUnlocked[i])
-                    compelteDuck++;
+                    count++;
             }
-            return compelteDuck;
+            return count;
         }
     }
 
@@ -206,15 +206,15 @@ public static class GunStore
     {
         get
         {
-            int compelteDuck = 0;
+            int count = 0;
             for (int i = 0; i < GunData.GUNS_COUNT; i++)
             {
                 if (GunCountAll((GunData.GunType)i) > 0)
                 {
-                    compelteDuck++;
+                    count++;
                 }
             }
-            return compelteDuck;
+            return count;
         }
     }
 
@@ -253,8 +253,7 @@ public static class GunStore
     public static void EquipGunAt(GunData.GunType type, int idx)
     {
         UnEquipGunAt(idx);
-        GunAttribute attr = UnStoreGun(type);
-        _equipedGun[idx] = attr;
+        _equipedGun[idx] = UnStoreGun(type);
     }
 
     public static void UnEquipGunAt(int idx)
