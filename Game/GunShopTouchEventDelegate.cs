@@ -348,7 +348,7 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
 		GunAttribute ga = GunStore.GetEquipedGunAt(page);
 		// Stars are scaled by 1/20 to a 0..1 bar fraction, e.g. 15 stars is 0.75. An empty slot
 		// compares as 0.
-		gunstar.Set( ga == null ? 0 : (float)ga.attributeStatic.star / 20.0f, (float)attr.star / 20.0f);
+		gunstar.Set( ga == null ? 0 : ga.attributeStatic.star / 20.0f, attr.star / 20.0f);
 		
 		upgradeBtn.Refresh(GunData.isUpgradeMax(focusedGun));
 		
@@ -358,8 +358,8 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
 	{
 		bool equipedFlag = false;
 		GunAttribute ga = GunStore.GetEquipedGunAt(page);
-		// 12 matches the length of the picture and name arrays, one per gun type.
-		for (int i = 0; i < 12; i++)
+		// GUNS_COUNT matches the length of the picture and name arrays, one per gun type.
+		for (int i = 0; i < GunData.GUNS_COUNT; i++)
 		{
 			GunData.GunType type = (GunData.GunType)i;
 			int index = IndexOfGun(type);

@@ -65,12 +65,12 @@ public class LevelSelectPage : MonoBehaviour
         {
             // Stage 2 costs 100 glory and stage 3 costs 300. Unlocking sets an EndLessData flag
             // that Show reads back.
-            if (Profile.meritorious >= 100)
+            if (Profile.meritorious >= EndLessData.unlockTwoCost)
             {
                 button1.gameObject.SetActive(false);
                 level1.SetImage(menu.R.level_select_1);
                 level1.isTouchAble = true;
-                Profile.meritorious -= 100;
+                Profile.meritorious -= EndLessData.unlockTwoCost;
                 EndLessData.isSceneTwoUnlocked = true;
             }
             else
@@ -94,12 +94,12 @@ public class LevelSelectPage : MonoBehaviour
 
         button2.touchClick = delegate(TouchWrapper w)
         {
-            if (Profile.meritorious >= 300)
+            if (Profile.meritorious >= EndLessData.unlockThreeCost)
             {
                 button2.gameObject.SetActive(false);
                 level2.SetImage(menu.R.level_select_2);
                 level2.isTouchAble = true;
-                Profile.meritorious -= 300;
+                Profile.meritorious -= EndLessData.unlockThreeCost;
                 EndLessData.isSceneThreeUnlocked = true;
             }
             else
