@@ -71,13 +71,13 @@ public class MainEffectCtrl : MonoBehaviour {
         {
             // The int Random.Range excludes its upper bound: 1 to 5 flashes, each 0.1 seconds on
             // and 0.1 seconds off.
-            int num = Random.Range(1, 6);
-            while (num > 0)
+            int flashCount = Random.Range(1, 6);
+            while (flashCount > 0)
             {
                 ActiveThunder();
                 yield return new WaitForSeconds(0.1f);
                 DeactiveThunder();
-                --num;
+                --flashCount;
                 yield return new WaitForSeconds(0.1f);
             }
             // Whole-second pause of 1 to 4 seconds.

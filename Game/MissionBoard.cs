@@ -159,27 +159,27 @@ public class MissionBoard : SingletonMonoBehaviour<MissionBoard> {
 	}
 	
 	private GameObject CreateDes(GameObject prefab, int idx, int value){
-		GameObject obj = Instantiate(prefab) as GameObject;
+		GameObject row = Instantiate(prefab) as GameObject;
 		
-		obj.transform.parent = _desObject.transform;
+		row.transform.parent = _desObject.transform;
 		// Rows are 80 units apart, starting at y 80: idx 0 is at 80, idx 1 at 0, idx 2 at -80.
-		obj.transform.localPosition = new Vector3(-250, 80 - idx * 80, 0);
+		row.transform.localPosition = new Vector3(-250, 80 - idx * 80, 0);
 		
-		obj.GetComponentInChildren<TextSprite>().Text = value.ToString();
+		row.GetComponentInChildren<TextSprite>().Text = value.ToString();
 		
-		return obj;
+		return row;
 	}
 	
 	private GameObject CreateKillSpecialZombieDes(GameObject prefab, ZombieData.ZombieType type, 
 		int idx, int value) {
 		
-		GameObject obj = Instantiate(prefab) as GameObject;
+		GameObject row = Instantiate(prefab) as GameObject;
 		
-		obj.transform.parent = _desObject.transform;
-		obj.transform.localPosition = new Vector3(-250, 80 - idx * 80, 0);
+		row.transform.parent = _desObject.transform;
+		row.transform.localPosition = new Vector3(-250, 80 - idx * 80, 0);
 		
-		Sprite body = obj.transform.Find("Body").GetComponent<Sprite>();
-		Sprite enm = obj.GetComponent<Sprite>();
+		Sprite body = row.transform.Find("Body").GetComponent<Sprite>();
+		Sprite enm = row.GetComponent<Sprite>();
 		if(type == ZombieData.ZombieType.Strength){
 			body.SetImage(R.smallicon_str_zombie);
 			enm.SetImage(R.smallicon_katoon_str);
@@ -193,27 +193,27 @@ public class MissionBoard : SingletonMonoBehaviour<MissionBoard> {
 			enm.color = Color.green;
 		}
 		
-		obj.GetComponentInChildren<TextSprite>().Text = "x" + value.ToString();
-		return obj;
+		row.GetComponentInChildren<TextSprite>().Text = "x" + value.ToString();
+		return row;
 	}
 	
-	private GameObject CreateRewards(GameObject prefab, int idx, string imageName, int value, int type){
-		GameObject obj = Instantiate(prefab) as GameObject;
+	private GameObject CreateRewards(GameObject prefab, int idx, string imageName, int value, int slot){
+		GameObject row = Instantiate(prefab) as GameObject;
 		
-		obj.transform.parent = _desObject.transform;
+		row.transform.parent = _desObject.transform;
 		// Reward column at x 220 with 60-unit steps: idx 0 at y 70, idx 1 at y 10.
-		obj.transform.localPosition = new Vector3(220, 70 - 60 * idx, 0);
+		row.transform.localPosition = new Vector3(220, 70 - 60 * idx, 0);
 		
-		Sprite icon = obj.transform.Find("Icon").GetComponent<Sprite>();
+		Sprite icon = row.transform.Find("Icon").GetComponent<Sprite>();
 		// Slots 2 and 3 have their icons scaled to 0.8.
-		if(type == 2 || type == 3){
+		if(slot == 2 || slot == 3){
 			icon.transform.localScale = new Vector3(0.8f, 0.8f, 1);	
 		}
 		icon.SetImage(imageName);
-		TextSprite count = obj.transform.Find("Count").GetComponent<TextSprite>();
-		count.prefix = rewardTextPrefix[type];
+		TextSprite count = row.transform.Find("Count").GetComponent<TextSprite>();
+		count.prefix = rewardTextPrefix[slot];
 		count.Text = string.Empty + value;
-		return obj;
+		return row;
 	}
 	
 	/// <summary>
