@@ -62,8 +62,8 @@ public class AttackEffCtrl : MonoBehaviour {
 
         Vector3 pos = Camera.main.WorldToScreenPoint( bind.position + new Vector3( 0, 0.4f, 0) );
 
-        return new Vector3( ((float)pos.x - Screen.width/2) / Lantevan.Base.ScreenUtil.rateX,
-        ((float)pos.y - Screen.height/2) / Lantevan.Base.ScreenUtil.rateY, -1 );
+        return new Vector3( (pos.x - Screen.width/2) / Lantevan.Base.ScreenUtil.rateX,
+        (pos.y - Screen.height/2) / Lantevan.Base.ScreenUtil.rateY, -1 );
     }
 
 	void Update () 

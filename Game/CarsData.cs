@@ -379,7 +379,7 @@ public class CarsData
                         {
                             return null;
                         }
-                        return (CarType)type;
+                        return type;
                     }
                     else
                     {

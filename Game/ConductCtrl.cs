@@ -108,8 +108,8 @@ public class ConductCtrl : SingletonMonoBehaviour<ConductCtrl>
 				return true;
 			};
 			disCount.SetActive(true);
-			float originalGoldCost=CarsData.FindCarAttr((CarsData.CarType)recommandCarType).unlockGoldCost;
-			float originalGloryCost=CarsData.FindCarAttr((CarsData.CarType)recommandCarType).unlockGloryCost;
+			float originalGoldCost=CarsData.FindCarAttr(recommandCarType).unlockGoldCost;
+			float originalGloryCost=CarsData.FindCarAttr(recommandCarType).unlockGloryCost;
 			if(originalGoldCost>0)
 			{
 				costIcon.SetImage(menu.R.common_gold_icon);

@@ -13,10 +13,10 @@ public class EquipItemBtn : MonoBehaviour {
 	private Sprite _self;
 	
 	private void Awake(){
-		_image = transform.Find("Image").GetComponent<Sprite>() as Sprite;
-		_name = transform.Find("Name").GetComponent<Sprite>() as Sprite;
-		_powerBar = transform.Find("PowerBar").GetComponent<Sprite>() as Sprite;
-		_self = GetComponent<Sprite>() as Sprite;
+		_image = transform.Find("Image").GetComponent<Sprite>();
+		_name = transform.Find("Name").GetComponent<Sprite>();
+		_powerBar = transform.Find("PowerBar").GetComponent<Sprite>();
+		_self = GetComponent<Sprite>();
 		
 		_self.touchDown = delegate(TouchWrapper w) {
 			_self.SetImage(menu.R.equip_button_press);

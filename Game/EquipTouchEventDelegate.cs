@@ -51,8 +51,7 @@ public class EquipTouchEventDelegate : MonoBehaviour {
 
 	private void InitUpgradeTouchEvent()
 	{
-		BaseRectangle touchDelegate = upgradeBtn;
-		touchDelegate.touchClick += (DelegateTouch)((wrapper)=> {
+		upgradeBtn.touchClick += ((wrapper)=> {
 			UISound.instance.Play ("common_button");
 			UIController.LoadToUpgrade();
 			return true;

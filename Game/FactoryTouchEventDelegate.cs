@@ -598,7 +598,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 		nitroBtn.animation.Play("NitroBtnShow");
 		shockBtn.animation.Play("ShockBtnShow");
 		
-		((RGBARectangle)laser).color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+		laser.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		laser.animation.Play("LaserShow");
 		
 		factoryMenu.animation.Play("FactoryMenuShow");
