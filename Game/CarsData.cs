@@ -193,10 +193,10 @@ public class CarsData
     static void Init()
     {
 		// Fresh players own only the POLO, and it is equipped; no car starts discounted.
-		_carsUnlocked = new bool[8];
+		_carsUnlocked = new bool[CARS_COUNT];
 		_carsUnlocked[0] = true;
         equipedDriveCarIndex = CarType.CAR_INDEX_POLO;
-		_carsDiscounted = new bool[8];
+		_carsDiscounted = new bool[CARS_COUNT];
     }
 
     #region prefab path 路径定位

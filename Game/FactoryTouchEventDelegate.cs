@@ -53,7 +53,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 	/// <summary>
 	/// Indexed by car index; filled from mask0..mask7 in Awake so loops can address them by number.
 	/// </summary>
-	private RGBARectangle[] _mask = new RGBARectangle[8];
+	private RGBARectangle[] _mask = new RGBARectangle[CarsData.CARS_COUNT];
 
 	public Sprite lock0;
 	public Sprite lock1;
@@ -64,7 +64,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 	public Sprite lock6;
 	public Sprite lock7;
 	
-	private Sprite[] _lock = new Sprite[8];
+	private Sprite[] _lock = new Sprite[CarsData.CARS_COUNT];
 	
 	public GameObject[] showCar;
 	
@@ -552,7 +552,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 		
 		freeDiamondPress.gameObject.SetActive(false);
 		
-		for(int i = 0; i < 8; ++i)
+		for(int i = 0; i < CarsData.CARS_COUNT; ++i)
 		{
 			showCar[i].SetActive(false);
 			
@@ -681,7 +681,7 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 		factoryMenu.SetActive(true);
 		background.SetActive(false);
 		
-		for(int i = 0; i < 8; ++i)
+		for(int i = 0; i < CarsData.CARS_COUNT; ++i)
 		{
 			showCar[i].SetActive(false);
 		}
