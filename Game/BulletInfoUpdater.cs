@@ -57,24 +57,24 @@ public class BulletInfoUpdater : MonoBehaviour {
 		};
 		_buyAmmo.touchClick = delegate (TouchWrapper w) {
 			// Looks up the gun again on click, since the equipped gun can change after Awake.
-			GunAttribute attr2 = GunStore.GetEquipedGunAt(index);
+			GunAttribute gun = GunStore.GetEquipedGunAt(index);
 			
 			GameSound.instance.Play("upgrade_click");
 			
-			if(attr2 == null){
+			if(gun == null){
 				return true;
 			}
-			int cost = attr2.attributeStatic.AmmoCost;
+			int cost = gun.attributeStatic.AmmoCost;
 			// The coin check comes before the deduction, so gold cannot go below the cost.
 			if(Profile.gold < cost){
 				GamingUICtrl.instance.messagePop.Show(new Vector3(0, 50, -10), Vector3.zero, "no enough coins!");
 				return true;
 			}
 			Profile.gold -= cost;
-			if(attr2 != null){
-				attr2.Reset();
+			if(gun != null){
+				gun.Reset();
 			}
-			InitRestAndCount(attr2);
+			InitRestAndCount(gun);
 			// Kept active so the hide slide can run; HideAmmoCoroutine turns it off when it
 			// finishes.
 			_buyAmmo.gameObject.SetActive(true);

@@ -234,14 +234,14 @@ public class CreateObstacle : MonoBehaviour
     private void GenerateObstacle() {
         // 创建障碍物,不同障碍物在各自prefab配置中创建
         float leftmost = SingletonMonoBehaviour<GameController>.instance.driveCar.transform.position.x;
-        int level = this.randomObstacleIndex;
-        GameObject obj = Instantiate(combiePrefabs[level]) as GameObject;
+        int comboIndex = this.randomObstacleIndex;
+        GameObject obj = Instantiate(combiePrefabs[comboIndex]) as GameObject;
         obj.transform.parent = this.transform;
         ObstacleCombine combine = obj.GetComponent<ObstacleCombine>();
         combine.Init();
         Vector2 limit = SingletonMonoBehaviour<RoadManager>.instance.limitWidth;
         float positionInterval = 0;
-        if( IsSimpleObstacle( level ) || MissionData.CurrentMission.withoutGunDriveDis )
+        if( IsSimpleObstacle( comboIndex ) || MissionData.CurrentMission.withoutGunDriveDis )
         {
             positionInterval = CalShortInteral();
         }

@@ -113,9 +113,9 @@ public class DriveCar : MonoBehaviour {
 			return;
 		}
 		
-		GameObject dir = TopGunData.LoadCurrentLevelPrefab();
-		if(dir != null){
-			GameObject go = Instantiate(dir) as GameObject;
+		GameObject topGunPrefab = TopGunData.LoadCurrentLevelPrefab();
+		if(topGunPrefab != null){
+			GameObject go = Instantiate(topGunPrefab) as GameObject;
 			go.transform.parent = _shakeBody.transform;
 			go.transform.localPosition = TopGunPosition;
 		}		
@@ -211,10 +211,10 @@ public class DriveCar : MonoBehaviour {
 	/// ends the run; otherwise a forward ray from the near side edge, half a car length long, only
 	/// plays a hit sound.
 	/// </summary>
-	bool CheckCollisionWithWall(GameObject obj)
+	bool CheckCollisionWithWall(GameObject wall)
 	{
-		BoxCollider bc = (BoxCollider)obj.collider;
-		Vector3 position = obj.transform.position + bc.center;
+		BoxCollider bc = (BoxCollider)wall.collider;
+		Vector3 position = wall.transform.position + bc.center;
 		
 		float w = bc.size.z / 2f;
 		float deltaZ = _transform.position.z - position.z;
@@ -250,9 +250,9 @@ public class DriveCar : MonoBehaviour {
 	/// </summary>
 	bool CheckCollision()
 	{
-		List<ObstacleCombine> temp = SingletonMonoBehaviour<GameController>.instance.obstacleManager.obstacles;
-		for(int i = 0; i < temp.Count; ++i){
-			ObstacleCombine obstacle = temp[i];
+		List<ObstacleCombine> obstacles = SingletonMonoBehaviour<GameController>.instance.obstacleManager.obstacles;
+		for(int i = 0; i < obstacles.Count; ++i){
+			ObstacleCombine obstacle = obstacles[i];
 			if(obstacle.CheckCollisionWithCar(this))
 			{
 				return true;
@@ -260,9 +260,9 @@ public class DriveCar : MonoBehaviour {
 		}
 		
 		List<GameObject> walls = SingletonMonoBehaviour<RoadManager>.instance.walls;
-		foreach (GameObject obj in walls) 
+		foreach (GameObject wall in walls) 
 		{
-			if(CheckCollisionWithWall(obj))
+			if(CheckCollisionWithWall(wall))
 			{
 				return true;
 			}
@@ -427,10 +427,10 @@ public class DriveCar : MonoBehaviour {
 	/// </summary>
 	void CalTargetV()
 	{
-		ZombieBehaviour[] ZBs = SingletonMonoBehaviour<GameController>.instance.zombieManager.HangingZombie;
+		ZombieBehaviour[] hangingZombies = SingletonMonoBehaviour<GameController>.instance.zombieManager.HangingZombie;
 		int count = 0;
-		for(int i = 0; i < ZBs.Length; ++i){
-			if(ZBs[i] != null){
+		for(int i = 0; i < hangingZombies.Length; ++i){
+			if(hangingZombies[i] != null){
 				++count;
 			}
 		}
@@ -534,7 +534,7 @@ public class DriveCar : MonoBehaviour {
 			
 			float halfx = _size.x / 2f;
 			
-			int flag = _isLeft ? 1 : -1;
+			int sideSign = _isLeft ? 1 : -1;
 			
 			float t = 0;
 			if(_torqueTime > 0){

@@ -165,8 +165,8 @@ public class EquipTouchEventDelegate : MonoBehaviour {
 		Show();
 		factoryMenu.UpdateProfile();
 		factoryMenu.freeGloryText.GetComponent<FreeGloryText>().Show ();
-		CarsData.CheckDiscount(delegate(CarsData.CarType type,float obj) {
-			ConductCtrl.SetToDiscountCar(type, obj);
+		CarsData.CheckDiscount(delegate(CarsData.CarType type,float disCount) {
+			ConductCtrl.SetToDiscountCar(type, disCount);
 			ConductCtrl.instance.Show();
 		});
 		if(MissionData.CurrentMissionIndex == 8 && !TopGunData.isAnySkillUpgraded)

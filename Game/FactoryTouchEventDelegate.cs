@@ -497,14 +497,14 @@ public class FactoryTouchEventDelegate : MonoBehaviour
 				
 				buyBtn.Show(recommandCar == newSelectedCarIndex);
 				
-				float f = 1f;
+				float disCount = 1f;
 				// The sale price applies only to the one car the discount names.
 				if(MissionData.discountCar.HasValue && (int)MissionData.discountCar.Value == newSelectedCarIndex){
-				    f = CarNumbericPlaning.disCountPercent[(int)MissionData.discountCar.Value];
+				    disCount = CarNumbericPlaning.disCountPercent[(int)MissionData.discountCar.Value];
 				}
 				
-				buyBtn.SetToBuy(carAttr.unlockGoldCost, carAttr.unlockGloryCost, f);
-				SetBuyTouchEvent(f);
+				buyBtn.SetToBuy(carAttr.unlockGoldCost, carAttr.unlockGloryCost, disCount);
+				SetBuyTouchEvent(disCount);
 			}
 			
 			SingletonMonoBehaviour<UISound>.instance.Play("factory_force_car");
