@@ -9,9 +9,9 @@ using UnityEngine;
 public class UICameraSetting : MonoBehaviour
 {
     [SerializeField]
-    private	float 	_height = (float)480;
+    private	float 	_height = 480;
 	[SerializeField]
-	private	float	_width = (float)854;
+	private	float	_width = 854;
 	private	bool	_isOrtho = true;
 
 	public	float	height
@@ -49,7 +49,7 @@ public class UICameraSetting : MonoBehaviour
     {
         // Orthographic size is half the visible height, so 480 gives 240 and one world unit spans
         // one pixel of the chosen height.
-        camera.orthographicSize	= 	_height / (float)2; 	// Sets the vertical height 
+        camera.orthographicSize	= 	_height / 2; 	// Sets the vertical height 
         camera.aspect 			= 	aspect;					// Sets the aspect
 		camera.isOrthoGraphic	=	_isOrtho;
     }

@@ -9,7 +9,7 @@ public class WarningFlash : MonoBehaviour {
 	private Sprite _sprite;
 	private float _alpha;
 	private AlphaAnim _warningSlash;
-	private int _flag = 1;
+	private int _direction = 1;
 	private GameObject _gameobject;
 
 	private void Awake(){
@@ -39,7 +39,7 @@ public class WarningFlash : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each show starts the pulse from fully transparent, but _flag keeps whatever direction it
+	/// Each show starts the pulse from fully transparent, but _direction keeps whatever sign it
 	/// had.
 	/// </summary>
 	private void OnEnable(){
@@ -48,13 +48,13 @@ public class WarningFlash : MonoBehaviour {
 	
 	private void Update(){
 		// One full fade in or out takes about 1 s of scaled time.
-		_alpha += _flag * Time.deltaTime;
+		_alpha += _direction * Time.deltaTime;
 		if(_alpha > 1){
 			_alpha = 1;
-			_flag = -1;
+			_direction = -1;
 		}else if(_alpha < 0){
 			_alpha = 0;
-			_flag = 1;
+			_direction = 1;
 		}
 		_sprite.color = new Color(1, 1, 1, _alpha);
 	}

@@ -13,15 +13,15 @@ public class Flash : MonoBehaviour
 	void Update()
 	{
 	    // A 1.5 s cycle: alpha climbs from 0.3 to 1.0 over 0.75 s, then falls back.
-	    float alpha = Time.time % 1.5f;
+	    float cycleTime = Time.time % 1.5f;
 		
-	    if(alpha < 0.75f)
+	    if(cycleTime < 0.75f)
 	    {	
-	    	_sprite.color = new Color(1f, 1f, 1f, 0.3f + alpha / 0.75f * 0.7f);
+	    	_sprite.color = new Color(1f, 1f, 1f, 0.3f + cycleTime / 0.75f * 0.7f);
 		}
 	    else
 	    {
-	    	_sprite.color = new Color(1f, 1f, 1f, 0.3f + (1.5f - alpha) / 0.75f * 0.7f);
+	    	_sprite.color = new Color(1f, 1f, 1f, 0.3f + (1.5f - cycleTime) / 0.75f * 0.7f);
 		}
 	}
 	

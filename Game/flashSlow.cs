@@ -13,15 +13,15 @@ public class FlashSlow : MonoBehaviour
 	void Update()
 	{
 	    // A 2 s cycle: alpha climbs from 0.4 to 1.0 over 1 s, then falls back.
-	    float alpha = Time.time % 2f;
+	    float cycleTime = Time.time % 2f;
 		
-	    if(alpha < 1)
+	    if(cycleTime < 1)
 	    {	
-	    	_sprite.color = new Color(1f, 1f, 1f, 0.4f + alpha / 1 * 0.6f);
+	    	_sprite.color = new Color(1f, 1f, 1f, 0.4f + cycleTime / 1 * 0.6f);
 		}
 	    else
 	    {
-	    	_sprite.color = new Color(1f, 1f, 1f, 0.4f + (2f - alpha) / 1 * 0.6f);
+	    	_sprite.color = new Color(1f, 1f, 1f, 0.4f + (2f - cycleTime) / 1 * 0.6f);
 		}
 		
 	}
