@@ -486,15 +486,15 @@ public class ZombieBehaviour :MonoBehaviour
 	void RecordKill(MissionAttribute.ZombieKillType killType)
 	{
 		_isAlive = false;
-		MissionAttribute.ZombieKillType ty = MissionAttribute.ZombieKillType.Normal;
+		MissionAttribute.ZombieKillType typeFlag = MissionAttribute.ZombieKillType.Normal;
 		if (type == ZombieData.ZombieType.Strength)
-			ty = MissionAttribute.ZombieKillType.KillStrength;
+			typeFlag = MissionAttribute.ZombieKillType.KillStrength;
 		else if (type == ZombieData.ZombieType.Recover)
-			ty = MissionAttribute.ZombieKillType.KillRecovery;
+			typeFlag = MissionAttribute.ZombieKillType.KillRecovery;
 		
 		Global.AddKilledZombie(1, _attribute.Level);
 		
-		MissionData.CurrentMission.KillZombieSpecial(killType | ty);	
+		MissionData.CurrentMission.KillZombieSpecial(killType | typeFlag);	
 	}
 	
 	
@@ -866,11 +866,11 @@ public class ZombieBehaviour :MonoBehaviour
 		
 		// Drains the blood at a rate equal to the starting blood, so the bar empties in about 1 s
 		// however much health is left.
-		float v = _attribute.CurrentBlood;
+		float drainRate = _attribute.CurrentBlood;
 		
 		while (_attribute.CurrentBlood > 0)
 		{
-			_attribute.CurrentBlood -= Time.deltaTime * v;
+			_attribute.CurrentBlood -= Time.deltaTime * drainRate;
 			if (_attribute.CurrentBlood <= 0)
 			{
 				_attribute.CurrentBlood = 0;

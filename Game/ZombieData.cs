@@ -28,8 +28,8 @@ public class ZombieData
 	/// </summary>
 	static int[] GetLevels (int missionIndex)
 	{
-		var percents = MissionNumbericPlaining.ZombiesInMission [missionIndex] [1];
-		return new int[] { percents [0], percents [3], percents [2], percents [1] };
+		var missionLevels = MissionNumbericPlaining.ZombiesInMission [missionIndex] [1];
+		return new int[] { missionLevels [0], missionLevels [3], missionLevels [2], missionLevels [1] };
 	}
 		
 	/// <summary>
@@ -38,7 +38,6 @@ public class ZombieData
 	/// </summary>
 	public static void RefreshZombiePercent (int missionIndex)
 	{
-		var percents = MissionNumbericPlaining.ZombiesInMission [missionIndex] [0];
 		typePercentInMission = GetPercent (missionIndex);
 		levels = GetLevels (missionIndex);
 	}

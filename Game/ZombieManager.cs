@@ -26,7 +26,6 @@ public class ZombieManager : MonoBehaviour
 		for(var i = 0; i < zombiePrefabs.Length; i++)
 		{
 			var prefab = zombiePrefabs[i];
-			var zombie = prefab.GetComponent<ZombieBehaviour>();
 
 			if(_zombiePools[i] == null)
 			{
@@ -180,11 +179,11 @@ public class ZombieManager : MonoBehaviour
 				float rate = 0.5f;
 				if(gunAtr2 != null && gunAtr3 != null)
 				{
-					int star0 = gunAtr2.attributeStatic.star;
-					int star1 = gunAtr3.attributeStatic.star;
-					if(star0 < star1)
+					int star2 = gunAtr2.attributeStatic.star;
+					int star3 = gunAtr3.attributeStatic.star;
+					if(star2 < star3)
 						rate = 0.6f;
-					else if(star0 > star1)
+					else if(star2 > star3)
 						rate = 0.4f;
 				}
 				
@@ -307,11 +306,10 @@ public class ZombieManager : MonoBehaviour
 			{
 				if (Global.gameMode == GameMode.MISSION)
 				{
-					var idx = MissionData.CurrentMissionIndex;
 					// Integer division that repeats every 25 missions. Mission 7 gives a range of
 					// 12 to 18; mission 24 gives 3 to 12.
-					min = 15 - idx % 25 / 2;
-					max = 20 - idx % 25 / 3;
+					min = 15 - missionIndex % 25 / 2;
+					max = 20 - missionIndex % 25 / 3;
 				}
 				else
 				{
@@ -334,14 +332,13 @@ public class ZombieManager : MonoBehaviour
 	{
 		var car = GameController.instance.driveCar;
 		
-		var timeCount = 0f;
-		var initI = isLeft ? 0 : 2;
+		var firstSlot = isLeft ? 0 : 2;
 		
 		while(true)
 		{
 			var hangTime = 0f;
 			
-			for(int i = initI; i < initI + 2; i++)
+			for(int i = firstSlot; i < firstSlot + 2; i++)
 				if(_hangingZombie[i] != null)
 					hangTime += _hangingZombie[i].hangTime;
 			
@@ -363,7 +360,7 @@ public class ZombieManager : MonoBehaviour
 			{
 				int attackPower = 0;
 				
-				for(int i = initI; i < initI + 2; i++)
+				for(int i = firstSlot; i < firstSlot + 2; i++)
 				{
 					if(_hangingZombie[i] != null && _hangingZombie[i].IsHanging && _hangingZombie[i].IsAlive)
 						_hangingZombie[i].Attack();
@@ -373,7 +370,7 @@ public class ZombieManager : MonoBehaviour
 				// pull.
 				yield return new WaitForSeconds(0.7f);
 				
-				for(int i = initI; i < initI + 2; i++)
+				for(int i = firstSlot; i < firstSlot + 2; i++)
 				{
 					if(_hangingZombie[i] != null && _hangingZombie[i].IsAlive && _hangingZombie[i].isAttacking)
 						attackPower += _hangingZombie[i].attackPower;
@@ -386,7 +383,7 @@ public class ZombieManager : MonoBehaviour
 					
 					yield return new WaitForSeconds(0.5f);
 					
-					for(int i = initI; i < initI + 2; i++)
+					for(int i = firstSlot; i < firstSlot + 2; i++)
 						if(_hangingZombie[i] != null && _hangingZombie[i].IsAlive)
 							_hangingZombie[i].AttackFinish();
 				}
@@ -405,7 +402,7 @@ public class ZombieManager : MonoBehaviour
 	/// </summary>
 	public ZombieBehaviour FindClosestZombieTo(float near, float far)
 	{
-		ZombieBehaviour results = null;
+		ZombieBehaviour closest = null;
 		for(int i = 0; i < _zombiePools.Length; i++)
 		{
 			var pool = _zombiePools[i];
@@ -414,14 +411,14 @@ public class ZombieManager : MonoBehaviour
 			{
 				if(zb.IsAlive && zb.IsIdle && zb.transform.position.z > near && zb.transform.position.z < far)
 				{
-					if(results == null)
-						results = zb;
-					else if(zb.transform.position.z < results.transform.position.z)
-						results = zb;
+					if(closest == null)
+						closest = zb;
+					else if(zb.transform.position.z < closest.transform.position.z)
+						closest = zb;
 				}
 			}
 		}
-		return results;
+		return closest;
 	}
 	
 	/// <summary>
