@@ -132,11 +132,11 @@ public static class TutorialCache
 			// Only triggers once the zombie is within 5 units ahead of the camera on z.
 			if ((zombie.transform.position.z - Camera.main.transform.position.z) < 5)
 			{
-				Vector3 tmp = Camera.main.WorldToScreenPoint(zombie.transform.position + new Vector3(0, 1, 0));
+				Vector3 screenPos = Camera.main.WorldToScreenPoint(zombie.transform.position + new Vector3(0, 1, 0));
 				// Turns the screen point into coordinates centred on the screen and divided by the
 				// UI scale. The result is passed to ShowZombieTip, which ignores it.
-				float x = (tmp.x - (Screen.width / 2)) / ScreenUtil.rateX;
-				float y = (tmp.y - (Screen.height / 2)) / (ScreenUtil.rateY);
+				float x = (screenPos.x - (Screen.width / 2)) / ScreenUtil.rateX;
+				float y = (screenPos.y - (Screen.height / 2)) / (ScreenUtil.rateY);
 				ShowZombieTip(x, y);
 			}
 		}
@@ -156,16 +156,16 @@ public static class TutorialCache
 	{
 		if (isDone(Step.ShockWave)) return;
 		
-		bool greater = false;
+		bool anyHanging = false;
 		// Shows the tip if any of the four hang positions holds a zombie.
 		for (int i = 0; i < 4; i++)
 		{
 			if (!SingletonMonoBehaviour<GameController>.instance.zombieManager.isHangPositionFree(i))
 			{
-				greater = true;
+				anyHanging = true;
 			}
 		}
-		if (greater)
+		if (anyHanging)
 		{
 			ShowShockWave();
 		}
@@ -386,13 +386,11 @@ public static class TutorialCache
 		// root lacks that component.
 		var ret = Object.Instantiate(Global.LoadPrefab("Prefabs/Tutorial/" + name)) as GameObject;
 		
-		var tip = ret.GetComponent<T>();
-		return tip;
+		return ret.GetComponent<T>();
 	}
 	
 	static GameObject LoadTutorial(string name)
 	{
-		var ret = Object.Instantiate(Global.LoadPrefab("Prefabs/Tutorial/" + name)) as GameObject;
-		return ret;
+		return Object.Instantiate(Global.LoadPrefab("Prefabs/Tutorial/" + name)) as GameObject;
 	}
 }

@@ -48,21 +48,21 @@ public class UpgradeBoard : MonoBehaviour
             upgradeBtn.SetImage(upgrade.R.upgrade_finish_now);
             // Each visit replaces the touch handlers, so earlier delegates never pile up on the
             // button.
-            DelegateTouch event1 = delegate(TouchWrapper wrapper)
+            DelegateTouch onTouchDown = delegate(TouchWrapper wrapper)
             {
                 upgradeBtn.SetImage(upgrade.R.upgrade_finish_now_press);        
                 return true;
             };
-            upgradeBtn.touchDown = event1;
+            upgradeBtn.touchDown = onTouchDown;
 			
-            DelegateTouch event2 = delegate(TouchWrapper wrapper)
+            DelegateTouch onTouchUp = delegate(TouchWrapper wrapper)
             {
                 upgradeBtn.SetImage(upgrade.R.upgrade_finish_now);
                 return true;
             };
-            upgradeBtn.touchUp = event2;
+            upgradeBtn.touchUp = onTouchUp;
 
-            DelegateTouch event3 = delegate(TouchWrapper wrapper)
+            DelegateTouch onTouchClick = delegate(TouchWrapper wrapper)
             {
                 // Costs are read at click time, so the dialog shows the price for the skill
                 // selected at that moment.
@@ -103,7 +103,7 @@ public class UpgradeBoard : MonoBehaviour
 
                 return true;
             };
-            upgradeBtn.touchClick = event3;
+            upgradeBtn.touchClick = onTouchClick;
 		}
         else
         {
@@ -120,19 +120,19 @@ public class UpgradeBoard : MonoBehaviour
         buttonLabel.SetImage(upgrade.R.upgrade_finish_now_text);
         upgradeBtn.isTouchAble = true;
         upgradeBtn.SetImage(upgrade.R.upgrade_finish_now);
-        DelegateTouch event1 = delegate(TouchWrapper w)
+        DelegateTouch onTouchDown = delegate(TouchWrapper w)
         {
             upgradeBtn.SetImage(upgrade.R.upgrade_finish_now_press);
             return true;
         };
-        upgradeBtn.touchDown = event1;
+        upgradeBtn.touchDown = onTouchDown;
         upgradeBtn.touchUp = delegate(TouchWrapper w)
         {
             upgradeBtn.SetImage(upgrade.R.upgrade_finish_now);
             return true;
         };
 		
-        DelegateTouch event3 = delegate(TouchWrapper w)
+        DelegateTouch onTouchClick = delegate(TouchWrapper w)
         {
             int gloryCost = TopGunData.GetFinishNowCostGlory((TopGunData.SkillType)_currentIndex);
             ConfirmDialogCtrl.instance.ShowFinishNow(gloryCost, delegate()
@@ -161,7 +161,7 @@ public class UpgradeBoard : MonoBehaviour
             UISound.instance.Play("upgrade_finish1");
             return true;
         };
-        upgradeBtn.touchClick = event3;
+        upgradeBtn.touchClick = onTouchClick;
     }
 
     private void UpdateBtn()

@@ -85,80 +85,80 @@ public class UpgradePropCtrl : MonoBehaviour
                 prop2.SetActiveRecursively(false);
                 break;
             case TopGunData.SkillType.TYPE_COOL_CD:
-				string pre2 = TopGunData.CoolCD.ToString().Replace('.','p') + 's';
-				string next2 = TopGunData.GetCoolCD(TopGunData.GetLevel(type) + 1).ToString().Replace('.','p') + 's';
+				string preCool = TopGunData.CoolCD.ToString().Replace('.','p') + 's';
+				string nextCool = TopGunData.GetCoolCD(TopGunData.GetLevel(type) + 1).ToString().Replace('.','p') + 's';
 			    SetProp1
                 (
                     upgrade.R.upgrade_attr_cooldown,
-					pre2,
-                    next2
+					preCool,
+                    nextCool
 					);
                 prop2.SetActiveRecursively(false);
                 break;
             case TopGunData.SkillType.TYPE_BURN:
 				// Chances are stored as fractions and shown times 100 with a 'b' suffix drawn by
 				// the number font. For example, 0.15 becomes "15b".
-				string rate1 = (TopGunData.BurnProbability * 100).ToString() + 'b';
-				string rate2 = (TopGunData.GetBurnProbability(TopGunData.GetLevel(type) + 1) * 100).ToString() + 'b';
+				string preBurnRate = (TopGunData.BurnProbability * 100).ToString() + 'b';
+				string nextBurnRate = (TopGunData.GetBurnProbability(TopGunData.GetLevel(type) + 1) * 100).ToString() + 'b';
                 SetProp1
                 (
                     upgrade.R.upgrade_attr_activate_rate,
-					rate1,
-                    rate2
+					preBurnRate,
+                    nextBurnRate
                 );
                 prop2.SetActiveRecursively(true);
 				
 				// The shown burn damage is the total over the burn time: hurt per tick times
 				// BurnTime.
-				string val1 = (TopGunData.BurnHurt * TopGunData.BurnTime) + "";
-				string val2 = (TopGunData.GetBurnHurt(TopGunData.GetLevel(type) + 1) * TopGunData.BurnTime) + "";
+				string preBurnDamage = (TopGunData.BurnHurt * TopGunData.BurnTime) + "";
+				string nextBurnDamage = (TopGunData.GetBurnHurt(TopGunData.GetLevel(type) + 1) * TopGunData.BurnTime) + "";
                 SetProp2
                 (
                     upgrade.R.upgrade_attr_damage,
-					val1,
-					val2
+					preBurnDamage,
+					nextBurnDamage
                 );
                 break;
             case TopGunData.SkillType.TYPE_ELECTR:
-				string rate3 = (TopGunData.ElectrProbability * 100).ToString() + 'b';
-				string rate4 = (TopGunData.GetElectrProbability(TopGunData.GetLevel(type) + 1) * 100).ToString() + 'b';
+				string preElectrRate = (TopGunData.ElectrProbability * 100).ToString() + 'b';
+				string nextElectrRate = (TopGunData.GetElectrProbability(TopGunData.GetLevel(type) + 1) * 100).ToString() + 'b';
 				
                 SetProp1
                 (
                     upgrade.R.upgrade_attr_activate_rate,
-					rate3,
-					rate4
+					preElectrRate,
+					nextElectrRate
                 );
                 prop2.SetActiveRecursively(true);
-				string val3 = (TopGunData.ElectrHurtFactor) + "";
-				string val4 = (TopGunData.GetElectrFactor(TopGunData.GetLevel(type) + 1)) + "";
-				val4 = val4.Replace(".",'p' + "");
+				string preParalyze = (TopGunData.ElectrHurtFactor) + "";
+				string nextParalyze = (TopGunData.GetElectrFactor(TopGunData.GetLevel(type) + 1)) + "";
+				nextParalyze = nextParalyze.Replace(".",'p' + "");
                 SetProp2
                 (
                     upgrade.R.upgrade_attr_paralyze,
-					val3,
-					val4
+					preParalyze,
+					nextParalyze
                 );
                 break;
             case TopGunData.SkillType.TYPE_HEAD_SHOOT:
-				string rate5 = (TopGunData.HeadShootProbability * 100).ToString() + 'b';
-				string rate6 = (TopGunData.GetHeadShootProbability(TopGunData.GetLevel(type) + 1) * 100).ToString() + 'b';
+				string preHeadShootRate = (TopGunData.HeadShootProbability * 100).ToString() + 'b';
+				string nextHeadShootRate = (TopGunData.GetHeadShootProbability(TopGunData.GetLevel(type) + 1) * 100).ToString() + 'b';
                 SetProp1
                 (
                     upgrade.R.upgrade_attr_activate_rate,
-					rate5,
-					rate6
+					preHeadShootRate,
+					nextHeadShootRate
                 );
                 prop2.SetActiveRecursively(false);
                 break;
             case TopGunData.SkillType.TYPE_THORN:
-				string val5 = TopGunData.thornHurt.ToString();
-				string val6 = TopGunData.GetThornHurt(TopGunData.GetLevel(type) + 1).ToString();
+				string preThornHurt = TopGunData.thornHurt.ToString();
+				string nextThornHurt = TopGunData.GetThornHurt(TopGunData.GetLevel(type) + 1).ToString();
                 SetProp1
                 (
                     upgrade.R.upgrade_attr_damage,
-					val5,
-					val6
+					preThornHurt,
+					nextThornHurt
                 );
                 prop2.SetActive(false);
                 break;
