@@ -153,10 +153,10 @@ public static class MissionData
 		{
 			return null;
 		}
-		int[] ms = GunNumbericPlaning.sendMission;
-		for (int i = 0; i < ms.Length; i++)
+		int[] giftMissions = GunNumbericPlaning.sendMission;
+		for (int i = 0; i < giftMissions.Length; i++)
 		{
-			if (ms[i] == missionIndex)
+			if (giftMissions[i] == missionIndex)
 			{
 				return (GunData.GunType)i;
 			}

@@ -72,10 +72,10 @@ public class MissionTip : SingletonMonoBehaviour<MissionTip> {
 	}
 	
 	private GameObject CreateIcon(MissionTipIcon.MissionIconType type, int idx){
-		GameObject obj = Instantiate(PREFAB_MISSION_TIP) as GameObject;
-		obj.transform.parent = transform;
-		obj.transform.localPosition = new Vector3(-90 + idx * 90, 30, -1);
-		obj.GetComponent<MissionTipIcon>().iconType = type;
-		return obj;
+		GameObject icon = Instantiate(PREFAB_MISSION_TIP) as GameObject;
+		icon.transform.parent = transform;
+		icon.transform.localPosition = new Vector3(-90 + idx * 90, 30, -1);
+		icon.GetComponent<MissionTipIcon>().iconType = type;
+		return icon;
 	}
 }

@@ -94,7 +94,7 @@ public class MissionTipIcon : MonoBehaviour {
 	/// Clamps progress to the goal and, when it is reached, swaps the numbers for the tick. This
 	/// cannot be undone, and Update stops after it.
 	/// </summary>
-	private int CheckValueColor(int currentValue, int goalValue){
+	private int ClampToGoal(int currentValue, int goalValue){
 		if(currentValue >= goalValue){
 			currentValue = goalValue;
 			_done = true;
@@ -143,7 +143,7 @@ public class MissionTipIcon : MonoBehaviour {
 		case MissionIconType.DriveDis:
 			int distance = (int)Global.distance;
 			int goalDis = (int)attr.driveDis;
-			distance = CheckValueColor(distance, goalDis);
+			distance = ClampToGoal(distance, goalDis);
 			value = distance + string.Empty;
 			// The "c" prefix goes before the goal number in the goal text.
 			goalValue = "c" + goalDis;
@@ -151,35 +151,35 @@ public class MissionTipIcon : MonoBehaviour {
 		case MissionIconType.HitZombie:
 			int hit = (int)attr.currentHitZombie;
 			int goalHit = attr.hitZombie;
-			hit = CheckValueColor(hit, goalHit);
+			hit = ClampToGoal(hit, goalHit);
 			value = hit + string.Empty;
 			goalValue = "c" + goalHit;
 			break;
 		case MissionIconType.ShootZombie:
 			int shoot = attr.currentShootZombie;
 			int goalShoot = attr.shootZombie;
-			shoot = CheckValueColor(shoot, goalShoot);
+			shoot = ClampToGoal(shoot, goalShoot);
 			value = shoot + string.Empty;
 			goalValue = "c" + goalShoot;
 			break;
 		case MissionIconType.KillZombie:
 			int killZombie = Global.killedZombie;
 			int goalKill = attr.killZombie;
-			killZombie = CheckValueColor(killZombie, goalKill);
+			killZombie = ClampToGoal(killZombie, goalKill);
 			value = killZombie + string.Empty;
 			goalValue = "c" + goalKill;
 			break;
 		case MissionIconType.KillStrengthZombie:
 			int killStrength = attr.currentKillStrenthZombie;
-			int currentGoalStrength = attr.killStrengthZombie;
-			killStrength = CheckValueColor(killStrength, currentGoalStrength);
+			int goalStrength = attr.killStrengthZombie;
+			killStrength = ClampToGoal(killStrength, goalStrength);
 			value = killStrength + string.Empty;
-			goalValue = "c" + currentGoalStrength;
+			goalValue = "c" + goalStrength;
 			break;
 		case MissionIconType.KillRecoveryZombie:
 			int killRecovery = attr.currentKillRecoveryZombie;
 			int goalRecovery = attr.killRecoveryZombie;
-			killRecovery = CheckValueColor(killRecovery, goalRecovery);
+			killRecovery = ClampToGoal(killRecovery, goalRecovery);
 			value = killRecovery + string.Empty;
 			goalValue = "c" + goalRecovery;
 			break;

@@ -30,8 +30,8 @@ public class NumercalPlaningPage : MonoBehaviour
 	private void GUIZombieData ()
 	{
 		GUILayout.BeginVertical ();
-		var vArr = System.Enum.GetValues (typeof(ZombieData.ZombieType));
-		for (var i = 0; i < vArr.Length; i++) {
+		var zombieTypes = System.Enum.GetValues (typeof(ZombieData.ZombieType));
+		for (var i = 0; i < zombieTypes.Length; i++) {
 		}
 		
 		GUILayout.EndVertical ();
@@ -41,9 +41,9 @@ public class NumercalPlaningPage : MonoBehaviour
 	{
 		gunsScrollPos = GUILayout.BeginScrollView (gunsScrollPos, GUILayout.Width (Screen.width / 2), GUILayout.Height (Screen.height));
 		GUILayout.BeginVertical ();
-		var vArr = System.Enum.GetValues (typeof(GunData.GunType));
-		for (int i = 0; i < vArr.Length; i++) {			
-			GUIGunAttribute (vArr.GetValue (i).ToString (), GunData.FindAttributeStatic ((GunData.GunType)(int)vArr.GetValue (i)));
+		var gunTypes = System.Enum.GetValues (typeof(GunData.GunType));
+		for (int i = 0; i < gunTypes.Length; i++) {			
+			GUIGunAttribute (gunTypes.GetValue (i).ToString (), GunData.FindAttributeStatic ((GunData.GunType)gunTypes.GetValue (i)));
 		}
 		GUILayout.EndVertical ();
 		GUILayout.EndScrollView ();

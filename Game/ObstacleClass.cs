@@ -14,7 +14,7 @@ public class ObstacleClass : MonoBehaviour
 
     private Transform _transform;
 
-    static int[] PI4 = new int[]{ 0, 90, 180, 270 };
+    static int[] QUARTER_TURNS = new int[]{ 0, 90, 180, 270 };
 
     void Awake()
     {
@@ -38,14 +38,14 @@ public class ObstacleClass : MonoBehaviour
         float dy = 0;
         Transform render = _obstacle.transform.Find( "render" );
         _obstacleRender = render.renderer;
-        render.localRotation = Quaternion.Euler( PI4[randomRotateIdx], 0, 0 );
+        render.localRotation = Quaternion.Euler( QUARTER_TURNS[randomRotateIdx], 0, 0 );
 
         // y轴设置
-        if( PI4[randomRotateIdx] == 0 )
+        if( QUARTER_TURNS[randomRotateIdx] == 0 )
         {
             dy = 0;
         }
-        else if( PI4[randomRotateIdx] == 90 || PI4[randomRotateIdx] == 270 )
+        else if( QUARTER_TURNS[randomRotateIdx] == 90 || QUARTER_TURNS[randomRotateIdx] == 270 )
         {
             dy = -render.renderer.bounds.size.y / 2;
         }

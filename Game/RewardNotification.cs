@@ -10,9 +10,9 @@ public class RewardNotification : MonoBehaviour
 
     private static bool IsNotificationableTime()
     {
-        int num = DateTime.Now.Hour;
+        int hour = DateTime.Now.Hour;
 
-        return num >= 8 && num <= 20;
+        return hour >= 8 && hour <= 20;
     }
 
     public static void AddNotification()

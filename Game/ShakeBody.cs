@@ -61,7 +61,7 @@ public class ShakeBody : MonoBehaviour {
 	{
 		_inPull = true;
 		
-		int flag = isLeft ? 1 : -1;
+		int side = isLeft ? 1 : -1;
 		float currentAngle = 0;
 		int dir = 1;
 		
@@ -73,7 +73,7 @@ public class ShakeBody : MonoBehaviour {
 		{
 			Vector3 forward = transform.forward;
 			float factor = Mathf.Atan2(forward.z, forward.x) * Mathf.Rad2Deg;
-			factor = 1 + flag * (factor - 90) / (150);
+			factor = 1 + side * (factor - 90) / (150);
 			rotateV -= 250 * Time.deltaTime * Mathf.Cos(currentAngle * 2 * factor * Mathf.Deg2Rad);
 		
 			float deltaV = rotateV * Time.deltaTime;
@@ -100,9 +100,9 @@ public class ShakeBody : MonoBehaviour {
 			
 			// Tips around the wheel edge on the far side from the pull, half the car width from
 			// centre.
-			_carTransform.RotateAround(_carTransform.position + _carTransform.TransformDirection(new Vector3(-flag * halfWidth, 0, 0)),
+			_carTransform.RotateAround(_carTransform.position + _carTransform.TransformDirection(new Vector3(-side * halfWidth, 0, 0)),
 			                           _carTransform.forward,
-			                           flag * deltaV);
+			                           side * deltaV);
 			
 			yield return 0;
 		}

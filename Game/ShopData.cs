@@ -89,8 +89,8 @@ public static class ShopData
 		// The base amount is scaled by the bonus and truncated. For example, 1000 with 0.25 gives
 		// 1250, and 999 with 0.1 gives 1098.9, which becomes 1098. The index must be 0 to 7 or the
 		// array read throws.
-		float _final = IAPData.GetGet (index) * (1 + sendPercent [index]);
-		return ((int)_final);
+		float finalAmount = IAPData.GetGet (index) * (1 + sendPercent [index]);
+		return ((int)finalAmount);
 	}
 	public static string GetName(int index)
 	{

@@ -15,10 +15,10 @@ public class SlideAdCtrl : SingletonMonoBehaviour<SlideAdCtrl>
 
 	public void Show ()
 	{
-		var youmiRate=0.5f;
+		var adMobRate=0.5f;
 		
 		// About half of the calls show an AdMob banner; the rest turn on the slide ad.
-		if(Random.value<youmiRate)
+		if(Random.value<adMobRate)
 		{			
 			float x=-40+560;
 			ThirdPartUtil.SetAdMobPosition(0,0);

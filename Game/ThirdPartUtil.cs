@@ -24,10 +24,10 @@ public static class ThirdPartUtil
     {
         using (AndroidJavaClass cls = new AndroidJavaClass("com.lantevan.unityandroid.DataCache"))
         {
-            int num = cls.CallStatic<int>("getTJAndSPPoints");
-            if (num != 0)
+            int points = cls.CallStatic<int>("getTJAndSPPoints");
+            if (points != 0)
             {
-                action(num);
+                action(points);
                 cls.CallStatic("clearTJAndSPPoints");
             }
         }

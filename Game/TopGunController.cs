@@ -98,7 +98,7 @@ public class TopGunController : MonoBehaviour {
 		_electricLine.gameObject.SetActive(false);
 	}
 	
-	float _count = 0;
+	float _sinceLastShot = 0;
 	void Update () {
 		if(Global.isPaused) {
 			return ;
@@ -133,17 +133,17 @@ public class TopGunController : MonoBehaviour {
 		}
 		_gunBody.transform.forward = current + needOffset;
 		#endregion 
-		_count += Time.deltaTime;
+		_sinceLastShot += Time.deltaTime;
 		// Fires once every 1 / FireRate seconds; for example, a FireRate of 4 gives one shot every
 		// 0.25 s.
-		if(_target != null && _count > 1 / TopGunData.FireRate) {
-			_count = 0;
+		if(_target != null && _sinceLastShot > 1 / TopGunData.FireRate) {
+			_sinceLastShot = 0;
 			LaserController laser = _laserPool.GetFreeElement();
 			laser.transform.position = transform.position + new Vector3(0, 0.11f, 0);
 			laser.transform.forward = this.transform.forward;
 			
 			// Power is captured at firing time, so damage does not change while the shot flies.
-			float temp = TopGunData.Power;
+			float power = TopGunData.Power;
 			
 			LaserController.AttackType type = LaserController.AttackType.NORMAL;
 			bool canBurn = false, canElectric = false;
@@ -158,9 +158,9 @@ public class TopGunController : MonoBehaviour {
 			}
 			// When both specials roll true, a coin flip keeps only one.
 			if(canBurn && canElectric) {
-				bool even = Random.value < .5f;
-				canBurn = even;
-				canElectric = !even;
+				bool keepBurn = Random.value < .5f;
+				canBurn = keepBurn;
+				canElectric = !keepBurn;
 			}
 			if(canBurn) {
 				laser.BindParticle(_fireBall);
@@ -180,7 +180,7 @@ public class TopGunController : MonoBehaviour {
 			 	// The damage goes to the zombie the shot was fired at, even if another is locked
 			 	// now; the shot is returned to the pool either way.
 			 	if(target != null) {
-					target.HurtByTopGun( (int)temp, type);
+					target.HurtByTopGun( (int)power, type);
 				}
 				_laserPool.FreeElement(laser);
 				DisableElectricLine();

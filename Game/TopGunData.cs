@@ -221,30 +221,30 @@ public static class TopGunData
         // At the cap there is no next step, so 0 is returned before indexing past the row.
         if (isSkillLevelMax(type))
             return 0;
-        int l = GetLevel(type);
-        return TopGunNumbericPlaning.upgradeCost[(int)type][l * 2];
+        int level = GetLevel(type);
+        return TopGunNumbericPlaning.upgradeCost[(int)type][level * 2];
     }
 
     public static int GetUpgradeCostGlory(SkillType type)
     {
         if (isSkillLevelMax(type))
             return 0;
-        int l = GetLevel(type);
-        return TopGunNumbericPlaning.upgradeCost[(int)type][l * 2 + 1];
+        int level = GetLevel(type);
+        return TopGunNumbericPlaning.upgradeCost[(int)type][level * 2 + 1];
     }
     public static int GetFinishNowCostGold(SkillType type)
     {
         if (isSkillLevelMax(type))
             return 0;
-        int l = GetLevel(type);
-        return TopGunNumbericPlaning.finishNowCost[(int)type][l * 2];
+        int level = GetLevel(type);
+        return TopGunNumbericPlaning.finishNowCost[(int)type][level * 2];
     }
     public static int GetFinishNowCostGlory(SkillType type)
     {
         if (isSkillLevelMax(type))
             return 0;
-        int l = GetLevel(type);
-        return TopGunNumbericPlaning.finishNowCost[(int)type][l * 2 + 1];
+        int level = GetLevel(type);
+        return TopGunNumbericPlaning.finishNowCost[(int)type][level * 2 + 1];
     }
 
     /// <summary>
@@ -254,8 +254,8 @@ public static class TopGunData
     {
         if (isSkillLevelMax(type))
             return 0;
-        int l = GetLevel(type);
-        return TopGunNumbericPlaning.upgradeTime[(int)type][l];
+        int level = GetLevel(type);
+        return TopGunNumbericPlaning.upgradeTime[(int)type][level];
     }
 
     /// <summary>
