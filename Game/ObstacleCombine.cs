@@ -79,9 +79,6 @@ public class ObstacleCombine : MonoBehaviour
         float minLimit = leftLimit - _localBounds.min.x;
         float maxLimit = rightLimit - _localBounds.max.x;
         
-        float centerx = (maxLimit + minLimit)/2;
-        float rangex = _localBounds.size.x;
-
         bool left = Random.value < 0.5f;
         // The counter is shared by all groups, so after two placements in a row on one side the
         // next one goes to the other side.

@@ -63,7 +63,6 @@ public class ShakeBody : MonoBehaviour {
 		
 		int side = isLeft ? 1 : -1;
 		float currentAngle = 0;
-		int dir = 1;
 		
 		// Starts tipping at 4x the angle per second; gravity-like deceleration pulls it back until
 		// the angle would drop below zero.

@@ -111,7 +111,7 @@ public class ShopItem : MonoBehaviour
             sale.SetActive(true);
             // A send percent of 0.25 shows as "25b".
             sendPercent.Text = (ShopData.sendPercent[index] * 100f).ToString("0") + "b";
-            finalGet.Text = ((int) ShopData.FinalGet(index)).ToString("0");
+            finalGet.Text = ShopData.FinalGet(index).ToString("0");
 
             // The base amount moves aside for the badge and the other path moves it back, so
             // Refresh has to run on each open.

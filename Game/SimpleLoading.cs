@@ -9,7 +9,7 @@ public class SimpleLoading : MonoBehaviour
 	{
 		// The scene name comes from the static field set by LoadTo, so LoadTo must be called
 		// first.
-		var ao = Application.LoadLevelAsync (_sceneName);
+		Application.LoadLevelAsync (_sceneName);
 	}
 
 	void Update ()

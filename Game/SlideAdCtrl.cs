@@ -20,7 +20,6 @@ public class SlideAdCtrl : SingletonMonoBehaviour<SlideAdCtrl>
 		// About half of the calls show an AdMob banner; the rest turn on the slide ad.
 		if(Random.value<adMobRate)
 		{			
-			float x=-40+560;
 			ThirdPartUtil.SetAdMobPosition(0,0);
 			ThirdPartUtil.ShowAdMob();
 		}
