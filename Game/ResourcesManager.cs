@@ -176,7 +176,7 @@ public class ResourcesManager : MonoBehaviour
     {
         if (!_materialMap.ContainsKey(textureName))
         {
-            return null; ;
+            return null;
         }
         // Returns the texture of whichever material enumeration yields first; all share the same
         // texture name.
