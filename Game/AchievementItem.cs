@@ -58,7 +58,7 @@ public class AchievementItem : MonoBehaviour {
 			}
 			else
 			{
-				achievementMenu.gloryAnim.ShowAt(button.transform.position.x, button.transform.position.y);;
+				achievementMenu.gloryAnim.ShowAt(button.transform.position.x, button.transform.position.y);
 			}
 			
 			UpdateProcessInfo(_achievement);
