@@ -172,7 +172,7 @@ public class TextMeshWrapper : MonoBehaviour
         float minY = -scaledHeight / 2 + scaledHeight * part.yMin;
         float maxY = -scaledHeight / 2 + scaledHeight * part.yMax;
 
-        float rowInline = 0.0f;
+        float row = 0.0f;
         float breakPos = CalBreakPos(scaledWidth);
 
         // Scaled into a local, so repeated Set calls with a scale other than one leave the field
@@ -188,15 +188,15 @@ public class TextMeshWrapper : MonoBehaviour
             if (breakWidth != 0 && linePos + scaledTextureWidth + margin > breakPos)
             {
                 linePos = ResetLinePos(scaledWidth);
-                rowInline += 1;
+                row += 1;
             }
 
             float left = linePos;
             float right = linePos + scaledTextureWidth;
             // Each glyph is centred vertically within its row; rows step down by the scaled
             // lineHeight from the top of the block.
-            float top = scaledHeight / 2 - scaledLineHeight / 2 - scaledTextureHeight / 2 - rowInline * scaledLineHeight;
-            float bottom = scaledHeight / 2 - scaledLineHeight / 2 + scaledTextureHeight / 2 - rowInline * scaledLineHeight;
+            float bottom = scaledHeight / 2 - scaledLineHeight / 2 - scaledTextureHeight / 2 - row * scaledLineHeight;
+            float top = scaledHeight / 2 - scaledLineHeight / 2 + scaledTextureHeight / 2 - row * scaledLineHeight;
 
             Rect uvFrame = region.ratioFrame;
 
@@ -204,8 +204,8 @@ public class TextMeshWrapper : MonoBehaviour
             float uvRight = uvFrame.xMax;
 
             // Atlas frames count y from the bottom, so v is flipped here.
-            float uvTop = 1.0f - uvFrame.yMax;
-            float uvBottom = 1.0f - uvFrame.yMin;
+            float uvBottom = 1.0f - uvFrame.yMax;
+            float uvTop = 1.0f - uvFrame.yMin;
 
             // Clipping moves the UV edge by the same fraction as the quad edge so the visible
             // texels stay unstretched.
@@ -221,27 +221,27 @@ public class TextMeshWrapper : MonoBehaviour
                 right = maxX;
             }
 
-            if (top < minY)
+            if (bottom < minY)
             {
-                uvTop = uvTop + uvFrame.height * ((minY - top) / scaledTextureHeight);
-                top = minY;
+                uvBottom = uvBottom + uvFrame.height * ((minY - bottom) / scaledTextureHeight);
+                bottom = minY;
             }
 
-            if (bottom > maxY)
+            if (top > maxY)
             {
-                uvBottom = uvBottom + uvFrame.height * ((maxY - bottom) / scaledTextureHeight);
-                bottom = maxY;
+                uvTop = uvTop + uvFrame.height * ((maxY - top) / scaledTextureHeight);
+                top = maxY;
             }
 
-            vertexBuffer[4 * arrayIndex] = new Vector3(left, top, 0);
-            vertexBuffer[4 * arrayIndex + 1] = new Vector3(right, top, 0);
-            vertexBuffer[4 * arrayIndex + 2] = new Vector3(right, bottom, 0);
-            vertexBuffer[4 * arrayIndex + 3] = new Vector3(left, bottom, 0);
+            vertexBuffer[4 * arrayIndex] = new Vector3(left, bottom, 0);
+            vertexBuffer[4 * arrayIndex + 1] = new Vector3(right, bottom, 0);
+            vertexBuffer[4 * arrayIndex + 2] = new Vector3(right, top, 0);
+            vertexBuffer[4 * arrayIndex + 3] = new Vector3(left, top, 0);
 
-            uvBuffer[4 * arrayIndex] = new Vector2(uvLeft, uvTop);
-            uvBuffer[4 * arrayIndex + 1] = new Vector2(uvRight, uvTop);
-            uvBuffer[4 * arrayIndex + 2] = new Vector2(uvRight, uvBottom);
-            uvBuffer[4 * arrayIndex + 3] = new Vector2(uvLeft, uvBottom);
+            uvBuffer[4 * arrayIndex] = new Vector2(uvLeft, uvBottom);
+            uvBuffer[4 * arrayIndex + 1] = new Vector2(uvRight, uvBottom);
+            uvBuffer[4 * arrayIndex + 2] = new Vector2(uvRight, uvTop);
+            uvBuffer[4 * arrayIndex + 3] = new Vector2(uvLeft, uvTop);
 
             colors[4 * arrayIndex] = _color;
             colors[4 * arrayIndex + 1] = _color;
