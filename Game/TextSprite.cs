@@ -28,7 +28,7 @@ public class TextSprite : BaseRectangle
     
     private Rect _part = new Rect(0, 0, 1, 1);
 
-    private List <ImageRegion> _temp = new List <ImageRegion>();
+    private List <ImageRegion> _regions = new List <ImageRegion>();
 
     void Awake()
     {
@@ -133,8 +133,7 @@ public class TextSprite : BaseRectangle
             
             // The shared list is cleared and refilled on each set to avoid allocating per call;
             // the wrapper receives this same list.
-            List <ImageRegion>  regions = _temp;
-            regions.Clear();
+            _regions.Clear();
             foreach (char c in _text)
             {
                 // Regions are looked up as prefix + "_" + character, so with prefix "score" the
@@ -143,9 +142,9 @@ public class TextSprite : BaseRectangle
                 ImageRegion region = ResourcesManager.instance.FindImageRegion(prefix + "_" + c);
                 if(region == null)
                     continue;
-                regions.Add(region);
+                _regions.Add(region);
             }
-            textMesh.Set(regions, Part, _margin);
+            textMesh.Set(_regions, Part, _margin);
         }
         get
         {

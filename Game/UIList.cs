@@ -172,13 +172,13 @@ public class UIList : UIContainer
     private void UpdateIfNotForced()
     {
         // The fling decays linearly by 12 units per second and never crosses zero.
-        float speed = Time.deltaTime * 12;
+        float decay = Time.deltaTime * 12;
         
         
         if(_movingV > 0)
-            _movingV = _movingV - speed < 0 ? 0 : _movingV - speed;
+            _movingV = _movingV - decay < 0 ? 0 : _movingV - decay;
         else if(_movingV < 0)
-            _movingV = _movingV + speed > 0 ? 0 : _movingV + speed;
+            _movingV = _movingV + decay > 0 ? 0 : _movingV + decay;
 
         if(isLandscape)
         {
