@@ -203,7 +203,7 @@ public class TextMeshWrapper : MonoBehaviour
             float uvLeft = uvFrame.xMin;
             float uvRight = uvFrame.xMax;
 
-            // Atlas frames count y from the bottom, so v is flipped here.
+            // Atlas frames count y from the top, so v is flipped here.
             float uvBottom = 1.0f - uvFrame.yMax;
             float uvTop = 1.0f - uvFrame.yMin;
 
