@@ -191,14 +191,14 @@ public class Global
 	/// <summary>
 	/// Adds the killed zombie.
 	/// </summary>
-	/// <param name="d">The number of zombies killed.</param>
+	/// <param name="count">The number of zombies killed.</param>
   /// <param name="level">The level of zombies killed.</param>
-    public static void AddKilledZombie(int d, int level)
+    public static void AddKilledZombie(int count, int level)
     {
-        _killedZombie += d;
-		record.killedZombieTotal += d;
+        _killedZombie += count;
+		record.killedZombieTotal += count;
 		// The level indexes EconomicData.CoinsPerZombie and must be in 0..9; the coins are added
-		// once per call regardless of d.
+		// once per call regardless of count.
 		_collectedCoins += EconomicData.CoinsPerZombie[level];
 		AchievementData.CheckKill();
     }

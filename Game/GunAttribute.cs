@@ -79,16 +79,16 @@ public class GunAttribute
 			return true;
 		}
 		
-		int currentClipNum = CurrentClipBulletNum;
+		int currentClipBullets = CurrentClipBulletNum;
 		// Strictly greater, so a shot that uses exactly the rest of the clip takes the reload
 		// path.
-		if (currentClipNum > number) {
+		if (currentClipBullets > number) {
 			_restBullet -= number;
 			acturalConsumedBullet = number;
 			return false;
 		} else {
-			acturalConsumedBullet = currentClipNum;
-			_restBullet -= currentClipNum;
+			acturalConsumedBullet = currentClipBullets;
+			_restBullet -= currentClipBullets;
 			_isNeedReload = true;
 			return true;
 		}

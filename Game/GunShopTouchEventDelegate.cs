@@ -345,10 +345,10 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
 
 		// Shown as clip size, then "c", then total capacity.
 		clipNum.Text = attr.bulletCapacityPerClip + "c" + attr.BulletCapacity;
-		GunAttribute ga = GunStore.GetEquipedGunAt(page);
+		GunAttribute equippedGun = GunStore.GetEquipedGunAt(page);
 		// Stars are scaled by 1/20 to a 0..1 bar fraction, e.g. 15 stars is 0.75. An empty slot
 		// compares as 0.
-		gunstar.Set( ga == null ? 0 : ga.attributeStatic.star / 20.0f, attr.star / 20.0f);
+		gunstar.Set( equippedGun == null ? 0 : equippedGun.attributeStatic.star / 20.0f, attr.star / 20.0f);
 		
 		upgradeBtn.Refresh(GunData.isUpgradeMax(focusedGun));
 		
@@ -357,14 +357,14 @@ public class GunShopTouchEventDelegate : MonoBehaviour {
 	public void UpdateGunList ()
 	{
 		bool equipedFlag = false;
-		GunAttribute ga = GunStore.GetEquipedGunAt(page);
+		GunAttribute equippedGun = GunStore.GetEquipedGunAt(page);
 		// GUNS_COUNT matches the length of the picture and name arrays, one per gun type.
 		for (int i = 0; i < GunData.GUNS_COUNT; i++)
 		{
 			GunData.GunType type = (GunData.GunType)i;
 			int index = IndexOfGun(type);
 			_gunList[index].GetComponent<GunItemState>().Refresh(GunData.IsNew(type));
-			if (ga != null && ga.attributeStatic.type == type)
+			if (equippedGun != null && equippedGun.attributeStatic.type == type)
 			{
 				// Move equiped to this position
 				equiped.transform.parent = _gunList[index].transform;

@@ -28,12 +28,12 @@ public class MenuBootStrap : SingletonMonoBehaviour<MenuBootStrap>
     {
         // The weights are cumulative over Random.value: with 0.2 and 0.3, values below 0.2 show
         // the feature ad, below 0.5 Chartboost, and the rest AppLovin.
-        float ad_weight = Random.value;
-        if (ad_weight < elsanoAdWeight)
+        float roll = Random.value;
+        if (roll < elsanoAdWeight)
         {
             ShowFeatureAd();
         }
-        else if (ad_weight < (elsanoAdWeight + chartboostWeight))
+        else if (roll < (elsanoAdWeight + chartboostWeight))
         {
             ChartBoostUtil.Show();
         }
