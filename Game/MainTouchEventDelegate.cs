@@ -212,12 +212,12 @@ public class MainTouchEventDelegate : MonoBehaviour
         if (MissionData.CurrentMissionIndex == 0)
         {
             endlessModeBtn.isTouchAble = false;
-            ((RGBARectangle)endlessModeBtn.transform.Find("Text").GetComponent<Sprite>()).color = new Color(0f, 0f, 0f, 1f);
+            endlessModeBtn.transform.Find("Text").GetComponent<Sprite>().color = new Color(0f, 0f, 0f, 1f);
         }
         else
         {
             endlessModeBtn.isTouchAble = true;
-            ((RGBARectangle)endlessModeBtn.transform.Find("Text").GetComponent<Sprite>()).color = Color.white;
+            endlessModeBtn.transform.Find("Text").GetComponent<Sprite>().color = Color.white;
         }
 
 
