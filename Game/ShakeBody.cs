@@ -15,7 +15,6 @@ public class ShakeBody : MonoBehaviour {
 	{
 		float t = 0;
 		Quaternion current = _shakeRotation;
-		float angle = to;
 		while(true){
 			t += Time.deltaTime * 5.0f;
 			if(t > 1.0f){
@@ -26,7 +25,7 @@ public class ShakeBody : MonoBehaviour {
 			float factor = 1.5f * t - t * t / 2f;
 			
 			
-			_shakeRotation = Quaternion.Lerp(current, Quaternion.Euler(0, 0, angle), factor);
+			_shakeRotation = Quaternion.Lerp(current, Quaternion.Euler(0, 0, to), factor);
 			transform.localRotation = _shakeRotation;
 			if(t == 1){
 				break;
