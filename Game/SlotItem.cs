@@ -249,13 +249,12 @@ public class SlotItem : MonoBehaviour
 		bg.gameObject.SetActive(true);
 		run.gameObject.SetActive(false);
 		
-		// This local index is the drawn bucket and hides the field of the same name for the rest
-		// of the method.
-		int index = GetrandomIndex();
+		// The drawn bucket; the index field still names the slot.
+		int bucket = GetrandomIndex();
 		// A second roll splits a bucket between prize kinds: below 0.5 versus the rest, or
 		// quarters at 0.25, 0.5 and 0.75.
 		float typeSeed = Random.value;
-		switch(index)
+		switch(bucket)
 		{
 		case 0:
 			ResultToCoin(20000);
@@ -314,9 +313,9 @@ public class SlotItem : MonoBehaviour
 		bg.gameObject.SetActive(true);
 		run.gameObject.SetActive(false);
 		
-		int index = GetrandomIndex();
+		int bucket = GetrandomIndex();
 		float typeSeed = Random.value;
-		switch(index)
+		switch(bucket)
 		{
 		case 0:
 			ResultToGlory(300);
@@ -375,9 +374,9 @@ public class SlotItem : MonoBehaviour
 		bg.gameObject.SetActive(true);
 		run.gameObject.SetActive(false);
 		
-		int index = GetrandomIndex();
+		int bucket = GetrandomIndex();
 		float typeSeed = Random.value;
-		switch(index)
+		switch(bucket)
 		{
 		case 0:
 			// maxAward is used here without a null check, so a slot with index 2 needs one
