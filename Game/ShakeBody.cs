@@ -74,8 +74,8 @@ public class ShakeBody : MonoBehaviour {
 			factor = 1 + side * (factor - 90) / (150);
 			rotateV -= 250 * Time.deltaTime * Mathf.Cos(currentAngle * 2 * factor * Mathf.Deg2Rad);
 		
-			float deltaV = rotateV * Time.deltaTime;
-			if(currentAngle + deltaV < 0){
+			float deltaAngle = rotateV * Time.deltaTime;
+			if(currentAngle + deltaAngle < 0){
 				//stop
 				Vector3 rot = _carTransform.transform.localRotation.eulerAngles;
 				// When it lands, roll and height are reset so the car ends exactly flat on the
@@ -94,13 +94,13 @@ public class ShakeBody : MonoBehaviour {
 				StopAllCoroutines();		
 				break;
 			}
-			currentAngle += deltaV;
+			currentAngle += deltaAngle;
 			
 			// Tips around the wheel edge on the far side from the pull, half the car width from
 			// centre.
 			_carTransform.RotateAround(_carTransform.position + _carTransform.TransformDirection(new Vector3(-side * halfWidth, 0, 0)),
 			                           _carTransform.forward,
-			                           side * deltaV);
+			                           side * deltaAngle);
 			
 			yield return 0;
 		}
