@@ -47,7 +47,6 @@ public class AchievementData
 	{
 		(ac) =>{
 			//no.1 first achievement
-			int step = ac.currentStep;
 			// The first achievement counts only endless runs. A scene limit of -1 allows any
 			// scene; otherwise the run must be in that scene.
 			if(Global.gameMode == GameMode.ENDLESS)

@@ -233,7 +233,6 @@ public class CreateObstacle : MonoBehaviour
 
     private void GenerateObstacle() {
         // 创建障碍物,不同障碍物在各自prefab配置中创建
-        float leftmost = SingletonMonoBehaviour<GameController>.instance.driveCar.transform.position.x;
         int comboIndex = this.randomObstacleIndex;
         GameObject obj = Instantiate(combiePrefabs[comboIndex]) as GameObject;
         obj.transform.parent = this.transform;
@@ -365,7 +364,6 @@ public class CreateObstacle : MonoBehaviour
     
     // 销毁已经失效的障碍物
     private void RecycleDestroyList() {
-        float camerasZ = Camera.mainCamera.transform.position.z;
         // Removes at most one finished group per call and then stops, so the list shrinks by one a
         // frame at most.
         for (int i = 0; i < destroyCheckList.Count; ) {

@@ -532,10 +532,6 @@ public class DriveCar : MonoBehaviour {
 				break;
 			}
 			
-			float halfx = _size.x / 2f;
-			
-			int sideSign = _isLeft ? 1 : -1;
-			
 			float t = 0;
 			if(_torqueTime > 0){
 				// Torque from enemy pulls fades as _torqueTime counts down from 1 to 0.
