@@ -87,36 +87,36 @@ public class BulletInfoUpdater : MonoBehaviour {
 	}
 	
 	private IEnumerator ShowAmmoCoroutine(){
-		Vector2 sp = pos[index * 2];
-		Vector2 se = pos[index * 2 + 1];
+		Vector2 hiddenPos = pos[index * 2];
+		Vector2 shownPos = pos[index * 2 + 1];
 		
-		_buyAmmo.localPosition = sp;
+		_buyAmmo.localPosition = hiddenPos;
 		if(index == 0 || index == 1){
 			// Moves at 300 units per second until it passes the end, then snaps to the end.
-			while(_buyAmmo.localPosition.x < se.x){
+			while(_buyAmmo.localPosition.x < shownPos.x){
 				_buyAmmo.Move(300 * Time.deltaTime, 0);
 				yield return 0;
 			}
 		}else {
-			while(_buyAmmo.localPosition.x > se.x){
+			while(_buyAmmo.localPosition.x > shownPos.x){
 				_buyAmmo.Move(-300 * Time.deltaTime, 0);
 				yield return 0;
 			}
 		}
-		_buyAmmo.localPosition = se;
+		_buyAmmo.localPosition = shownPos;
 	}
 	
 	private IEnumerator HideAmmoCoroutine(){
-		Vector2 sp = pos[index * 2];
-		Vector2 se = pos[index * 2 + 1];
-		_buyAmmo.localPosition = se;
+		Vector2 hiddenPos = pos[index * 2];
+		Vector2 shownPos = pos[index * 2 + 1];
+		_buyAmmo.localPosition = shownPos;
 		if(index == 0 || index == 1){
-			while(_buyAmmo.localPosition.x > sp.x){
+			while(_buyAmmo.localPosition.x > hiddenPos.x){
 				_buyAmmo.Move(-300 * Time.deltaTime, 0);
 				yield return 0;
 			}
 		}else {
-			while(_buyAmmo.localPosition.x < sp.x){
+			while(_buyAmmo.localPosition.x < hiddenPos.x){
 				_buyAmmo.Move(300 * Time.deltaTime, 0);
 				yield return 0;
 			}

@@ -234,9 +234,9 @@ public class CreateObstacle : MonoBehaviour
     private void GenerateObstacle() {
         // 创建障碍物,不同障碍物在各自prefab配置中创建
         int comboIndex = this.randomObstacleIndex;
-        GameObject obj = Instantiate(combiePrefabs[comboIndex]) as GameObject;
-        obj.transform.parent = this.transform;
-        ObstacleCombine combine = obj.GetComponent<ObstacleCombine>();
+        GameObject comboObject = Instantiate(combiePrefabs[comboIndex]) as GameObject;
+        comboObject.transform.parent = this.transform;
+        ObstacleCombine combine = comboObject.GetComponent<ObstacleCombine>();
         combine.Init();
         Vector2 limit = SingletonMonoBehaviour<RoadManager>.instance.limitWidth;
         float positionInterval = 0;
@@ -266,9 +266,9 @@ public class CreateObstacle : MonoBehaviour
         _lastPositionZ = SingletonMonoBehaviour<GameController>.instance.driveCar.transform.position.z + 30;
         for( int i=0; i<3; ++i )
         {
-            GameObject obj = Instantiate(combiePrefabs[3]) as GameObject;
-            obj.transform.parent = this.transform;
-            ObstacleCombine combine = obj.GetComponent<ObstacleCombine>();
+            GameObject comboObject = Instantiate(combiePrefabs[3]) as GameObject;
+            comboObject.transform.parent = this.transform;
+            ObstacleCombine combine = comboObject.GetComponent<ObstacleCombine>();
             combine.Init();
             combine.transform.position = new Vector3(x, 0,
                 SingletonMonoBehaviour<GameController>.instance.driveCar.transform.position.z + 30);

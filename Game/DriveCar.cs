@@ -216,10 +216,10 @@ public class DriveCar : MonoBehaviour {
 		BoxCollider bc = (BoxCollider)wall.collider;
 		Vector3 position = wall.transform.position + bc.center;
 		
-		float w = bc.size.z / 2f;
+		float halfLength = bc.size.z / 2f;
 		float deltaZ = _transform.position.z - position.z;
 		// Walls whose z span does not cover the car's z are ignored.
-		if(deltaZ < -w || deltaZ > w){
+		if(deltaZ < -halfLength || deltaZ > halfLength){
 			return false;
 		}
 		
@@ -532,10 +532,10 @@ public class DriveCar : MonoBehaviour {
 				break;
 			}
 			
-			float t = 0;
+			float torqueSteer = 0;
 			if(_torqueTime > 0){
 				// Torque from enemy pulls fades as _torqueTime counts down from 1 to 0.
-				t = _torqueTime * _torque;
+				torqueSteer = _torqueTime * _torque;
 				_torqueTime -= Time.deltaTime;
 			}
 				
@@ -545,7 +545,7 @@ public class DriveCar : MonoBehaviour {
 			// per frame.
 			float v = forward.x * _vz / forward.z;
 			
-			float x = targetX + t;
+			float x = targetX + torqueSteer;
 
 			// Sideways speed may change by at most 2.5 * twisting * deltaTime per frame.
 			float linearRotateV = 5 * CarsData.EquipedCarAttr.twisting * Time.deltaTime / 2f;
