@@ -22,11 +22,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera mainCamera
-        {
-            get { return main; }
-        }
-
         public bool orthographic { get; set; }
 
         public bool isOrthoGraphic
