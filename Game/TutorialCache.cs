@@ -219,19 +219,19 @@ public static class TutorialCache
 	
 	public static void ShowShake()
 	{
-		var ret = LoadTutorial("TutorialShake");
-		ret.transform.position = new Vector3(0, -30, -15);
+		var tip = LoadTutorial("TutorialShake");
+		tip.transform.position = new Vector3(0, -30, -15);
 		// Pausing here must be paired with an unpause in the dismiss handler, or the game stays
 		// frozen.
 		Global.isPaused = true;
 		
-		(ret.GetComponent<Sprite>() as BaseRectangle).touchDown = (w) => true;
-		var ct = ret.transform.Find("Continue").GetComponent<Sprite>();
+		tip.GetComponent<Sprite>().touchDown = (w) => true;
+		var ct = tip.transform.Find("Continue").GetComponent<Sprite>();
 		ct.touchDown = (w) => { ct.transform.localScale = new Vector3(1.2f, 1.2f, 1f); return true; };
 		ct.touchUp = (w) => { ct.transform.localScale = new Vector3(1f, 1f, 1f); return true; };
 		ct.touchClick = (w) => 
 		{
-			Object.Destroy(ret);
+			Object.Destroy(tip);
 			Global.isPaused = false;
 			CheckShoot();
 			return true;
@@ -244,15 +244,15 @@ public static class TutorialCache
 	
 	public static void ShowShoot()
 	{
-		var ret = LoadTutorial("TutorialShoot");
-		ret.transform.position = new Vector3(0, 0, -15);
+		var tip = LoadTutorial("TutorialShoot");
+		tip.transform.position = new Vector3(0, 0, -15);
 		Global.isPaused = true;
 		
 		SingletonMonoBehaviour<GameTouchDelegate>.instance.ShowShootBtn();
-		(ret.GetComponent<Sprite>() as BaseRectangle).touchDown = (w) => true;
-		(ret.GetComponent<Sprite>() as BaseRectangle).touchClick = (w) => 
+		tip.GetComponent<Sprite>().touchDown = (w) => true;
+		tip.GetComponent<Sprite>().touchClick = (w) => 
 		{
-			Object.Destroy(ret);
+			Object.Destroy(tip);
 			Global.isPaused = false;
 			return true;
 		};
@@ -282,16 +282,16 @@ public static class TutorialCache
 	
 	public static void ShowKnockDownZombie()
 	{
-		var ret = LoadTutorial<RGBARectangle>("TutorialKnockDown");
-		ret.transform.position = new Vector3(0, 30, -10);
-		ret.touchDown = (w) => true;
-		var ct = ret.transform.Find("Continue").GetComponent<Sprite>();
+		var tip = LoadTutorial<RGBARectangle>("TutorialKnockDown");
+		tip.transform.position = new Vector3(0, 30, -10);
+		tip.touchDown = (w) => true;
+		var ct = tip.transform.Find("Continue").GetComponent<Sprite>();
 		ct.isTouchAble = true;
 		ct.touchDown = (w) => { ct.transform.localScale = new Vector3(1.2f, 1.2f, 1f); return true; };
 		ct.touchUp = (w) => { ct.transform.localScale = new Vector3(1f, 1f, 1f); return true; };
 		ct.touchClick = (w) => 
 		{
-			Object.Destroy(ret.gameObject);
+			Object.Destroy(tip.gameObject);
 			Global.isPaused = false;
 			return true;
 		};
@@ -303,18 +303,18 @@ public static class TutorialCache
 	
 	public static void ShowShockWave()
 	{
-		var ret = LoadTutorial<RGBARectangle>("TutorialShockWave");
-		var circle = ret.transform.Find("WhiteCircle").GetComponent<Sprite>();
-		ret.transform.position = new Vector3(0, 0, -10);
-		ret.isTouchAble = true;
+		var tip = LoadTutorial<RGBARectangle>("TutorialShockWave");
+		var circle = tip.transform.Find("WhiteCircle").GetComponent<Sprite>();
+		tip.transform.position = new Vector3(0, 0, -10);
+		tip.isTouchAble = true;
 		// Touches inside the white circle fall through to the real button under it; everything
 		// else is blocked.
-		ret.touchDown = (w) => !circle.Contains(TouchWrapper.position);
+		tip.touchDown = (w) => !circle.Contains(TouchWrapper.position);
 		circle.isTouchAble = true;
 		circle.touchDown = (w) => false;
 		circle.touchClick = (w) => 
 		{
-			Object.Destroy(ret.gameObject);
+			Object.Destroy(tip.gameObject);
 			Global.isPaused = false;
 			return true;
 		};
@@ -329,16 +329,16 @@ public static class TutorialCache
 	
 	public static void ShowNitro()
 	{
-		var ret = LoadTutorial<RGBARectangle>("TutorialShockNitro");
-		var circle = ret.transform.Find("WhiteCircle").GetComponent<Sprite>();
-		ret.transform.position = new Vector3(0, 0, -10);
-		ret.isTouchAble = true;
-		ret.touchDown = (w) => !circle.Contains(TouchWrapper.position);
+		var tip = LoadTutorial<RGBARectangle>("TutorialShockNitro");
+		var circle = tip.transform.Find("WhiteCircle").GetComponent<Sprite>();
+		tip.transform.position = new Vector3(0, 0, -10);
+		tip.isTouchAble = true;
+		tip.touchDown = (w) => !circle.Contains(TouchWrapper.position);
 		circle.isTouchAble = true;
 		circle.touchDown = (w) => false;
 		circle.touchClick = (w) => 
 		{
-			Object.Destroy(ret.gameObject);
+			Object.Destroy(tip.gameObject);
 			Global.isPaused = false;
 			return true;
 		};
@@ -351,11 +351,11 @@ public static class TutorialCache
 	public static void ShowUpgradeLaser()
 	{
 		// Does not pause the game.
-		var ret = LoadTutorial<TutorialCtrl>("TutorialLaser");
-		ret.transform.position = new Vector3(0, 0, -30);
-		ret.circle.touchClick = (w) => 
+		var tip = LoadTutorial<TutorialCtrl>("TutorialLaser");
+		tip.transform.position = new Vector3(0, 0, -30);
+		tip.circle.touchClick = (w) => 
 		{
-			Object.Destroy(ret.gameObject);
+			Object.Destroy(tip.gameObject);
 			return true;
 		};
 	}
@@ -384,9 +384,9 @@ public static class TutorialCache
 	{
 		// The prefab has to exist under Prefabs/Tutorial, and the T variant returns null if the
 		// root lacks that component.
-		var ret = Object.Instantiate(Global.LoadPrefab("Prefabs/Tutorial/" + name)) as GameObject;
+		var tutorial = Object.Instantiate(Global.LoadPrefab("Prefabs/Tutorial/" + name)) as GameObject;
 		
-		return ret.GetComponent<T>();
+		return tutorial.GetComponent<T>();
 	}
 	
 	static GameObject LoadTutorial(string name)

@@ -752,7 +752,7 @@ public class ZombieBehaviour :MonoBehaviour
 		_transform.forward = forward;
 		// The starting speed is in the zombie's local frame, after it has been turned to face
 		// forward.
-		Vector3 initV = _transform.TransformDirection(localInitV);
+		Vector3 velocity = _transform.TransformDirection(localInitV);
 		
 		
 		SingletonMonoBehaviour<EffectManager>.instance.PlayZombieBloodAt(bloodIdx, new Vector3(0f, 0.2f, 0), Quaternion.Euler(0,0,0)
@@ -760,9 +760,9 @@ public class ZombieBehaviour :MonoBehaviour
 		
 		while (true)
 		{
-			_transform.position += initV * Time.deltaTime;
+			_transform.position += velocity * Time.deltaTime;
 			
-			initV.y += acc * Time.deltaTime;
+			velocity.y += acc * Time.deltaTime;
 			
 			Vector3 pos = _transform.position;
 			
