@@ -24,7 +24,7 @@ public class UpgradeSkillItem : MonoBehaviour
         _level = transform.Find("Level").GetComponent<Level>();
 
         // Skill 0 is the dock, which has no unlock children, so the lookups are skipped for it.
-        if ((int)skillType != 0)
+        if (skillType != TopGunData.SkillType.TYPE_DOCK)
         {
             _unlockBg = transform.Find("UnlockBackground").GetComponent<Sprite>();
             _unlockLight = transform.Find("UnlockLight").GetComponent<Sprite>();
@@ -51,7 +51,7 @@ public class UpgradeSkillItem : MonoBehaviour
             _processBar.Part = new Rect(0,0,0,1);
         }
         _level.Prepare(skillType);
-        if ((int)skillType != 0)
+        if (skillType != TopGunData.SkillType.TYPE_DOCK)
         {
             _unlockBg.gameObject.SetActive(false);
             _unlockLight.gameObject.SetActive(false);
@@ -65,7 +65,7 @@ public class UpgradeSkillItem : MonoBehaviour
         _main.GetComponent<FadeInAndOut>().Show();
         _level.gameObject.SetActive(true);
 
-        if ((int)skillType != 0)
+        if (skillType != TopGunData.SkillType.TYPE_DOCK)
         {
             _unlockBg.gameObject.SetActive(true);
             _unlockLight.gameObject.SetActive(true);

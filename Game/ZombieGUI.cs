@@ -14,7 +14,7 @@ public class ZombieGUI : MonoBehaviour
 	public bool            showLight;
 	public bool            keepShowBlood;
 
-	private float _showCritCount;
+	private float _critShowTime;
 	public AnimationCurve  critScaleCurve;
 
 	private bool _isFlash;
@@ -26,7 +26,7 @@ public class ZombieGUI : MonoBehaviour
 	/// <summary>
 	/// Starts above the keep time, so the bar is hidden until ShowBlood is called.
 	/// </summary>
-	private float _bloodShowCount = 100;
+	private float _bloodShowTime = 100;
 	private float _bloodKeepTime = 3;
 	private Color _bloodColor = Color.white;
 	
@@ -43,14 +43,14 @@ public class ZombieGUI : MonoBehaviour
 		critScaleCurve.AddKey(1, 1);
 
 		// Any value of 1 or more hides the crit popup.
-		_showCritCount = 10;
+		_critShowTime = 10;
 	}
 
 	public void Reset()
 	{
-		_showCritCount = 10;
+		_critShowTime = 10;
 		// A value of 10 is past the default 3 s keep time, so a reset zombie shows no bar.
-		_bloodShowCount = 10;
+		_bloodShowTime = 10;
 	}
 	
 	void OnGUI()
@@ -66,17 +66,17 @@ public class ZombieGUI : MonoBehaviour
 		{
 			DrawBloodBar(pos);
 		}
-		else if (_bloodShowCount < _bloodKeepTime)
+		else if (_bloodShowTime < _bloodKeepTime)
 		{
-			_bloodShowCount += _guiDeltaTime;
+			_bloodShowTime += _guiDeltaTime;
 			DrawBloodBar(pos);
 		}
 		
-		if (_showCritCount < 1)
+		if (_critShowTime < 1)
 		{
-			_showCritCount += _guiDeltaTime;
+			_critShowTime += _guiDeltaTime;
 			
-			float scale = critScaleCurve.Evaluate(_showCritCount);
+			float scale = critScaleCurve.Evaluate(_critShowTime);
 			
 			DrawCrip(pos, scale);
 		}
@@ -93,7 +93,7 @@ public class ZombieGUI : MonoBehaviour
 	
 	public void ShowBlood(float keepTime)
 	{
-		_bloodShowCount = 0;
+		_bloodShowTime = 0;
 		_bloodKeepTime = keepTime;
 	}
 	
@@ -126,7 +126,7 @@ public class ZombieGUI : MonoBehaviour
 		
 		// Fades over a fixed 3 s whatever the keep time is. When keepShowBlood is set, the bar
 		// stays at the alpha it last had.
-		float alpha = 1 - _bloodShowCount / 3;
+		float alpha = 1 - _bloodShowTime / 3;
 		
 		GUI.color = new Color(1, 1, 1, alpha);
 		//draw back ground
